@@ -1,0 +1,4 @@
+/// <summary>
+/// No arguments: it signals only completion, not which language loaded.
+/// </summary>
+public delegate void LanguageLoadCallback();
