@@ -1,5 +1,4 @@
 using UnityEngine;
-using MiniJSON;
 
 /// <summary>
 /// The drink can be dragged onto the robot, is fed to it, then shrinks and grows back at the

@@ -3,12 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 
-enum Col {
-    red,
-    green,
-    blue
-}
-
 /// <summary>
 /// Test scene that spawns bubbles under the cursor while the mouse is held and keeps every bubble
 /// told its offsets to all others.
