@@ -47,7 +47,7 @@ public class EvsaTecEvent
 	/// Stops the playing sound in cached event list.
 	/// </summary>
 	/// <param name="stopMode">The mode by which event should be stopped.</param>
-	public static void CleanCachedEvents(STOP_MODE stopMode)
+	public static void CleanCachedEvents(STOP_MODE stopMode = STOP_MODE.IMMEDIATE)
 	{
 		foreach (EvsaTecEvent cachedEvent in cachedEvents)
 		{
@@ -165,7 +165,7 @@ public class EvsaTecEvent
 	/// </summary>
 	/// <param name="stopMode">Mode of the stopping.</param>
 	/// <returns>Returns the <see cref="FMOD.RESULT"/> </returns>
-	public RESULT Stop(STOP_MODE stopMode)
+	public RESULT Stop(STOP_MODE stopMode = STOP_MODE.IMMEDIATE)
 	{
 		return this.eventInstance.stop(stopMode);
 	}
@@ -184,7 +184,7 @@ public class EvsaTecEvent
 	/// </summary>
 	/// <param name="stopMode">Mode of the stop.</param>
 	/// <returns>Returns the <see cref="FMOD.RESULT"/> </returns>
-	public RESULT StopAndReleaseEvent(STOP_MODE stopMode)
+	public RESULT StopAndReleaseEvent(STOP_MODE stopMode = STOP_MODE.IMMEDIATE)
 	{
 		Stop(stopMode);
 		return ReleaseEvent();

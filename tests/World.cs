@@ -1,4 +1,7 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -10,18 +13,36 @@ using Xunit;
 /// inactive with their serialized fields set, then woken.</summary>
 static class World
 {
+	static Dictionary<FieldInfo, object> fresh;
+
 	/// <summary>A new world, and the game's static state as a fresh start leaves it.</summary>
 	public static void Reset()
 	{
 		Player.Reset();
-		foreach (Type t in Assembly.Load("Game").GetTypes().Where(t => !t.ContainsGenericParameters))
+		if (fresh == null)
 		{
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+			fresh = new Dictionary<FieldInfo, object>();
+			foreach (Type t in Assembly.Load("Game").GetTypes().Where(t => !t.ContainsGenericParameters))
 			{
-				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, null);
+				RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				{
+					if (!f.IsLiteral) fresh[f] = Copy(f.GetValue(null));
+				}
 			}
-			if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
 		}
+		foreach (KeyValuePair<FieldInfo, object> pair in fresh)
+		{
+			if (!pair.Key.IsInitOnly) pair.Key.SetValue(null, Copy(pair.Value));
+			else if (pair.Value is IList) { IList list = (IList)pair.Key.GetValue(null); list.Clear(); foreach (object o in (IList)pair.Value) list.Add(o); }
+		}
+	}
+
+	static object Copy(object value)
+	{
+		if (value is Array) return ((Array)value).Clone();
+		if (value is ICollection && value.GetType().IsGenericType) return Activator.CreateInstance(value.GetType(), value);
+		return value;
 	}
 
 	/// <summary>An inactive object: add its scripts, set their fields, then Wake it.</summary>

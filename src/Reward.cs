@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of everything that can be found in the minigames and kept in the bag: plants, collectables
+/// and spaceship customizations.
+/// </summary>
+public abstract class Reward : MonoBehaviour {
+	[SerializeField]
+	RewardType _rewardType;
+	public RewardType rewardType
+	{
+		get{ return _rewardType; }
+		private set{ _rewardType = value; }
+	}
+
+	/// <summary>
+	/// The name of the reward's own kind (its plant, collectable or customization enum name).
+	/// </summary>
+	public abstract string GetRewardSubtypeString ();
+}

@@ -1,0 +1,1 @@
+public enum SpaceshipCustomizationType {Customization00}

@@ -1,0 +1,1 @@
+public enum SpaceshipHeadType {Head00}

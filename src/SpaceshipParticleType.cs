@@ -1,0 +1,1 @@
+public enum SpaceshipParticleType {Particle02, Particle03, Particle04}

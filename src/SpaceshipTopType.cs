@@ -1,0 +1,1 @@
+public enum SpaceshipTopType {Top00}
