@@ -81,7 +81,7 @@ public class Container3dPlantController : MonoBehaviour {
 			uiContainer.MoveObjectToContainerComplete();
 			if(objToMoveToContainer.GetComponent<Reward>().rewardType == RewardType.Collectables){
 				uiContainer.PlayPickUpRewardSoundBaseOnCollectableType(objToMoveToContainer.GetComponent<Reward>().GetRewardSubtypeString());
-			}else if(objToMoveToContainer.GetComponent<Reward>().rewardType == RewardType.Plants){
+			}else if(objToMoveToContainer.GetComponent<Reward>().rewardType == RewardType.Plant){
 				uiContainer.UpdateUICollectedPlantCount(objToMoveToContainer.GetComponent<Reward>().GetRewardSubtypeString());
 			}else{
 				EvsaTecHelper.PlayOneShot("event:/SFX/global/globalNewWin", Camera.main.transform.position);

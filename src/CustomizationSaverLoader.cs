@@ -1,3 +1,4 @@
+using VelvaVo;
 using UnityEngine;
 using System;
 using System.Collections.Generic;
@@ -17,7 +18,7 @@ public class CustomizationSaverLoader {
 		mainDictionaryToSave.Add(typeof(SpaceshipPatternType).ToString() , customizationSet.spaceshipPatternType.ToString());
 		mainDictionaryToSave.Add(typeof(SpaceshipParticleType).ToString() , customizationSet.spaceshipParticleType.ToString());
 		mainDictionaryToSave.Add(typeof(SpaceshipHeadType).ToString() , customizationSet.spaceshipHeadType.ToString());
-		CustomURLEncodedData urlToSave = new CustomURLEncodedData();
+		DeploymentURLEncodedData urlToSave = new DeploymentURLEncodedData();
 		urlToSave.SetFromDictionary(mainDictionaryToSave);
 		PlayerPrefs.SetString(currentCustomizationKey,urlToSave.ToString());
 		// Saves at once, so the choice persists even if the app quits.
@@ -26,7 +27,7 @@ public class CustomizationSaverLoader {
 	public static bool LoadSavedCustomizations(out CustomizationSet customizationSet)
 	{
 		bool returnValue;
-		CustomURLEncodedData urlToLoad = new CustomURLEncodedData();
+		DeploymentURLEncodedData urlToLoad = new DeploymentURLEncodedData();
 		urlToLoad.Load(PlayerPrefs.GetString(currentCustomizationKey));
 
 		// If nothing has been saved, GetString returns an empty string, which is reported as false

@@ -11,7 +11,7 @@ public class ExampleButton : MonoBehaviour {
 	void OnTouch (UnityInputDetectorTouch touch) {
 		// Ignores touches while loading.
 		if (!Loader.IsLoading()) {
-			ExampleLoader.LoadScene(scene);
+			Loader.LoadScene(scene);
 		}
 	}
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Base of everything that can be found in the minigames and kept in the bag: plants, collectables
 /// and spaceship customizations.
 /// </summary>
-public abstract class Reward : MonoBehaviour {
+public class Reward : MonoBehaviour {
 	[SerializeField]
 	RewardType _rewardType;
 	public RewardType rewardType
@@ -14,7 +14,10 @@ public abstract class Reward : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The name of the reward's own kind (its plant, collectable or customization enum name).
+	/// The name of the reward's own kind: its plant, collectable or customization enum name, or the
+	/// reward type where a subclass names none.
 	/// </summary>
-	public abstract string GetRewardSubtypeString ();
+	public virtual string GetRewardSubtypeString (){
+		return rewardType.ToString();
+	}
 }

@@ -116,13 +116,14 @@ public class SpaceLoader : MonoBehaviour {
 	}
 
 	public static bool IsMinigame(SceneType sceneType){
-		bool isMinigame = false;
+		bool isMinigame = true;
 		switch(sceneType){
 			case SceneType.None:
 			case SceneType.Hub:
+			case SceneType.Earth:
 			case SceneType.Intro:
 			case SceneType.CsParentsPageLandscape:
-				isMinigame = true;
+				isMinigame = false;
 			break;
 		}
 		return isMinigame;

@@ -16,7 +16,7 @@ public class SpaceshipCustomizationEditorLoader : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Only works in the gameSpace scene; elsewhere the component removes itself.
-		if (SpaceLoader.GetCurrentScene () == SceneLoaded.gameSpace) {
+		if (SpaceLoader.GetCurrentScene () == SceneType.None) {
 						LoadSpaceshipCustomizer ();
 						CustomizeSpaceship ();
 				} else

@@ -66,8 +66,8 @@ static class World
 	public static T Set<T>(this T target, string field, object value)
 	{
 		FieldInfo f = Field(target.GetType(), field);
-		if (f == null) throw new ArgumentException(target.GetType().Name + " has no field " + field);
-		f.SetValue(target, value);
+		if (f != null) f.SetValue(target, value);
+		else target.GetType().GetProperty(field).SetValue(target, value);
 		return target;
 	}
 

@@ -146,8 +146,9 @@ namespace UnityEngine
 			if (destroyed) return;
 			foreach (Transform child in transform.children.ToArray()) { child.gameObject.DestroyNow(); }
 			bool wasInLoop = inLoop;
-			foreach (Component c in components.ToArray()) { c.Removed(wasInLoop); }
+			foreach (Component c in components.Where(c => !(c is Transform)).ToArray()) { c.Removed(wasInLoop); }
 			transform.SetParentRaw(null);
+			transform.destroyed = true;
 			destroyed = true;
 			Player.objects.Remove(this);
 		}

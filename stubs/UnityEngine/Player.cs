@@ -33,6 +33,11 @@ namespace UnityEngine
 		/// <summary>Empties the world: objects, levels, assets, time, input, saved prefs; seeds Random.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject go in objects)
+			{
+				go.destroyed = true;
+				foreach (Component c in go.components) c.destroyed = true;
+			}
 			objects.Clear(); invokes.Clear(); coroutines.Clear(); destroys.Clear();
 			levels.Clear(); resources.Clear(); exceptions.Clear();
 			pendingLevel = null; fixedTime = 0; touching.Clear(); Physics.ignored.Clear();

@@ -252,6 +252,7 @@ namespace UnityEngine
 		public bool playOnAwake = true;
 		public float startSize = 1;
 		public float startSpeed = 5;
+		public Color startColor = Color.white;
 		public int maxParticles = 1000;
 		public ParticleSystemSimulationSpace simulationSpace;
 		public bool isPlaying { get; private set; }

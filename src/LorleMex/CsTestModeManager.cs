@@ -1,0 +1,21 @@
+namespace LorleMex {
+	/// <summary>
+	/// Whether the build runs in test mode, which shows the developers' shortcuts. Off unless set.
+	/// </summary>
+	public class CsTestModeManager {
+		static CsTestModeManager instance;
+
+		bool testModeEnabled = false;
+
+		public static CsTestModeManager GetInstance(){
+			if (instance == null) {
+				instance = new CsTestModeManager();
+			}
+			return instance;
+		}
+
+		public bool IsTestModeEnabled(){
+			return testModeEnabled;
+		}
+	}
+}

@@ -1,0 +1,5 @@
+/// <summary>
+/// Declared by CustomizationPanel, which does not use it yet.
+/// </summary>
+public class StopWatch {
+}
