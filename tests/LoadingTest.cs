@@ -28,6 +28,14 @@ public class LoadingTest
 		back.Add<BoxCollider>();
 		back.Add<UIStillImage>("elementID", "Back");
 		back.Wake();
+		GameObject bag = World.Make("Bag", ui.transform, new Vector3(4, -3, 0));
+		GameObject counter = World.Make("Counter", bag.transform);
+		counter.Add<MeshRenderer>();
+		bag.Add<DRATEREX.UIContainer>("PlantMovePoint", World.Make("MovePoint", bag.transform, new Vector3(0, 2, 0)).Wake(),
+			"PlantMovePointInBag", World.Make("InBag", bag.transform).Wake(),
+			"PlantEffect", World.Make("Effect", bag.transform).Add<ParticleSystem>(), "PlantEffectOnTopOfTheBag", World.Make("TopEffect", bag.transform).Add<ParticleSystem>(),
+			"plantCounter", counter.Add<UICountFlowers>());
+		foreach (Transform t in bag.GetComponentsInChildren<Transform>(true)) t.gameObject.SetActive(true);
 		ui.Wake();
 	}
 

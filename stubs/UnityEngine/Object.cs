@@ -400,7 +400,9 @@ namespace UnityEngine
 				foreach (object o in (IList)value) list.Add(Remap(o, map));
 				return list;
 			}
-			object copy = Activator.CreateInstance(value.GetType(), true);
+			Type type = value.GetType();
+			object copy = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+				? Activator.CreateInstance(type, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
 			foreach (FieldInfo f in value.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 			{
 				if (Serialized(f)) f.SetValue(copy, Remap(f.GetValue(value), map));

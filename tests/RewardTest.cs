@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class RewardsTest
+{
+	/// <summary>A plant reward prefab, as under Resources "rewards/".</summary>
+	public static Plant PlantPrefab(PlantType type)
+	{
+		GameObject plant = World.Make(type.ToString());
+		GameObject model = World.Make("Model", plant.transform);
+		model.Add<BoxCollider>();
+		Plant p = plant.Add<Plant>("_plantType", type, "_rewardType", RewardType.Plant, "Models", new[] { model });
+		plant.Add<Container3dPlantController>();
+		Player.AddResource("rewards/" + type, plant);
+		model.SetActive(true);
+		plant.SetActive(true);
+		return p;
+	}
+
+	[Fact]
+	public void TappedPlantsGoIntoTheBag()
+	{
+		World.Reset();
+		Plant prefab = PlantPrefab(PlantType.Plant_GasStation);
+		PlantPrefab(PlantType.Plant_Pigtv);
+		LoadingTest.SceneWithUI(SceneType.GasStation);
+		PlantSpawner[] spawners = Enumerable.Range(0, 3).Select(i => World.Make("Spawner" + i, null, new Vector3(i * 3 - 3, 0, 0)).Add<PlantSpawner>("plantType", prefab.gameObject)).ToArray();
+		foreach (PlantSpawner s in spawners) s.gameObject.Wake();
+		int inBag = 0;
+		((InGameUISpace)InGameUI.inGameUI).MoveRewardsToContainerComplete += () => inBag++;
+		Player.Step();
+		RewardLoaderSaver saver = RewardLoaderSaver.GetInstance();
+		Assert.Equal(new List<string> { "Plant_GasStation", "Plant_Pigtv" }, saver.GetUncollectRewards());
+
+		Plant[] plants = Object.FindObjectsOfType<Plant>();
+		Assert.InRange(plants.Length, 1, 3);
+		World.Tap(Camera.main.WorldToScreenPoint(plants[0].transform.position));
+		Assert.Equal(1, saver.GetRewardDictionary(typeof(Plant))["Plant_GasStation"]);
+		Assert.Equal(new List<string> { "Plant_Pigtv" }, saver.GetUncollectRewards());
+		Assert.True(Player.RunUntil(() => inBag == 1));
+		Assert.Contains(plants, p => p.transform.position == DRATEREX.UIContainer.instance.PlantMovePointInBag.transform.position);
+		Assert.True(DRATEREX.UIContainer.instance.PlantEffectOnTopOfTheBag.isPlaying);
+
+		saver.SaveReward(plants[0], RewardCollectStatus.AlreadyInTheBag);
+		Assert.Equal(1, saver.GetRewardDictionary<PlantType>()[PlantType.Plant_GasStation]);
+		saver.SaveReward(plants[0], RewardCollectStatus.FirstTimeInBag);
+		saver.RemovePlant(PlantType.Plant_GasStation);
+		saver.RemovePlant(PlantType.Plant_GasStation);
+		Assert.Empty(saver.GetAllRewardsDictionary());
+		World.NoErrors();
+	}
+}
