@@ -2,57 +2,43 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The Unity player's part and no more: the loading screen and the hub level as their scene files
-/// would hold them, then the Hub loaded through SpaceLoader as the game loads it.
+/// The start: does the Unity player's part and no more. It registers the loading screen, the ship's
+/// customizer, a garage level and the hub level as their files would hold them, starts in the garage
+/// (a scene started directly, whose editor loader customizes the ship), loads the Hub through
+/// SpaceLoader as the game loads it, then steers the ship with a finger and prints where it flies.
 /// </summary>
 static class Program
 {
-	static T Add<T>(GameObject go) where T : Component { return go.AddComponent<T>(); }
-
-	static GameObject Inactive(string name, Transform parent = null)
-	{
-		GameObject go = new GameObject(name);
-		go.SetActive(false);
-		if (parent != null) go.transform.parent = parent;
-		return go;
-	}
-
-	static void LoadingScreen()
-	{
-		GameObject screen = Inactive("LoadingScreen");
-		Add<SpaceLoader>(screen);
-		Add<PoppingAnimatedObject>(Inactive("Panda", screen.transform)).gameObject.SetActive(true);
-		Player.AddResource("LoadingScreen", screen);
-		screen.SetActive(true);
-	}
-
-	static void Hub()
-	{
-		GameObject camera = Inactive("Main Camera");
-		camera.tag = "MainCamera";
-		camera.transform.position = new Vector3(0, 0, -10);
-		Add<Camera>(camera).orthographic = true;
-		camera.SetActive(true);
-
-		GameObject scene = Inactive("Hub");
-		typeof(IScene).GetField("_sceneType", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(Add<IScene>(scene), SceneType.Hub);
-		scene.SetActive(true);
-
-		GameObject ship = Inactive("Ship");
-		Add<HubShipManager>(ship).enabled = false;
-		ship.SetActive(true);
-	}
-
 	static void Main()
 	{
 		Player.Reset();
-		LoadingScreen();
-		Player.AddLevel("hub", Hub);
+		Scenes.LoadingScreen();
+		Ships.CustomizerResource();
+		Player.AddLevel("garage", () => Ships.ShipLevel(SpaceshipParticleType.Particle02));
+		Player.AddLevel("hub", Scenes.Hub);
+		Player.StartLevel("garage");
+		Player.Step();
+		Console.WriteLine("Started in the garage with the ship customized by its editor loader: " + Spaceship.spaceship.GetSpaceshipCustomization());
 		SpaceLoader.LoadScene(SceneType.Hub);
 		Console.WriteLine("Loading the Hub...");
-		for (int frame = 0; frame < 600 && Loader.IsLoading(); frame++) Player.Step();
-		Console.WriteLine("Loaded level: " + Application.loadedLevelName + ", current scene: " + SpaceLoader.GetCurrentScene()
-			+ ", loading: " + Loader.IsLoading() + ", game time: " + Time.time.ToString("F2") + " s");
-		Console.WriteLine("FMOD listener on: " + EvsaTecHelper.fmod_listener.transform.parent.name);
+		while (Loader.IsLoading() && Time.frameCount < 600) Player.Step();
+		Console.WriteLine("Loaded level '" + Application.loadedLevelName + "' (" + SpaceLoader.GetCurrentScene() + ") after "
+			+ Time.time.ToString("F2") + " s; the FMOD listener rides on " + EvsaTecHelper.fmod_listener.transform.parent.name);
+
+		Transform ship = HubShipManager.GetInstance().GetShipTransform;
+		Vector2 finger = new Vector2(Screen.width, Screen.height / 2);
+		Console.WriteLine("A finger holds the right edge of the screen:");
+		for (int second = 1; second <= 6; second++)
+		{
+			for (int frame = 0; frame < 60; frame++)
+			{
+				Player.SetTouches(Player.Finger(1, finger, frame == 0 && second == 1 ? TouchPhase.Began : TouchPhase.Stationary));
+				Player.Step();
+			}
+			Console.WriteLine("  after " + second + " s the ship is at " + ship.position + ", flying at "
+				+ HubShipManager.GetInstance().GetRelativeSpeed().ToString("F0") + "% of its top speed");
+		}
+		Player.SetTouches();
+		Console.WriteLine("Exceptions in the game's scripts: " + Player.exceptions.Count);
 	}
 }

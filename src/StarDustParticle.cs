@@ -6,6 +6,8 @@ using UnityEngine;
 /// </summary>
 public class StarDustParticle : MonoBehaviour {
 
+    private enum State { gleaming, disappearing, appearing }
+
     [SerializeField]
     private Animation anim;
 

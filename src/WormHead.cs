@@ -519,6 +519,7 @@ public class WormHead : MonoBehaviour
 
 		// moving back to the calculated point above
 		Vector3 direction = currentTarget - transform.position;
+		float amountLeft = 0;
 		
 		// A target more than 20 steps away, such as right after a line change, is snapped to
 		// directly instead of being crossed gradually.
@@ -527,6 +528,7 @@ public class WormHead : MonoBehaviour
 			// completes the movment to the point if any
 			transform.position = currentTarget;
 			remainingDistanceToNextPoint = 0;
+			amountLeft = Mathf.Max(0, amount - direction.magnitude);
 		}
 		else
 		{
@@ -538,8 +540,8 @@ public class WormHead : MonoBehaviour
 			remainingDistanceToNextPoint = (currentTarget - transform.position).magnitude;
 		}
 
-		// return the remaining distance
-		return remainingDistanceToNextPoint;
+		// return the movement left over for the next point
+		return amountLeft;
 	}
 
 	/** changes the line and removes the already retracted part (used for transition between tiles) 

@@ -17,9 +17,9 @@ public class CustomizationTest
 	{
 		World.Reset();
 		Ships.CustomizerResource();
-		LoadingTest.LoadingScreen();
+		Scenes.LoadingScreen();
 		Player.AddLevel("garage", () => Ships.ShipLevel(SpaceshipParticleType.Particle04));
-		Player.AddLevel("hub", () => { LoadingTest.SceneWithUI(SceneType.Hub); World.Make("HubShip").Add<HubShipManager>("enabled", false).gameObject.Wake(); Ships.Ship(); });
+		Player.AddLevel("hub", () => { Scenes.SceneWithUI(SceneType.Hub); Scenes.Make("HubShip").Add<HubShipManager>("enabled", false).gameObject.Wake(); Ships.Ship(); });
 		Player.StartLevel("garage");
 		Player.Step();
 

@@ -7,7 +7,7 @@ public class InputTest
 
 	static GameObject Prop(string name, Vector3 position)
 	{
-		GameObject go = World.Make(name, null, position);
+		GameObject go = Scenes.Make(name, null, position);
 		go.Add<BoxCollider>();
 		go.Add<UnityInputDetectorBehaviour>();
 		return go;
@@ -17,17 +17,17 @@ public class InputTest
 	public void TappingTheExtinguisherStartlesTheRaccoon()
 	{
 		World.Reset();
-		Camera camera = World.MainCamera();
+		Camera camera = Scenes.MainCamera();
 		GameObject raccoon = Prop("Raccoon", new Vector3(3, 0, 0));
 		Animator raccoonAnimator = raccoon.Add<Animator>();
-		GameObject head = World.Make("Head", raccoon.transform);
+		GameObject head = Scenes.Make("Head", raccoon.transform);
 		head.Add<LookController>("headBone", head.transform, "leftEyeBone", head.transform, "rightEyeBone", head.transform, "overrideCamera", camera);
 		head.Wake();
 		RacoonInGasstation racoonScript = raccoon.Add<RacoonInGasstation>();
 		GameObject extinguisher = Prop("Extinguisher", new Vector3(-3, 0, 0));
 		Animator animator = extinguisher.Add<Animator>();
 		animator.Play("Empty");
-		ParticleSystem smoke = World.Make("Smoke", extinguisher.transform).Add<ParticleSystem>("playOnAwake", false);
+		ParticleSystem smoke = Scenes.Make("Smoke", extinguisher.transform).Add<ParticleSystem>("playOnAwake", false);
 		smoke.gameObject.SetActive(true);
 		extinguisher.Add<Fireextinguisher>("racoon", racoonScript, "smoke", smoke);
 		raccoon.Wake();
@@ -46,9 +46,9 @@ public class InputTest
 	public void NearestColliderTakesTheTouchUnlessOnlyScriptsCount()
 	{
 		World.Reset();
-		World.MainCamera();
+		Scenes.MainCamera();
 		GameObject back = Prop("Back", new Vector3(0, 0, 2)).Wake();
-		GameObject front = World.Make("Blocker", null, new Vector3(0, 0, 0));
+		GameObject front = Scenes.Make("Blocker", null, new Vector3(0, 0, 0));
 		front.Add<BoxCollider>();
 		front.Wake();
 		UnityInputDetectorBehaviour detector = back.GetComponent<UnityInputDetectorBehaviour>();
@@ -81,26 +81,26 @@ public class InputTest
 	public void TheRightToolDraggedOntoItsBrokenPartFixesIt()
 	{
 		World.Reset();
-		World.MainCamera();
-		GameObject center = World.Make("UFOCenter", null, new Vector3(0, 0, 5));
+		Scenes.MainCamera();
+		GameObject center = Scenes.Make("UFOCenter", null, new Vector3(0, 0, 5));
 		center.Wake();
-		GameObject box = World.Make("ToolBox", null, new Vector3(-3, -2, -1));
+		GameObject box = Scenes.Make("ToolBox", null, new Vector3(-3, -2, -1));
 		box.Wake();
-		GameObject tool = World.Make("Screwdriver", box.transform);
+		GameObject tool = Scenes.Make("Screwdriver", box.transform);
 		tool.Add<BoxCollider>();
 		tool.Add<Rigidbody>("isKinematic", true, "useGravity", false);
 		tool.Add<Drag>();
-		GameObject model = World.Make("Model", tool.transform);
+		GameObject model = Scenes.Make("Model", tool.transform);
 		model.Add<BoxCollider>("enabled", false);
 		Tool toolScript = tool.Add<Tool>("model", model);
 
-		GameObject part = World.Make("Antenna", null, new Vector3(2, 1, 0));
+		GameObject part = Scenes.Make("Antenna", null, new Vector3(2, 1, 0));
 		part.Add<BoxCollider>();
-		GameObject broken = World.Make("BrokenAntenna", part.transform);
+		GameObject broken = Scenes.Make("BrokenAntenna", part.transform);
 		broken.Add<Animator>();
-		GameObject repaired = World.Make("RepairedAntenna", part.transform);
-		World.Make("Fix", part.transform).Add<FixControll>();
-		GameObject hint = World.Make("Hint");
+		GameObject repaired = Scenes.Make("RepairedAntenna", part.transform);
+		Scenes.Make("Fix", part.transform).Add<FixControll>();
+		GameObject hint = Scenes.Make("Hint");
 		BrokenPart brokenPart = part.Add<BrokenPart>("UFOCenter", center.transform, "brokenParts", broken, "repairedParts", repaired, "hintUI", hint.transform, "fixTool", toolScript);
 		foreach (GameObject go in new[] { model, tool, broken, repaired, hint, part, part.transform.GetChild(2).gameObject }) go.Wake();
 		Player.Step();

@@ -8,8 +8,8 @@ public class RewardsTest
 	/// <summary>A plant reward prefab, as under Resources "rewards/".</summary>
 	public static Plant PlantPrefab(PlantType type)
 	{
-		GameObject plant = World.Make(type.ToString());
-		GameObject model = World.Make("Model", plant.transform);
+		GameObject plant = Scenes.Make(type.ToString());
+		GameObject model = Scenes.Make("Model", plant.transform);
 		model.Add<BoxCollider>();
 		Plant p = plant.Add<Plant>("_plantType", type, "_rewardType", RewardType.Plant, "Models", new[] { model });
 		plant.Add<Container3dPlantController>();
@@ -25,8 +25,8 @@ public class RewardsTest
 		World.Reset();
 		Plant prefab = PlantPrefab(PlantType.Plant_GasStation);
 		PlantPrefab(PlantType.Plant_Pigtv);
-		LoadingTest.SceneWithUI(SceneType.GasStation);
-		PlantSpawner[] spawners = Enumerable.Range(0, 3).Select(i => World.Make("Spawner" + i, null, new Vector3(i * 3 - 3, 0, 0)).Add<PlantSpawner>("plantType", prefab.gameObject)).ToArray();
+		Scenes.SceneWithUI(SceneType.GasStation);
+		PlantSpawner[] spawners = Enumerable.Range(0, 3).Select(i => Scenes.Make("Spawner" + i, null, new Vector3(i * 3 - 3, 0, 0)).Add<PlantSpawner>("plantType", prefab.gameObject)).ToArray();
 		foreach (PlantSpawner s in spawners) s.gameObject.Wake();
 		int inBag = 0;
 		((InGameUISpace)InGameUI.inGameUI).MoveRewardsToContainerComplete += () => inBag++;

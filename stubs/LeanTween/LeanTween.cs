@@ -30,7 +30,7 @@ public class LeanTween : MonoBehaviour
 
 	static LeanTween()
 	{
-		Player.tickers.Add(Update);
+		Player.tickers.Add(Tick);
 		Player.resetters.Add(() => tweens.Clear());
 	}
 
@@ -41,7 +41,7 @@ public class LeanTween : MonoBehaviour
 		return t.id;
 	}
 
-	new static void Update()
+	static void Tick()
 	{
 		foreach (Tween t in tweens.ToArray())
 		{

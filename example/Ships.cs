@@ -1,14 +1,14 @@
 using UnityEngine;
 
 /// <summary>The spaceship and its customizer, as their prefabs hold them.</summary>
-static class Ships
+public static class Ships
 {
 	public static readonly Texture2D Pattern00 = new Texture2D(2, 2) { name = "Pattern00" };
 	public static readonly Texture2D Head00 = new Texture2D(2, 2) { name = "Head00" };
 
 	static Renderer Painted(string name, Transform parent)
 	{
-		GameObject go = World.Make(name, parent);
+		GameObject go = Scenes.Make(name, parent);
 		MeshRenderer r = go.Add<MeshRenderer>();
 		r.sharedMaterial = new Material();
 		go.Wake();
@@ -18,13 +18,13 @@ static class Ships
 	/// <summary>The ship: a body, a head, a place for the top and one for the rocket particles.</summary>
 	public static Spaceship Ship(Transform parent = null)
 	{
-		GameObject ship = World.Make("Spaceship", parent);
-		World.Make("TopPart", ship.transform).Add<SpaceshipTopPart>().gameObject.Wake();
-		GameObject body = World.Make("Body", ship.transform);
+		GameObject ship = Scenes.Make("Spaceship", parent);
+		Scenes.Make("TopPart", ship.transform).Add<SpaceshipTopPart>().gameObject.Wake();
+		GameObject body = Scenes.Make("Body", ship.transform);
 		body.Add<SpaceshipBodyPart>("renderers", new[] { Painted("BodyMesh", body.transform) }).gameObject.Wake();
-		GameObject head = World.Make("Head", ship.transform);
+		GameObject head = Scenes.Make("Head", ship.transform);
 		head.Add<SpaceshipHeadPart>("renderers", new[] { Painted("HeadMesh", head.transform) }).gameObject.Wake();
-		World.Make("ParticlePart", ship.transform).Add<SpaceshipParticlePart>().gameObject.Wake();
+		Scenes.Make("ParticlePart", ship.transform).Add<SpaceshipParticlePart>().gameObject.Wake();
 		Spaceship spaceship = ship.Add<Spaceship>();
 		ship.Wake();
 		return spaceship;
@@ -32,10 +32,10 @@ static class Ships
 
 	static SpaceshipParticle Particle(SpaceshipParticleType type)
 	{
-		GameObject particle = World.Make(type.ToString());
+		GameObject particle = Scenes.Make(type.ToString());
 		foreach (ParticleVersionType version in new[] { ParticleVersionType.Standard, ParticleVersionType.Hub })
 		{
-			World.Make(version.ToString(), particle.transform).Add<IParticleVersion>("_particleVersionType", version);
+			Scenes.Make(version.ToString(), particle.transform).Add<IParticleVersion>("_particleVersionType", version);
 		}
 		return Player.Asset(particle.Add<SpaceshipParticle>("_spaceshipParticleType", type));
 	}
@@ -43,14 +43,14 @@ static class Ships
 	/// <summary>The "Spaceship/SpaceshipCustomizer" resource with its four holders.</summary>
 	public static void CustomizerResource()
 	{
-		GameObject customizer = World.Make("SpaceshipCustomizer");
-		GameObject top = World.Make("Top00");
+		GameObject customizer = Scenes.Make("SpaceshipCustomizer");
+		GameObject top = Scenes.Make("Top00");
 		Painted("TopMesh", top.transform);
 		SpaceshipTop topPrefab = Player.Asset(top.Add<SpaceshipTop>("_spaceshipTopType", SpaceshipTopType.Top00));
-		World.Make("Tops", customizer.transform).Add<TopCustomizationHolder>("tops", new[] { topPrefab });
-		World.Make("Heads", customizer.transform).Add<HeadCustomizationHolder>("headTextures", new[] { new HeadTexture { type = SpaceshipHeadType.Head00, texture = Head00 } });
-		World.Make("Patterns", customizer.transform).Add<PatternCustomizationHolder>("patterns", new[] { new Pattern { type = SpaceshipPatternType.Pattern00, texture = Pattern00 } });
-		World.Make("Particles", customizer.transform).Add<ParticleCustomizationHolder>("particles",
+		Scenes.Make("Tops", customizer.transform).Add<TopCustomizationHolder>("tops", new[] { topPrefab });
+		Scenes.Make("Heads", customizer.transform).Add<HeadCustomizationHolder>("headTextures", new[] { new HeadTexture { type = SpaceshipHeadType.Head00, texture = Head00 } });
+		Scenes.Make("Patterns", customizer.transform).Add<PatternCustomizationHolder>("patterns", new[] { new Pattern { type = SpaceshipPatternType.Pattern00, texture = Pattern00 } });
+		Scenes.Make("Particles", customizer.transform).Add<ParticleCustomizationHolder>("particles",
 			new[] { Particle(SpaceshipParticleType.Particle02), Particle(SpaceshipParticleType.Particle03), Particle(SpaceshipParticleType.Particle04) });
 		customizer.Add<SpaceshipCustomizer>("defaultCustomization", new CustomizationSet(SpaceshipTopType.Top00, SpaceshipPatternType.Pattern00, SpaceshipParticleType.Particle02, SpaceshipHeadType.Head00));
 		Player.AddResource("Spaceship/SpaceshipCustomizer", customizer);
@@ -61,6 +61,6 @@ static class Ships
 	public static void ShipLevel(SpaceshipParticleType particle)
 	{
 		Ship();
-		World.Make("EditorLoader").Add<SpaceshipCustomizationEditorLoader>("spaceshipParticleType", particle).gameObject.Wake();
+		Scenes.Make("EditorLoader").Add<SpaceshipCustomizationEditorLoader>("spaceshipParticleType", particle).gameObject.Wake();
 	}
 }

@@ -1,0 +1,100 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// What the scene and prefab files hold, built as they would build it: objects made inactive,
+/// their scripts added and serialized fields set (private [SerializeField] ones too), then woken.
+/// </summary>
+public static partial class Scenes
+{
+	/// <summary>An inactive object: add its scripts, set their fields, then Wake it.</summary>
+	public static GameObject Make(string name, Transform parent = null, Vector3 position = default(Vector3))
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		if (parent != null) go.transform.parent = parent;
+		go.transform.localPosition = position;
+		return go;
+	}
+
+	public static T Add<T>(this GameObject go, params object[] fields) where T : Component
+	{
+		T c = go.AddComponent<T>();
+		for (int i = 0; i < fields.Length; i += 2) c.Set((string)fields[i], fields[i + 1]);
+		return c;
+	}
+
+	/// <summary>Sets a field as the Inspector does, private [SerializeField] ones too.</summary>
+	public static T Set<T>(this T target, string field, object value)
+	{
+		FieldInfo f = Field(target.GetType(), field);
+		if (f != null) f.SetValue(target, value);
+		else target.GetType().GetProperty(field).SetValue(target, value);
+		return target;
+	}
+
+	public static object Get(this object target, string field)
+	{
+		return Field(target.GetType(), field).GetValue(target);
+	}
+
+	static FieldInfo Field(Type t, string name)
+	{
+		for (; t != null; t = t.BaseType)
+		{
+			FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+			if (f != null) return f;
+		}
+		return null;
+	}
+
+	public static GameObject Wake(this GameObject go) { go.SetActive(true); return go; }
+
+	/// <summary>A main camera looking down +z from z = -10, orthographic, as the 2D scenes have it.</summary>
+	public static Camera MainCamera(float size = 5)
+	{
+		GameObject go = Make("Main Camera", null, new Vector3(0, 0, -10));
+		go.tag = "MainCamera";
+		Camera c = go.Add<Camera>();
+		c.orthographic = true;
+		c.orthographicSize = size;
+		go.Wake();
+		return c;
+	}
+
+	/// <summary>The loading screen prefab: the SpaceLoader and a popping part.</summary>
+	public static void LoadingScreen()
+	{
+		GameObject screen = Scenes.Make("LoadingScreen");
+		screen.Add<SpaceLoader>();
+		Scenes.Make("Panda", screen.transform).Add<PoppingAnimatedObject>();
+		Player.AddResource("LoadingScreen", screen);
+		screen.SetActive(true);
+	}
+
+	/// <summary>A level with its IScene and the in-game UI with its Back element, seen by a UI camera.</summary>
+	public static void SceneWithUI(SceneType type)
+	{
+		Scenes.MainCamera();
+		Scenes.Make("Scene").Add<IScene>("_sceneType", type).gameObject.Wake();
+		GameObject uiCameraObject = Scenes.Make("UICamera", null, new Vector3(100, 0, -10));
+		Camera uiCamera = uiCameraObject.Add<Camera>("orthographic", true);
+		uiCameraObject.Wake();
+		GameObject ui = Scenes.Make("InGameUI", null, new Vector3(100, 0, 0));
+		ui.Add<InGameUISpace>("uiCamera", uiCamera);
+		GameObject back = Scenes.Make("Back", ui.transform, new Vector3(-4, 3, 0));
+		back.Add<BoxCollider>();
+		back.Add<UIStillImage>("elementID", "Back");
+		back.Wake();
+		GameObject bag = Scenes.Make("Bag", ui.transform, new Vector3(4, -3, 0));
+		GameObject counter = Scenes.Make("Counter", bag.transform);
+		counter.Add<MeshRenderer>();
+		bag.Add<DRATEREX.UIContainer>("PlantMovePoint", Scenes.Make("MovePoint", bag.transform, new Vector3(0, 2, 0)).Wake(),
+			"PlantMovePointInBag", Scenes.Make("InBag", bag.transform).Wake(),
+			"PlantEffect", Scenes.Make("Effect", bag.transform).Add<ParticleSystem>(), "PlantEffectOnTopOfTheBag", Scenes.Make("TopEffect", bag.transform).Add<ParticleSystem>(),
+			"plantCounter", counter.Add<UICountFlowers>());
+		foreach (Transform t in bag.GetComponentsInChildren<Transform>(true)) t.gameObject.SetActive(true);
+		ui.Wake();
+	}
+}

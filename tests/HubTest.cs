@@ -1,0 +1,71 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class HubTest
+{
+	static Transform ship;
+
+	static void LoadHub()
+	{
+		World.Reset();
+		Scenes.LoadingScreen();
+		Ships.CustomizerResource();
+		Player.AddLevel("hub", Scenes.Hub);
+		Player.AddLevel("gasstation", () => Scenes.SceneWithUI(SceneType.GasStation));
+		Player.AddLevel("garage", () => Ships.ShipLevel(SpaceshipParticleType.Particle02));
+		Player.StartLevel("garage");
+		Player.Step();
+		SpaceLoader.LoadScene(SceneType.Hub);
+		Assert.True(Player.RunUntil(() => !Loader.IsLoading()));
+		ship = HubShipManager.GetInstance().GetShipTransform;
+	}
+
+	/// <summary>Holds a finger at the screen point for the frames.</summary>
+	static void Steer(Vector2 screen, int frames) { Steer(() => screen, frames); }
+
+	static void Steer(System.Func<Vector2> screen, int frames)
+	{
+		for (int i = 0; i < frames; i++)
+		{
+			Player.SetTouches(Player.Finger(1, screen(), i == 0 ? TouchPhase.Began : TouchPhase.Stationary));
+			Player.Step();
+		}
+		Player.SetTouches();
+	}
+
+	[Fact]
+	public void ATouchSteersTheShipAndTheGridWrapsAroundIt()
+	{
+		LoadHub();
+		Steer(new Vector2(Screen.width / 2, 0), 60);
+		Assert.True(ship.position.y < -1, "the ship flew down, to " + ship.position);
+
+		Steer(new Vector2(Screen.width, Screen.height / 2), 400);
+		Assert.True(ship.position.x > 200, "the ship flew right, to " + ship.position);
+		HubTile[] tiles = Object.FindObjectsOfType<HubTile>();
+		Assert.Contains(tiles, t => Mathf.Abs(t.TilePos.x - ship.position.x) <= 20 && Mathf.Abs(t.TilePos.y - ship.position.y) <= 20);
+		Assert.True(tiles.Max(t => t.TilePos.x) > ship.position.x + 40);
+		Assert.InRange(Camera.main.transform.position.x - ship.position.x, -2f, 2f);
+		World.NoErrors();
+	}
+
+	[Fact]
+	public void AsteroidsShatterOnTheShipAndPlanetsTakeItIn()
+	{
+		LoadHub();
+		HubAsteroidPart whole = Object.FindObjectsOfType<HubAsteroidPart>().Single(p => p.name == "Whole");
+		GameObject model = whole.transform.GetChild(0).gameObject;
+		Steer(new Vector2(Screen.width, Screen.height / 2), 40);
+		Assert.False(model.activeSelf);
+		Assert.Equal(2, Object.FindObjectsOfType<HubAsteroidPart>().Count(p => p.name.StartsWith("Part") && p.GetComponent<Rigidbody2D>().velocity.magnitude > 0));
+
+		Transform planet = Object.FindObjectsOfType<HubMinigameTrigger>()[0].transform;
+		Steer(() => Camera.main.WorldToScreenPoint(planet.position), 400);
+		Assert.True(Loader.IsLoading() || Application.loadedLevelName == "gasstation");
+		Assert.True(Player.RunUntil(() => !Loader.IsLoading()));
+		Assert.Equal(SceneType.GasStation, SpaceLoader.GetCurrentScene());
+		Assert.Equal("gasstation", Application.loadedLevelName);
+		World.NoErrors();
+	}
+}
