@@ -161,7 +161,7 @@ public class UIDraggableImageFlower : UIDraggableImage {
 	}
 
 	private void SFXOnPlants(){
-		if(plantTypeEnum == PlantType.Plant_Alien){
+		if(plantTypeEnum == PlantType.Plant_GasStation){
 			sfxPlant1VolumeEvent.Start();
 			// Each drag steps the tone parameter through 1,2,3,4,5 and then back to 1. The reset
 			// at 5 happens before the increment.
