@@ -16,9 +16,10 @@ public static class Ships
 	}
 
 	/// <summary>The ship: a body, a head, a place for the top and one for the rocket particles.</summary>
-	public static Spaceship Ship(Transform parent = null)
+	public static Spaceship Ship(Transform parent = null, System.Action<GameObject> moreParts = null)
 	{
 		GameObject ship = Scenes.Make("Spaceship", parent);
+		if (moreParts != null) moreParts(ship);
 		Scenes.Make("TopPart", ship.transform).Add<SpaceshipTopPart>().gameObject.Wake();
 		GameObject body = Scenes.Make("Body", ship.transform);
 		body.Add<SpaceshipBodyPart>("renderers", new[] { Painted("BodyMesh", body.transform) }).gameObject.Wake();
@@ -58,9 +59,9 @@ public static class Ships
 	}
 
 	/// <summary>A level with a ship customized by the editor loader, as in a scene started directly.</summary>
-	public static void ShipLevel(SpaceshipParticleType particle)
+	public static void ShipLevel(SpaceshipParticleType particle, System.Action<GameObject> moreParts = null)
 	{
-		Ship();
+		Ship(null, moreParts);
 		Scenes.Make("EditorLoader").Add<SpaceshipCustomizationEditorLoader>("spaceshipParticleType", particle).gameObject.Wake();
 	}
 }

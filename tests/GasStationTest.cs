@@ -1,0 +1,49 @@
+using UnityEngine;
+using Xunit;
+
+public class GasStationTest
+{
+	static Vector2 OnScreen(Component c) { return Camera.main.WorldToScreenPoint(c.transform.position); }
+
+	[Fact]
+	public void TheNozzleInTheGasHoleFillsTheTankAndTheShipLeaves()
+	{
+		World.Reset();
+		Ships.CustomizerResource();
+		Scenes.LoadingScreen();
+		Player.AddLevel("gasstation", Scenes.GasStation);
+		Player.AddLevel("hub", () => Scenes.SceneWithUI(SceneType.Hub));
+		Player.StartLevel("gasstation");
+		Player.Run(130);
+		SpaceshipFlyInLogic flyIn = Spaceship.spaceship.GetComponent<SpaceshipFlyInLogic>();
+		Assert.Equal("FlyIn", Player.PlayingAnimation(Spaceship.spaceship.animation));
+		Player.Send(flyIn, "SpaceShipFlyInFinished");
+		GasHole hole = Spaceship.spaceship.GetGasHole();
+		Assert.True(hole.collider.enabled);
+
+		Nozzle nozzle = Object.FindObjectsOfType<Nozzle>()[0];
+		World.Press(OnScreen(nozzle));
+		Assert.True(nozzle.pump.GetIsPumpOn());
+		for (int i = 1; i <= 10; i++)
+		{
+			Player.mousePosition = Vector3.Lerp(OnScreen(nozzle), OnScreen(hole), i / 10f);
+			Player.Step();
+		}
+		World.Release(OnScreen(hole));
+		Assert.True(hole.GetIsLocked());
+		Assert.True(nozzle.GetIsNozzleLocked());
+
+		ChangeTextureColor gauge = ChangeTextureColor.instance;
+		Texture2D tank = (Texture2D)gauge.renderer.material.mainTexture;
+		Assert.Equal(0f, tank.GetPixel(4, 0).a);
+		Assert.True(Player.RunUntil(() => gauge.isGasFull, 600));
+		Assert.Equal(245f / 255f, tank.GetPixel(4, 2).r, 3);
+		Assert.True(Player.WasTriggered(Object.FindObjectsOfType<PandaInStation>()[0].GetComponent<Animator>(), "SayBye"));
+
+		Player.Send(Object.FindObjectsOfType<PandaInStation>()[0], "BackToShipFinished");
+		Assert.Equal("FlyOut", Player.PlayingAnimation(Spaceship.spaceship.animation));
+		Player.Send(flyIn, "SpaceShipFlyOutFinished");
+		Assert.True(Player.RunUntil(() => Application.loadedLevelName == "hub"));
+		World.NoErrors();
+	}
+}
