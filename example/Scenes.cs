@@ -74,10 +74,12 @@ public static partial class Scenes
 	}
 
 	/// <summary>A level with its IScene and the in-game UI with its Back element, seen by a UI camera.</summary>
-	public static void SceneWithUI(SceneType type)
+	public static void SceneWithUI(SceneType type) { SceneWithUI<IScene>(type); }
+
+	public static void SceneWithUI<T>(SceneType type) where T : IScene
 	{
-		Scenes.MainCamera();
-		Scenes.Make("Scene").Add<IScene>("_sceneType", type).gameObject.Wake();
+		MainCamera();
+		Make("Scene").Add<T>("_sceneType", type).gameObject.Wake();
 		GameObject uiCameraObject = Scenes.Make("UICamera", null, new Vector3(100, 0, -10));
 		Camera uiCamera = uiCameraObject.Add<Camera>("orthographic", true);
 		uiCameraObject.Wake();

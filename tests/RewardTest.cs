@@ -9,6 +9,7 @@ public class RewardsTest
 	public static Plant PlantPrefab(PlantType type)
 	{
 		GameObject plant = Scenes.Make(type.ToString());
+		plant.Add<BoxCollider>();
 		GameObject model = Scenes.Make("Model", plant.transform);
 		model.Add<BoxCollider>();
 		Plant p = plant.Add<Plant>("_plantType", type, "_rewardType", RewardType.Plant, "Models", new[] { model });

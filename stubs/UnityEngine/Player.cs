@@ -220,7 +220,7 @@ namespace UnityEngine
 				Debug.LogError("Level '" + name + "' couldn't be loaded because it has not been added to the build settings.");
 				return;
 			}
-			foreach (GameObject go in objects.ToArray())
+			foreach (GameObject go in objects.ToArray().Reverse())
 			{
 				if (go.transform.parent == null && !go.keptOnLoad && !go.destroyed) go.DestroyNow();
 			}

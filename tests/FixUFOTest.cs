@@ -1,0 +1,57 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class FixUFOTest
+{
+	static Vector2 OnScreen(Component c) { return Camera.main.WorldToScreenPoint(c.transform.position); }
+
+	[Fact]
+	public void ThreeBrokenPartsFixedByTheirToolsOpenTheRoofAndTheGiftIsCollected()
+	{
+		World.Reset();
+		Ships.CustomizerResource();
+		Scenes.LoadingScreen();
+		RewardsTest.PlantPrefab(PlantType.Plant_Pigtv);
+		Player.AddLevel("fixufo", Scenes.FixUFO);
+		Player.AddLevel("hub", () => Scenes.SceneWithUI(SceneType.Hub));
+		Player.StartLevel("fixufo");
+		Player.Step();
+		BrokenPart[] broken = Object.FindObjectsOfType<BrokenPart>().Where(p => p.fixTool.GetToolNeedToUse()).ToArray();
+		Assert.Equal(3, broken.Length);
+		Animator alien = Object.FindObjectsOfType<ETControllInFixUFO>()[0].GetComponent<Animator>();
+
+		foreach (BrokenPart part in broken)
+		{
+			Player.Run(120);
+			Tool tool = part.fixTool;
+			Assert.True(tool.collider.enabled, tool.name + " waits in the box");
+			World.Press(OnScreen(tool));
+			for (int i = 1; i <= 15; i++)
+			{
+				Player.mousePosition = Vector3.Lerp(OnScreen(tool), OnScreen(part), i / 15f);
+				Player.Step();
+			}
+			Player.Run(5);
+			World.Release(OnScreen(part));
+			Assert.False(tool.gameObject.activeSelf);
+		}
+		Assert.True(Player.WasTriggered(alien, "fixedOnePart"));
+		Assert.True(Player.WasTriggered(alien, "fixedThreePart"));
+
+		ETControllInFixUFO et = alien.GetComponent<ETControllInFixUFO>();
+		Player.Send(et, "OpenRoof");
+		Player.Send(et, "TakeOutGift");
+		Reward reward = RewardGenerator.instance.RandomReward;
+		Assert.True(reward.gameObject.activeSelf);
+		World.Tap(OnScreen(reward));
+		Assert.Equal(1, RewardLoaderSaver.GetInstance().GetRewardDictionary(typeof(Plant))["Plant_Pigtv"]);
+		Assert.True(Player.WasTriggered(alien, "getTheGift"));
+
+		Player.Send(et, "SaidGoodBye");
+		Assert.Equal("UFOFliesAway", Player.PlayingAnimation(Object.FindObjectsOfType<UFOController>()[0].animation));
+		Player.Send(Object.FindObjectsOfType<UFOController>()[0], "UFOFliesOutOfScreen");
+		Assert.True(Player.RunUntil(() => Application.loadedLevelName == "hub"));
+		World.NoErrors();
+	}
+}
