@@ -8,6 +8,9 @@ using UnityEngine;
 /// </summary>
 public static partial class Scenes
 {
+	/// <summary>The layer of the in-game UI, which only the UI camera renders.</summary>
+	public const int UILayer = 5;
+
 	/// <summary>An inactive object: add its scripts, set their fields, then Wake it.</summary>
 	public static GameObject Make(string name, Transform parent = null, Vector3 position = default(Vector3))
 	{
@@ -97,6 +100,9 @@ public static partial class Scenes
 			"PlantEffect", Scenes.Make("Effect", bag.transform).Add<ParticleSystem>(), "PlantEffectOnTopOfTheBag", Scenes.Make("TopEffect", bag.transform).Add<ParticleSystem>(),
 			"plantCounter", counter.Add<UICountFlowers>());
 		foreach (Transform t in bag.GetComponentsInChildren<Transform>(true)) t.gameObject.SetActive(true);
+		Camera.main.cullingMask = ~(1 << UILayer);
+		uiCamera.cullingMask = 1 << UILayer;
+		foreach (Transform t in ui.GetComponentsInChildren<Transform>(true)) t.gameObject.layer = UILayer;
 		ui.Wake();
 	}
 }

@@ -4,7 +4,8 @@ using System.Collections.Generic;
 /// <summary>
 /// Lets the player drag the object: a press on one of its colliders (the colliders list, or else
 /// its own) starts a drag, the object follows the pointer in its depth plane no faster than
-/// maxDragVelocity, and the release ends it.
+/// maxDragVelocity, and the release ends it. A finger drags one object at a time. The object is
+/// seen through the camera that renders its layer (the UI camera for UI elements).
 /// </summary>
 public class Drag : MonoBehaviour {
 	public delegate void DragHandler(Drag drag);
@@ -25,6 +26,8 @@ public class Drag : MonoBehaviour {
 	public Vector3 ReleasePosition { get; private set; }
 
 	static int trackedFingerId;
+	static Dictionary<int, Drag> draggedByFinger = new Dictionary<int, Drag>();
+	Camera dragCamera;
 	bool dragging;
 	int fingerId;
 	float depth;
@@ -43,7 +46,7 @@ public class Drag : MonoBehaviour {
 
 	void Update() {
 		foreach (UnityInputDetectorTouch touch in UnityInputDetectorBehaviour.FrameTouches<UnityInputDetectorTouch>()) {
-			if (!dragging && touch.phase == TouchPhase.Began && IsGrabbed(touch.position)) {
+			if (!dragging && touch.phase == TouchPhase.Began && IsGrabbed(touch)) {
 				StartDrag(touch);
 			}
 			else if (dragging && touch.fingerId == fingerId) {
@@ -57,10 +60,19 @@ public class Drag : MonoBehaviour {
 		}
 	}
 
-	bool IsGrabbed(Vector2 screenPosition) {
-		if (Camera.main == null) return false;
+	/// <summary>
+	/// A drag ends, without OnDragEnd, when its object goes away.
+	/// </summary>
+	void OnDisable() {
+		dragging = false;
+	}
+
+	bool IsGrabbed(UnityInputDetectorTouch touch) {
+		Drag other;
+		dragCamera = DragCamera();
+		if (dragCamera == null || (draggedByFinger.TryGetValue(touch.fingerId, out other) && other != null && other.dragging)) return false;
 		List<Collider> own = colliders.Count > 0 ? colliders : new List<Collider>(GetComponentsInChildren<Collider>());
-		foreach (RaycastHit hit in Physics.RaycastAll(Camera.main.ScreenPointToRay(screenPosition))) {
+		foreach (RaycastHit hit in Physics.RaycastAll(dragCamera.ScreenPointToRay(touch.position))) {
 			if (own.Contains(hit.collider)) return true;
 			if (hit.collider.GetComponentInParent<Drag>() != null) return false;
 		}
@@ -71,7 +83,8 @@ public class Drag : MonoBehaviour {
 		dragging = true;
 		fingerId = touch.fingerId;
 		trackedFingerId = touch.fingerId;
-		depth = Camera.main.WorldToScreenPoint(transform.position).z;
+		draggedByFinger[fingerId] = this;
+		depth = dragCamera.WorldToScreenPoint(transform.position).z;
 		offset = useScreenOffset ? transform.position - PointerInWorld(touch.position) : Vector3.zero;
 		if (OnDragStart != null) OnDragStart(this);
 	}
@@ -89,6 +102,15 @@ public class Drag : MonoBehaviour {
 	}
 
 	Vector3 PointerInWorld(Vector2 screenPosition) {
-		return Camera.main.ScreenToWorldPoint(new Vector3(screenPosition.x, screenPosition.y, depth));
+		return dragCamera.ScreenToWorldPoint(new Vector3(screenPosition.x, screenPosition.y, depth));
+	}
+
+	Camera DragCamera() {
+		Camera main = Camera.main;
+		if (main != null && (main.cullingMask & (1 << gameObject.layer)) != 0) return main;
+		foreach (Camera camera in FindObjectsOfType<Camera>()) {
+			if ((camera.cullingMask & (1 << gameObject.layer)) != 0) return camera;
+		}
+		return main;
 	}
 }

@@ -19,6 +19,8 @@ namespace UnityEngine
 		public float nearClipPlane = 0.3f;
 		public float farClipPlane = 1000;
 		public DepthTextureMode depthTextureMode;
+		/// <summary>The layers it renders.</summary>
+		public int cullingMask = -1;
 
 		/// <summary>The first enabled camera tagged MainCamera.</summary>
 		public static Camera main
