@@ -3,7 +3,7 @@ using UnityEngine;
 public static partial class Scenes
 {
 	/// <summary>The hub ship that the player steers, carrying the customizable spaceship.</summary>
-	static HubShipManager HubShip()
+	public static HubShipManager HubShip()
 	{
 		GameObject ship = Make("HubShip");
 		ship.tag = "Player";

@@ -44,6 +44,6 @@ public class BlackholeMagnet : MonoBehaviour {
 	}
 
 	void AttractToTheShip(){
-		rigidbody2D.AddForce((shipTransform.position - transform.position).normalized * attractionForce * (1 + (1 - distanceToTheShip / distanceToTheShip / 2)));
+		rigidbody2D.AddForce((shipTransform.position - transform.position).normalized * attractionForce * (1 + (1 - distanceToTheShip / rangeOfTheForce / 2)));
 	}
 }

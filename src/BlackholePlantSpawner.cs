@@ -14,6 +14,8 @@ public class BlackholePlantSpawner : MonoBehaviour {
 	}
 
 	void CreatePlant(PlantType typeOfPlant){
+		currentPlant = ((GameObject)Instantiate(Resources.Load("rewards/" + typeOfPlant))).GetComponent<Plant>();
+		currentPlant.SetModel(Mathf2.BetterRandomInt(0, currentPlant.Models.Length - 1));
 		plantTrans = currentPlant.GetComponent<Transform>();
 		plantTrans.parent = myTransform;
 		plantTrans.localPosition = Vector3.zero;

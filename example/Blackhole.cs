@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static BlackholeParticleManager FloatingObject(string name, BlackHoleParticleType type, Vector3 position)
+	{
+		GameObject go = Make(name, null, position);
+		go.Add<Rigidbody2D>("isKinematic", true, "gravityScale", 0f);
+		go.Add<BoxCollider2D>("size", new Vector2(2, 2));
+		return go.Add<BlackholeParticleManager>("particleType", type, "graphic", Make("Graphic", go.transform).transform);
+	}
+
+	/// <summary>
+	/// The black hole: the hub ship with the spaceship, plants to crash into, the bubble holding an
+	/// uncollected reward, the magnet, and the objects drifting in from the screen's edges.
+	/// </summary>
+	public static void Blackhole()
+	{
+		SceneWithUI(SceneType.BlackHole);
+		Camera.main.orthographicSize = 10;
+		Make("Blackhole").Add<BlackholeMinigameManager>().gameObject.Add<BlackholeSoundManager>().gameObject.Wake();
+		Ships.ShipLevel(SpaceshipParticleType.Particle02);
+		HubShip();
+
+		GameObject star = FloatingObject("Star", BlackHoleParticleType.Star, Vector3.zero).gameObject;
+		Player.Asset(star);
+		Woken(star);
+		GameObject edges = Make("EdgeObjects");
+		edges.Add<EdgeObjectSpawner>("prefabs", new List<ObjectSpawnerObject> { star.GetComponent<ObjectSpawnerObject>() }, "maxParticles", 2);
+		edges.Wake();
+
+		Make("Plants").Add<BlackholePlantManager>().gameObject.Wake();
+		Make("PlantSpawner", null, new Vector3(8, 0, 0)).Add<BlackholePlantSpawner>().gameObject.Wake();
+
+		BlackholeParticleManager bubble = FloatingObject("Bubble", BlackHoleParticleType.Bubble, new Vector3(-6, 5, 0));
+		bubble.gameObject.Add<BlackholeRewardGenerator>("uncollectedRewardObjectToParrent", Make("Reward", bubble.transform).transform);
+		bubble.gameObject.Add<BlackholeBubble>("particles", Make("Pop", bubble.transform).Add<ParticleSystem>(),
+			"backgroundAnimator", bubble.gameObject.Add<Animator>(), "particleManager", bubble);
+		Woken(bubble.gameObject);
+
+		GameObject magnet = Make("Magnet", null, new Vector3(0, -8, 0));
+		magnet.Add<Rigidbody2D>("gravityScale", 0f);
+		magnet.Add<BlackholeMagnet>("attractionForce", 10f, "rangeOfTheForce", 12f, "tourqe", 1f);
+		magnet.Wake();
+	}
+}

@@ -1,0 +1,48 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class BlackholeTest
+{
+	[Fact]
+	public void CrashingIntoAPlantCollectsItTheBubbleGivesARewardAndTheMagnetPullsHarderNear()
+	{
+		World.Reset();
+		Ships.CustomizerResource();
+		foreach (PlantType type in System.Enum.GetValues(typeof(PlantType))) RewardsTest.PlantPrefab(type);
+		Player.AddLevel("blackhole", Scenes.Blackhole);
+		Player.StartLevel("blackhole");
+		Player.Step();
+		RewardLoaderSaver saver = RewardLoaderSaver.GetInstance();
+		Assert.Equal(5, saver.GetUncollectRewards().Count);
+
+		Vector2 right = new Vector2(Screen.width, Screen.height / 2);
+		for (int i = 0; i < 60; i++)
+		{
+			Player.SetTouches(Player.Finger(1, right, i == 0 ? TouchPhase.Began : TouchPhase.Stationary));
+			Player.Step();
+		}
+		Player.SetTouches();
+		Assert.Equal(1, saver.GetAllRewardsDictionary().Values.Sum());
+		Assert.Equal(4, saver.GetUncollectRewards().Count);
+
+		BlackholeBubble bubble = Object.FindObjectsOfType<BlackholeBubble>()[0];
+		World.Tap(Camera.main.WorldToScreenPoint(bubble.transform.position));
+		Assert.Equal(2, saver.GetAllRewardsDictionary().Values.Sum());
+		Assert.False(bubble.collider2D.enabled);
+
+		Rigidbody2D magnet = Object.FindObjectsOfType<BlackholeMagnet>()[0].rigidbody2D;
+		Transform ship = HubShipManager.GetInstance().transform;
+		float[] pulls = new float[2];
+		float[] distances = { 2, 7 };
+		for (int i = 0; i < 2; i++)
+		{
+			ship.position = magnet.transform.position + new Vector3(distances[i], 0, 0);
+			magnet.velocity = Vector2.zero;
+			Player.Step(Time.fixedDeltaTime);
+			pulls[i] = magnet.velocity.magnitude;
+		}
+		Assert.True(pulls[0] > pulls[1] && pulls[1] > 0, "near " + pulls[0] + ", far " + pulls[1]);
+		World.NoErrors();
+	}
+}
