@@ -52,6 +52,7 @@ public class MazeMinigameManager : MonoBehaviour
     public void Start()
     {
         GenerateRandomMaze();
+        mazeMoveManager.EnabelLineDrawing = enableOnStart;
 
         // Captured after maze placement, so the return move on exit targets the position as it
         // stands after that placement.

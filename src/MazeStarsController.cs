@@ -20,6 +20,8 @@ public class MazeStarsController : MonoBehaviour {
 			go.SetActive(false);
 		}
 		instance = this;
+		// The first star shows at the start; each collected star shows the next.
+		EnableRandomStar();
 	}
 	
 	public void EnableRandomStar () 

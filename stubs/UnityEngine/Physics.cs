@@ -219,7 +219,8 @@ namespace UnityEngine
 				if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
 				Bounds b = c.bounds;
 				float d = b.IntersectRay(ray);
-				if (d < 0 || d > maxDistance) continue;
+				// As in Unity, a 3D ray does not hit a collider that it starts inside.
+				if (d <= 0 || d > maxDistance) continue;
 				Vector3 p = ray.GetPoint(d);
 				hits.Add(new RaycastHit { collider = c, point = p, distance = d, normal = Normal(b, p) });
 			}
