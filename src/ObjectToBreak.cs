@@ -133,9 +133,8 @@ public class ObjectToBreak : MonoBehaviour {
             element.transform.GetChild(0).collider.enabled = true;
             element.rigidbody.isKinematic = false;
             LeanTweenParams p = new LeanTweenParams();
-            p.onComplete = "onComplete";
-            p.onCompleteParams = "OnBreakObjectToElementsComplete";
-            p.onCompleteTarget = element.transform.GetChild(0).gameObject;
+            p.onComplete = "OnBreakObjectToElementsComplete";
+            p.onCompleteTarget = gameObject;
             LeanTween.alpha( element.transform.GetChild(0).gameObject, 0, 2f,p.ToHash());   
         }
     }
