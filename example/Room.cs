@@ -42,8 +42,52 @@ public static partial class Scenes
 		lever.Add<GravitySwitch>("particleSystemGravityOn", lever.Add<ParticleSystem>("playOnAwake", false), "button", handle,
 			"pointON", Make("On", lever.transform, new Vector3(0, -1, 0)).transform, "pointOFF", Make("Off", lever.transform, new Vector3(0, 1, 0)).transform);
 
+		GameObject robot = Make("Robot", null, new Vector3(0, -0.95f, 1.28f));
+		robot.Add<BoxCollider>("size", new Vector3(3, 3, 3), "isTrigger", true);
+		robot.Add<Rigidbody>("isKinematic", true, "useGravity", false);
+		GameObject floor = Make("PyramidTarget", null, new Vector3(-8, -6, 0));
+		floor.Add<BoxCollider>("size", new Vector3(4, 1, 4));
+		Robot robotScript = robot.Add<Robot>("robotModel", Make("RobotModel", robot.transform), "robotAnimator", robot.Add<Animator>(),
+			"parentInteractiveObjectPoint", Make("Objects"), "leftPoint", Make("Left", null, new Vector3(-6, 0, 0)).transform,
+			"rightPoint", Make("Right", null, new Vector3(6, 0, 0)).transform, "rebuildSpawnPoint", Make("Spawn", robot.transform, new Vector3(0, 2, 0)).transform);
+		List<InteractiveObject> objects = new List<InteractiveObject> { ballScript };
+		GameObject pyramid = Pyramid(robot, floor.transform, objects);
+		GameObject rebuilt = Pyramid(robot, floor.transform, null);
+		Player.Asset(rebuilt);
+		robotScript.Set("pyramidPrefab", rebuilt).Set("flowersPrefab", rebuilt);
+
 		room.Add<RoomController>("activities", new List<Activity> { dragging, chairs }, "animals", new List<Animal> { animal },
-			"interactiveObjects", new List<InteractiveObject> { ballScript });
-		foreach (GameObject go in new[] { room, panda, ball, chair, activities, lever }) Woken(go);
+			"interactiveObjects", objects);
+		foreach (GameObject go in new[] { room, panda, ball, chair, activities, lever, robot, floor, pyramid, rebuilt }) Woken(go);
+	}
+
+	/// <summary>
+	/// The pyramid: a collectable that breaks into three pieces when dropped on its target; its
+	/// model is child 0 and the pieces children 1 to 3.
+	/// </summary>
+	static GameObject Pyramid(GameObject robot, Transform target, List<InteractiveObject> objects)
+	{
+		GameObject pyramid = Make("Pyramid", null, new Vector3(-8, -3, 0));
+		pyramid.Add<BoxCollider>("isTrigger", true);
+		pyramid.Add<Rigidbody>("isKinematic", true);
+		pyramid.Add<Collectable>("_collectableType", CollectableType.Pyramid);
+		Make("Model", pyramid.transform);
+		Transform pieces = Make("Pieces").transform;
+		List<ObjectToBreakElement> elements = new List<ObjectToBreakElement>();
+		for (int i = 0; i < 3; i++)
+		{
+			GameObject piece = Make("Piece" + i, pyramid.transform, new Vector3(i - 1, 0, 0));
+			piece.Add<BoxCollider>("enabled", false);
+			piece.Add<Rigidbody>("isKinematic", true, "useGravity", false);
+			Make("Model", piece.transform).Add<BoxCollider>("enabled", false);
+			piece.Add<InteractiveObject>("drag", piece.Add<Drag>(), "type", InteractiveObjectType.Pyramid);
+			elements.Add(piece.Add<ObjectToBreakElement>("breakObjectType", BreakObjectType.Pyramid, "robot", robot.GetComponent<Robot>()));
+		}
+		pyramid.Add<ObjectToBreak>("elements", elements, "elementsToFadeOut", new List<ObjectToBreakElement>(), "objectToBreakOnCollision", target,
+			"paretElementsToObject", pieces);
+		InteractiveObject pyramidObject = pyramid.Add<InteractiveObject>("drag", pyramid.Add<Drag>(), "type", InteractiveObjectType.Pyramid);
+		if (objects != null) objects.Add(pyramidObject);
+		Woken(pieces.gameObject);
+		return pyramid;
 	}
 }

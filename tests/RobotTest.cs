@@ -1,0 +1,51 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class RobotTest
+{
+	static Vector2 OnScreen(Component c) { return Camera.main.WorldToScreenPoint(c.transform.position); }
+
+	/// <summary>Drags the object to wherever the target is on screen, frame by frame.</summary>
+	static void DragOnto(Component c, System.Func<Vector2> to)
+	{
+		Vector2 from = OnScreen(c);
+		World.Press(from);
+		for (int i = 1; i <= 10; i++)
+		{
+			Player.mousePosition = Vector3.Lerp(from, to(), i / 10f);
+			Player.Step();
+		}
+		World.Release(to());
+	}
+
+	[Fact]
+	public void ThePyramidDroppedFromHeightBreaksAndTheRobotRebuildsItFromItsPieces()
+	{
+		World.Reset();
+		Player.AddLevel("spaceship", Scenes.Room);
+		Player.StartLevel("spaceship");
+		Player.Run(200);
+		ObjectToBreak pyramid = Object.FindObjectsOfType<ObjectToBreak>()[0];
+		ObjectToBreakElement[] pieces = pyramid.GetComponentsInChildren<ObjectToBreakElement>();
+		Robot robot = Robot.instance;
+
+		DragOnto(pyramid, () => Camera.main.WorldToScreenPoint(new Vector3(-8, 3, 0)));
+		Assert.True(Player.RunUntil(() => pieces.All(p => p.transform.parent != pyramid.transform), 300));
+		Assert.All(pieces, p => Assert.False(p.rigidbody.isKinematic));
+
+		// The stand-in has no collision response, so the pieces are picked up as if landed on the floor.
+		foreach (ObjectToBreakElement piece in pieces)
+		{
+			piece.rigidbody.useGravity = false;
+			piece.rigidbody.velocity = Vector3.zero;
+			piece.transform.position = new Vector3(-3, 3, 0);
+			Player.Step();
+			DragOnto(piece, () => OnScreen(robot));
+		}
+		Assert.Equal("robot_processing", Player.AnimatorState(robot.RobotAnimator));
+		Assert.True(Player.RunUntil(() => Object.FindObjectsOfType<ObjectToBreak>().Length == 2, 400));
+		Assert.Contains(RoomController.Instance.InteractiveObjectManager.GetAllInteractiveObjects(), o => o.name == "Pyramid(Clone)");
+		World.NoErrors();
+	}
+}
