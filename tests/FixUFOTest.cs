@@ -4,8 +4,6 @@ using Xunit;
 
 public class FixUFOTest
 {
-	static Vector2 OnScreen(Component c) { return Camera.main.WorldToScreenPoint(c.transform.position); }
-
 	[Fact]
 	public void ThreeBrokenPartsFixedByTheirToolsOpenTheRoofAndTheGiftIsCollected()
 	{
@@ -26,14 +24,14 @@ public class FixUFOTest
 			Player.Run(120);
 			Tool tool = part.fixTool;
 			Assert.True(tool.collider.enabled, tool.name + " waits in the box");
-			World.Press(OnScreen(tool));
+			World.Press(World.OnScreen(tool));
 			for (int i = 1; i <= 15; i++)
 			{
-				Player.mousePosition = Vector3.Lerp(OnScreen(tool), OnScreen(part), i / 15f);
+				Player.mousePosition = Vector3.Lerp(World.OnScreen(tool), World.OnScreen(part), i / 15f);
 				Player.Step();
 			}
 			Player.Run(5);
-			World.Release(OnScreen(part));
+			World.Release(World.OnScreen(part));
 			Assert.False(tool.gameObject.activeSelf);
 		}
 		Assert.True(Player.WasTriggered(alien, "fixedOnePart"));
@@ -44,7 +42,7 @@ public class FixUFOTest
 		Player.Send(et, "TakeOutGift");
 		Reward reward = RewardGenerator.instance.RandomReward;
 		Assert.True(reward.gameObject.activeSelf);
-		World.Tap(OnScreen(reward));
+		World.Tap(World.OnScreen(reward));
 		Assert.Equal(1, RewardLoaderSaver.GetInstance().GetRewardDictionary(typeof(Plant))["Plant_Pigtv"]);
 		Assert.True(Player.WasTriggered(alien, "getTheGift"));
 

@@ -3,8 +3,6 @@ using Xunit;
 
 public class GasStationTest
 {
-	static Vector2 OnScreen(Component c) { return Camera.main.WorldToScreenPoint(c.transform.position); }
-
 	[Fact]
 	public void TheNozzleInTheGasHoleFillsTheTankAndTheShipLeaves()
 	{
@@ -22,14 +20,14 @@ public class GasStationTest
 		Assert.True(hole.collider.enabled);
 
 		Nozzle nozzle = Object.FindObjectsOfType<Nozzle>()[0];
-		World.Press(OnScreen(nozzle));
+		World.Press(World.OnScreen(nozzle));
 		Assert.True(nozzle.pump.GetIsPumpOn());
 		for (int i = 1; i <= 10; i++)
 		{
-			Player.mousePosition = Vector3.Lerp(OnScreen(nozzle), OnScreen(hole), i / 10f);
+			Player.mousePosition = Vector3.Lerp(World.OnScreen(nozzle), World.OnScreen(hole), i / 10f);
 			Player.Step();
 		}
-		World.Release(OnScreen(hole));
+		World.Release(World.OnScreen(hole));
 		Assert.True(hole.GetIsLocked());
 		Assert.True(nozzle.GetIsNozzleLocked());
 

@@ -4,21 +4,6 @@ using Xunit;
 
 public class RobotTest
 {
-	static Vector2 OnScreen(Component c) { return Camera.main.WorldToScreenPoint(c.transform.position); }
-
-	/// <summary>Drags the object to wherever the target is on screen, frame by frame.</summary>
-	static void DragOnto(Component c, System.Func<Vector2> to)
-	{
-		Vector2 from = OnScreen(c);
-		World.Press(from);
-		for (int i = 1; i <= 10; i++)
-		{
-			Player.mousePosition = Vector3.Lerp(from, to(), i / 10f);
-			Player.Step();
-		}
-		World.Release(to());
-	}
-
 	[Fact]
 	public void ThePyramidDroppedFromHeightBreaksAndTheRobotRebuildsItFromItsPieces()
 	{
@@ -30,7 +15,7 @@ public class RobotTest
 		ObjectToBreakElement[] pieces = pyramid.GetComponentsInChildren<ObjectToBreakElement>();
 		Robot robot = Robot.instance;
 
-		DragOnto(pyramid, () => Camera.main.WorldToScreenPoint(new Vector3(-8, 3, 0)));
+		World.Drag(World.OnScreen(pyramid), () => Camera.main.WorldToScreenPoint(new Vector3(-8, 3, 0)));
 		Assert.True(Player.RunUntil(() => pieces.All(p => p.transform.parent != pyramid.transform), 300));
 		Assert.All(pieces, p => Assert.False(p.rigidbody.isKinematic));
 
@@ -41,7 +26,7 @@ public class RobotTest
 			piece.rigidbody.velocity = Vector3.zero;
 			piece.transform.position = new Vector3(-3, 3, 0);
 			Player.Step();
-			DragOnto(piece, () => OnScreen(robot));
+			World.Drag(World.OnScreen(piece), () => World.OnScreen(robot));
 		}
 		Assert.Equal("robot_processing", Player.AnimatorState(robot.RobotAnimator));
 		Assert.True(Player.RunUntil(() => Object.FindObjectsOfType<ObjectToBreak>().Length == 2, 400));

@@ -3,20 +3,6 @@ using Xunit;
 
 public class RoomTest
 {
-	static Vector2 OnScreen(Component c) { return Camera.main.WorldToScreenPoint(c.transform.position); }
-
-	static void DragTo(Component c, Vector2 to)
-	{
-		Vector2 from = OnScreen(c);
-		World.Press(from);
-		for (int i = 1; i <= 10; i++)
-		{
-			Player.mousePosition = Vector3.Lerp(from, to, i / 10f);
-			Player.Step();
-		}
-		World.Release(to);
-	}
-
 	[Fact]
 	public void TheAnimalSitsOnAFreeChairAndTheLeverSwitchesGravity()
 	{
@@ -27,12 +13,12 @@ public class RoomTest
 		Animal panda = Object.FindObjectsOfType<Animal>()[0];
 		Chair chair = Object.FindObjectsOfType<Chair>()[0];
 
-		DragTo(panda, OnScreen(chair));
+		World.Drag(World.OnScreen(panda), () => World.OnScreen(chair));
 		Assert.Equal(StateEnum.SittingState, panda.StateMachine.GetCurrentStateName());
 		Assert.True(chair.InUse);
 		Assert.Same(panda, chair.AnimalOnChair);
 
-		DragTo(panda, OnScreen(chair) + new Vector2(-300, 0));
+		World.Drag(World.OnScreen(panda), () => World.OnScreen(chair) + new Vector2(-300, 0));
 		Assert.False(chair.InUse);
 		Assert.Equal(StateEnum.OnGround, panda.StateMachine.GetCurrentStateName());
 
@@ -40,13 +26,13 @@ public class RoomTest
 		GravitySwitch lever = Object.FindObjectsOfType<GravitySwitch>()[0];
 		InteractiveObject ball = Object.FindObjectsOfType<InteractiveObject>()[0];
 		Assert.True(gravity.GravityIsOn);
-		World.Tap(OnScreen(lever));
+		World.Tap(World.OnScreen(lever));
 		Player.Run(80);
 		Assert.False(gravity.GravityIsOn);
 		Assert.False(ball.rigidbody.useGravity);
 		Assert.False(panda.rigidbody.useGravity);
 
-		World.Tap(OnScreen(lever));
+		World.Tap(World.OnScreen(lever));
 		Player.Run(80);
 		Assert.True(gravity.GravityIsOn);
 		Assert.True(ball.rigidbody.useGravity && panda.rigidbody.useGravity);

@@ -65,6 +65,20 @@ static class World
 		Player.Step();
 	}
 
+	public static Vector2 OnScreen(Component c) { return Camera.main.WorldToScreenPoint(c.transform.position); }
+
+	/// <summary>A mouse drag: press, ten frames moving to where the target then is on screen, release.</summary>
+	public static void Drag(Vector2 from, System.Func<Vector2> to)
+	{
+		Press(from);
+		for (int i = 1; i <= 10; i++)
+		{
+			Player.mousePosition = Vector3.Lerp(from, to(), i / 10f);
+			Player.Step();
+		}
+		Release(to());
+	}
+
 	public static void NoErrors()
 	{
 		Assert.True(Player.exceptions.Count == 0, string.Join("\n", Player.exceptions.Select(e => e.ToString())));
