@@ -44,6 +44,7 @@ public class WaterTest : MonoBehaviour {
     /// </summary>
     void Start() {
         on = true;
+        SlowUpdate();
     }
 
     /// <summary>

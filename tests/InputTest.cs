@@ -3,8 +3,6 @@ using Xunit;
 
 public class InputTest
 {
-	static Vector2 ScreenOf(GameObject go) { return Camera.main.WorldToScreenPoint(go.transform.position); }
-
 	static GameObject Prop(string name, Vector3 position)
 	{
 		GameObject go = Scenes.Make(name, null, position);
@@ -34,7 +32,7 @@ public class InputTest
 		extinguisher.Wake();
 		Player.Step();
 
-		World.Tap(ScreenOf(extinguisher));
+		World.Tap(World.OnScreen(extinguisher.transform));
 
 		Assert.True(Player.WasTriggered(animator, "Touched"));
 		Assert.Equal("stepBackSurprised", Player.AnimatorState(raccoonAnimator));
@@ -56,7 +54,7 @@ public class InputTest
 		detector.OnTouch += t => touched++;
 		detector.OnTouchAndRelease += t => touchedAndReleased++;
 		UnityInputDetectorBehaviour.OnTouchReleaseAnywhere += t => releasedAnywhere++;
-		Vector2 screen = ScreenOf(back);
+		Vector2 screen = World.OnScreen(back.transform);
 
 		World.Tap(screen);
 		Assert.Equal(0, touched);
@@ -75,52 +73,5 @@ public class InputTest
 		Player.Step();
 		Player.SetTouches();
 		Assert.Equal(2, touched);
-	}
-
-	[Fact]
-	public void TheRightToolDraggedOntoItsBrokenPartFixesIt()
-	{
-		World.Reset();
-		Scenes.MainCamera();
-		GameObject center = Scenes.Make("UFOCenter", null, new Vector3(0, 0, 5));
-		center.Wake();
-		GameObject box = Scenes.Make("ToolBox", null, new Vector3(-3, -2, -1));
-		box.Wake();
-		GameObject tool = Scenes.Make("Screwdriver", box.transform);
-		tool.Add<BoxCollider>();
-		tool.Add<Rigidbody>("isKinematic", true, "useGravity", false);
-		tool.Add<Drag>();
-		GameObject model = Scenes.Make("Model", tool.transform);
-		model.Add<BoxCollider>("enabled", false);
-		Tool toolScript = tool.Add<Tool>("model", model);
-
-		GameObject part = Scenes.Make("Antenna", null, new Vector3(2, 1, 0));
-		part.Add<BoxCollider>();
-		GameObject broken = Scenes.Make("BrokenAntenna", part.transform);
-		broken.Add<Animator>();
-		GameObject repaired = Scenes.Make("RepairedAntenna", part.transform);
-		Scenes.Make("Fix", part.transform).Add<FixControll>();
-		GameObject hint = Scenes.Make("Hint");
-		BrokenPart brokenPart = part.Add<BrokenPart>("UFOCenter", center.transform, "brokenParts", broken, "repairedParts", repaired, "hintUI", hint.transform, "fixTool", toolScript);
-		foreach (GameObject go in new[] { model, tool, broken, repaired, hint, part, part.transform.GetChild(2).gameObject }) go.Wake();
-		Player.Step();
-		brokenPart.SetIsBroken(true);
-		bool fixedRight = false;
-		brokenPart.IsBrokenPartFixed += f => fixedRight = f;
-
-		World.Press(ScreenOf(tool));
-		Vector2 target = ScreenOf(part);
-		for (int i = 1; i <= 20; i++)
-		{
-			Player.mousePosition = Vector3.Lerp(ScreenOf(tool), target, i / 20f);
-			Player.Step();
-		}
-		Player.Run(10);
-
-		Assert.True(fixedRight);
-		Assert.False(tool.activeSelf);
-		Assert.False(repaired.activeSelf && broken.activeSelf);
-		Assert.True(Player.WasTriggered(broken.GetComponent<Animator>(), "Fix"));
-		World.NoErrors();
 	}
 }

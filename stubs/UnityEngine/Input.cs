@@ -58,12 +58,11 @@ namespace UnityEngine
 		public static bool GetMouseButton(int button) { return Player.InputState.Button(button, false); }
 		public static bool GetMouseButtonDown(int button) { return GetMouseButton(button) && !Player.InputState.Button(button, true); }
 		public static bool GetMouseButtonUp(int button) { return !GetMouseButton(button) && Player.InputState.Button(button, true); }
-		public static bool GetKey(KeyCode key) { return Player.InputState.Key(key, false); }
+		static bool GetKey(KeyCode key) { return Player.InputState.Key(key, false); }
 		public static bool GetKeyDown(KeyCode key) { return GetKey(key) && !Player.InputState.Key(key, true); }
 		public static float GetAxis(string axisName) { return Player.InputState.Axis(axisName); }
 		public static Touch[] touches { get { return (Touch[])Player.InputState.Touches.Clone(); } }
 		public static int touchCount { get { return Player.InputState.Touches.Length; } }
-		public static Touch GetTouch(int index) { return Player.InputState.Touches[index]; }
 		internal static void EndFrame() { Player.InputState.EndFrame(); }
 		internal static void Reset() { Player.InputState.Reset(); }
 	}

@@ -240,7 +240,6 @@ namespace UnityEngine
 	{
 		static System.Random random = new System.Random(0);
 		public static void InitState(int seed) { random = new System.Random(seed); }
-		public static float value { get { return (float)random.NextDouble(); } }
 		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
 		public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
 	}
@@ -347,7 +346,7 @@ namespace UnityEngine
 		public static implicit operator int(LayerMask m) { return m.mask; }
 		public static implicit operator LayerMask(int i) { LayerMask m; m.mask = i; return m; }
 		public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? names[layer] ?? "" : ""; }
-		public static int NameToLayer(string name) { return Array.IndexOf(names, name); }
+		static int NameToLayer(string name) { return Array.IndexOf(names, name); }
 		public static int GetMask(params string[] layerNames)
 		{
 			int m = 0;

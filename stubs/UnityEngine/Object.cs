@@ -202,7 +202,6 @@ namespace UnityEngine
 				else { isActive = false; Player.Send(this, "OnDisable"); }
 			}
 		}
-		public bool isActiveAndEnabled { get { return isEnabled && go.inLoop; } }
 
 		/// <summary>The object became active in the scene: Awake once, then OnEnable.</summary>
 		internal void Activate()
@@ -225,7 +224,6 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time) { Player.invokes.Add(new Player.Invocation { target = this, method = methodName, time = Time.time + time }); }
 		public void CancelInvoke() { Player.invokes.RemoveAll(i => i.target == this); }
 		public void CancelInvoke(string methodName) { Player.invokes.RemoveAll(i => i.target == this && i.method == methodName); }
-		public bool IsInvoking(string methodName) { return Player.invokes.Any(i => i.target == this && i.method == methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{

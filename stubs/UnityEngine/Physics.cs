@@ -39,7 +39,7 @@ namespace UnityEngine
 		internal virtual Vector3 LocalCenter { get { return Vector3.zero; } }
 		internal virtual Vector3 LocalSize { get { return Vector3.one; } }
 		public Bounds bounds { get { return Physics.WorldBounds(transform, LocalCenter, LocalSize); } }
-		public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
+		internal Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
 	}
 
 	public class BoxCollider : Collider
@@ -65,7 +65,7 @@ namespace UnityEngine
 				return b;
 			}
 		}
-		public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
+		internal Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
 	}
 
 	public class BoxCollider2D : Collider2D
@@ -267,10 +267,6 @@ namespace UnityEngine
 		public static RaycastHit2D Linecast(Vector2 start, Vector2 end)
 		{
 			return Raycast(start, end - start, (end - start).magnitude, Physics.DefaultRaycastLayers);
-		}
-		public static Collider2D OverlapPoint(Vector2 point)
-		{
-			return Physics.Live<Collider2D>().FirstOrDefault(c => c.bounds.Contains(new Vector3(point.x, point.y, 0)));
 		}
 	}
 

@@ -218,14 +218,14 @@ namespace UnityEngine
 		internal Dictionary<string, object> parameters = new Dictionary<string, object>();
 		internal List<string> triggers = new List<string>();
 		internal string state;
-		public static int StringToHash(string name) { return name.GetHashCode(); }
+		static Dictionary<int, string> hashedNames = new Dictionary<int, string>();
+		public static int StringToHash(string name) { int hash = name.GetHashCode(); hashedNames[hash] = name; return hash; }
 		public void Play(string stateName) { state = stateName; }
 		public void CrossFade(string stateName, float transitionDuration) { state = stateName; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { name = state }; }
 		public void SetTrigger(string name) { triggers.Add(name); }
-		public void SetTrigger(int id) { triggers.Add(parameters.Keys.FirstOrDefault(k => StringToHash(k) == id) ?? id.ToString()); }
+		public void SetTrigger(int id) { string name; triggers.Add(hashedNames.TryGetValue(id, out name) ? name : id.ToString()); }
 		public void SetBool(string name, bool value) { parameters[name] = value; }
-		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && (bool)v; }
 		public void SetFloat(string name, float value) { parameters[name] = value; }
 		public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) ? (float)v : 0; }
 		internal override Object CloneAsset()
@@ -256,12 +256,11 @@ namespace UnityEngine
 		public int maxParticles = 1000;
 		public ParticleSystemSimulationSpace simulationSpace;
 		public bool isPlaying { get; private set; }
-		public bool isPaused { get; private set; }
 		public int particleCount { get { return particles.Length; } }
 
-		public void Play() { isPlaying = true; isPaused = false; }
-		public void Stop() { isPlaying = false; isPaused = false; }
-		public void Pause() { isPlaying = false; isPaused = true; }
+		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
+		public void Pause() { isPlaying = false; }
 		public int GetParticles(Particle[] buffer)
 		{
 			int n = Mathf.Min(buffer.Length, particles.Length);

@@ -1,0 +1,97 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ToolsTest
+{
+	static GameObject BubblePrefab(string name)
+	{
+		GameObject bubble = Scenes.Make(name);
+		bubble.Add<Rigidbody2D>("gravityScale", 0f);
+		bubble.Add<BoxCollider2D>("size", new Vector2(0.5f, 0.5f));
+		bubble.Add<Bubble>();
+		Scenes.Make("Plane", bubble.transform).Add<MeshRenderer>().gameObject.SetActive(true);
+		Player.AddResource("bubbles/" + name, bubble);
+		bubble.SetActive(true);
+		return bubble;
+	}
+
+	[Fact]
+	public void LiquidBubblesSpawnUnderTheMouseAttractAndPop()
+	{
+		World.Reset();
+		Scenes.MainCamera(5);
+		GameObject water = Scenes.Make("Water");
+		water.Add<BoxCollider2D>("size", new Vector2(20, 20));
+		WaterTest waterTest = water.Add<WaterTest>("red", BubblePrefab("Red"), "green", BubblePrefab("Green"), "blue", BubblePrefab("Blue"));
+		water.Wake();
+		Player.Step();
+
+		Vector2 at = Camera.main.WorldToScreenPoint(new Vector3(0, 0, 0));
+		World.Tap(at);
+		Player.Run(10);
+		World.Tap(at + new Vector2(60, 0));
+		Bubble[] bubbles = waterTest.GetComponentsInChildren<Bubble>();
+		Assert.Equal(2, bubbles.Length);
+		float before = Vector3.Distance(bubbles[0].transform.position, bubbles[1].transform.position);
+		Player.Run(30);
+		Assert.True(Vector3.Distance(bubbles[0].transform.position, bubbles[1].transform.position) < before);
+
+		Player.Run(660);
+		World.Tap(World.OnScreen(bubbles[0]));
+		Player.Run(120);
+		Assert.True(bubbles[0] == null);
+		World.NoErrors();
+	}
+
+	[Fact]
+	public void TestModeButtonsDebugConsoleAndAnimationKeys()
+	{
+		World.Reset();
+		Scenes.LoadingScreen();
+		Player.AddLevel("hub", () => Scenes.SceneWithUI(SceneType.Hub));
+		GameObject buttons = Scenes.Make("Buttons");
+		SwitchMinigameButtons switcher = buttons.Add<SwitchMinigameButtons>();
+		buttons.Wake();
+		Player.Step();
+		Assert.True(switcher == null);
+
+		LorleMex.CsTestModeManager.GetInstance().Set("testModeEnabled", true);
+		buttons.Add<SwitchMinigameButtons>();
+		Player.Step();
+		World.Tap(new Vector2(450, Screen.height - 20));
+		World.Tap(new Vector2(250, Screen.height - 210));
+		Assert.True(Loader.IsLoading());
+		Assert.Equal(SceneType.Hub, SpaceLoader.GetCurrentScene());
+
+		ObbetorDebug.EnableDebugging();
+		Assert.True(ObbetorDebug.IsDebugEnabled);
+		ObbetorDebug.DisableDebugging();
+		Player.Step();
+		Assert.False(ObbetorDebug.IsDebugEnabled);
+
+		GameObject panda = Scenes.Make("Panda");
+		Animator animator = panda.Add<Animator>();
+		panda.Add<PandaAnimationTest>();
+		panda.Wake();
+		Player.SetKey(KeyCode.F1, true);
+		Player.Step();
+		Player.SetKey(KeyCode.F1, false);
+		Assert.True(Player.WasTriggered(animator, "NullToMove"));
+		World.NoErrors();
+	}
+
+	[Fact]
+	public void TheEarthButtonPlaysItsPush()
+	{
+		World.Reset();
+		GameObject button = Scenes.Make("EarthButton");
+		Animator animator = button.Add<Animator>();
+		EarthButton earthButton = button.Add<EarthButton>();
+		button.Wake();
+		Player.Step();
+		earthButton.PlayPush();
+		Assert.True(Player.WasTriggered(animator, "Push"));
+		Assert.Equal("event:/SFX/earth/earthButtonPress", FMOD_StudioSystem.instance.created.Last().path);
+	}
+}
