@@ -13,7 +13,7 @@ public class RoomTest
 		Animal panda = Object.FindObjectsOfType<Animal>()[0];
 		Chair chair = Object.FindObjectsOfType<Chair>()[0];
 
-		World.Drag(World.OnScreen(panda), () => World.OnScreen(chair));
+		World.Drag(World.OnScreen(panda), () => World.OnScreen(chair), true);
 		Assert.Equal(StateEnum.SittingState, panda.StateMachine.GetCurrentStateName());
 		Assert.True(chair.InUse);
 		Assert.Same(panda, chair.AnimalOnChair);

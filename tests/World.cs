@@ -67,16 +67,22 @@ static class World
 
 	public static Vector2 OnScreen(Component c) { return Camera.main.WorldToScreenPoint(c.transform.position); }
 
-	/// <summary>A mouse drag: press, ten frames moving to where the target then is on screen, release.</summary>
-	public static void Drag(Vector2 from, System.Func<Vector2> to)
+	/// <summary>A drag by the mouse, or by a finger: press, ten frames moving to where the target then
+	/// is on screen, release.</summary>
+	public static void Drag(Vector2 from, System.Func<Vector2> to, bool byTouch = false)
 	{
-		Press(from);
+		if (byTouch) Player.SetTouches(Player.Finger(2, from, TouchPhase.Began)); else Press(from);
+		if (byTouch) Player.Step();
 		for (int i = 1; i <= 10; i++)
 		{
-			Player.mousePosition = Vector3.Lerp(from, to(), i / 10f);
+			Vector2 at = Vector3.Lerp(from, to(), i / 10f);
+			if (byTouch) Player.SetTouches(Player.Finger(2, at, TouchPhase.Moved)); else Player.mousePosition = at;
 			Player.Step();
 		}
-		Release(to());
+		if (!byTouch) { Release(to()); return; }
+		Player.SetTouches(Player.Finger(2, to(), TouchPhase.Ended));
+		Player.Step();
+		Player.SetTouches();
 	}
 
 	public static void NoErrors()
