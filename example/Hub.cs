@@ -46,6 +46,19 @@ public static partial class Scenes
 		asteroid.Wake();
 	}
 
+	/// <summary>A worm hiding in the ship's hull at the position, popping out upward.</summary>
+	static void Worm(Vector3 position, ShipPhysics target, HubTileSystem tileSystem)
+	{
+		GameObject worm = Make("Worm", null, position);
+		GameObject basePoint = Make("WormBase", worm.transform);
+		basePoint.transform.forward = Vector3.up;
+		GameObject head = Make("WormHead", basePoint.transform);
+		WormHead headScript = head.Add<WormHead>("target", target, "basePoint", basePoint.transform, "tileSystem", tileSystem,
+			"material", new Material { mainTexture = new Texture2D(4, 4) }, "popoutLength", 1f, "moveForwardSpeed", 2f, "moveBackSpeed", 1f, "snappingDuration", 1f);
+		worm.Add<Worm>("wormHead", headScript);
+		Woken(worm);
+	}
+
 	/// <summary>A planet that takes the ship into its minigame.</summary>
 	static void Planet(SceneType minigame, Vector3 position)
 	{
@@ -56,7 +69,7 @@ public static partial class Scenes
 	}
 
 	/// <summary>
-	/// The hub: the ship, an asteroid, the gas station planet, the wrapping 4 by 4 grid of 40 unit
+	/// The hub: the ship, an asteroid, the gas station planet, a worm, the wrapping 4 by 4 grid of 40 unit
 	/// tiles (laid out as the editor lays it out) and the camera following the ship.
 	/// </summary>
 	public static void Hub()
@@ -75,6 +88,7 @@ public static partial class Scenes
 		tilePrefab.SetActive(true);
 		GameObject tiles = Make("HubTileSystem");
 		HubTileSystem tileSystem = tiles.Add<HubTileSystem>("numberOfTilesHorizontal", 4, "numberOfTilesVertical", 4, "tileDefaultSize", 40, "shipTarget", ship.transform);
+		Worm(new Vector3(-10, -10, 0), ship.GetComponent<ShipPhysics>(), tileSystem);
 		tileSystem.GenerateTiles();
 		tiles.Wake();
 	}

@@ -68,4 +68,23 @@ public class HubTest
 		Assert.Equal("gasstation", Application.loadedLevelName);
 		World.NoErrors();
 	}
+
+	[Fact]
+	public void TheWormChasesAndPunchesTheShipThenRetractsAtItsSpeed()
+	{
+		LoadHub();
+		Worm worm = Object.FindObjectsOfType<Worm>()[0];
+		WormHead head = worm.GetComponentInChildren<WormHead>();
+		worm.ActivateObject();
+		Vector3 wormBase = worm.transform.position;
+		HubShipManager.GetInstance().SetPosition(wormBase + new Vector3(2, 1, 0), new Vector2(1, 0));
+		Assert.True(Player.RunUntil(() => head.Get("state").ToString() == "Snapping", 600));
+		Assert.True(Player.RunUntil(() => head.Get("state").ToString() == "MovingBack", 200));
+		HubShipManager.GetInstance().SetPosition(wormBase + new Vector3(30, 0, 0), new Vector2(1, 0));
+		float before = Vector3.Distance(head.transform.position, wormBase);
+		Player.Run(30);
+		float retracted = before - Vector3.Distance(head.transform.position, wormBase);
+		Assert.InRange(retracted, 0.1f, 0.55f);
+		World.NoErrors();
+	}
 }
