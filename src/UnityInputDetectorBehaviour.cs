@@ -100,12 +100,10 @@ public class UnityInputDetectorBehaviour : MonoBehaviour {
 				mouseBefore = mouseNow;
 				mouseNow = Input.mousePosition;
 			}
-			TouchPhase phase = TouchPhase.Stationary;
-			if (Input.GetMouseButtonDown(0)) phase = TouchPhase.Began;
-			else if (Input.GetMouseButtonUp(0)) phase = TouchPhase.Ended;
-			else if (Input.GetMouseButton(0) && mouseNow != mouseBefore) phase = TouchPhase.Moved;
-			else if (!Input.GetMouseButton(0)) phase = TouchPhase.Canceled;
-			if (phase != TouchPhase.Canceled) {
+			bool held = Input.GetMouseButton(0);
+			if (held || Input.GetMouseButtonUp(0)) {
+				TouchPhase phase = Input.GetMouseButtonDown(0) ? TouchPhase.Began : !held ? TouchPhase.Ended
+					: mouseNow != mouseBefore ? TouchPhase.Moved : TouchPhase.Stationary;
 				touches.Add(new T { fingerId = 0, position = Input.mousePosition, phase = phase });
 			}
 		}

@@ -63,8 +63,6 @@ namespace UnityEngine
 		public static float GetAxis(string axisName) { return Player.InputState.Axis(axisName); }
 		public static Touch[] touches { get { return (Touch[])Player.InputState.Touches.Clone(); } }
 		public static int touchCount { get { return Player.InputState.Touches.Length; } }
-		internal static void EndFrame() { Player.InputState.EndFrame(); }
-		internal static void Reset() { Player.InputState.Reset(); }
 	}
 
 	public static class Screen

@@ -170,20 +170,17 @@ namespace UnityEngine
 
 		internal static Bounds WorldBounds(Transform t, Vector3 center, Vector3 size)
 		{
-			Vector3 first = t.TransformPoint(center - size * 0.5f);
-			Bounds b = new Bounds(first, Vector3.zero);
-			Vector3 min = first, max = first;
-			for (int i = 1; i < 8; i++)
+			Vector3 min = Vector3.one * float.MaxValue, max = -min;
+			for (int i = 0; i < 8; i++)
 			{
-				Vector3 corner = t.TransformPoint(center + new Vector3((i & 1) == 0 ? -0.5f : 0.5f, (i & 2) == 0 ? -0.5f : 0.5f, (i & 4) == 0 ? -0.5f : 0.5f).Scaled(size));
+				Vector3 corner = t.TransformPoint(center + Vector3.Scale(new Vector3((i & 1) - 0.5f, (i >> 1 & 1) - 0.5f, (i >> 2 & 1) - 0.5f), size));
 				min = new Vector3(Mathf.Min(min.x, corner.x), Mathf.Min(min.y, corner.y), Mathf.Min(min.z, corner.z));
 				max = new Vector3(Mathf.Max(max.x, corner.x), Mathf.Max(max.y, corner.y), Mathf.Max(max.z, corner.z));
 			}
+			Bounds b = new Bounds();
 			b.SetMinMax(min, max);
 			return b;
 		}
-
-		static Vector3 Scaled(this Vector3 a, Vector3 b) { return Vector3.Scale(a, b); }
 
 		internal static IEnumerable<T> Live<T>() where T : Component
 		{

@@ -19,7 +19,7 @@ namespace UnityEngine
 		static List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
 		static Dictionary<string, Action> levels = new Dictionary<string, Action>();
 		static Dictionary<string, Object> resources = new Dictionary<string, Object>();
-		static Dictionary<string, MethodInfo> messages = new Dictionary<string, MethodInfo>();
+		static Dictionary<(Type, string, int), MethodInfo> messages = new Dictionary<(Type, string, int), MethodInfo>();
 		static string pendingLevel;
 		static float fixedTime;
 
@@ -41,7 +41,7 @@ namespace UnityEngine
 			objects.Clear(); invokes.Clear(); coroutines.Clear(); destroys.Clear();
 			levels.Clear(); resources.Clear(); exceptions.Clear();
 			pendingLevel = null; fixedTime = 0; touching.Clear(); Physics.ignored.Clear();
-			Time.Reset(); Input.Reset(); PlayerPrefs.DeleteAll(); Random.InitState(0);
+			Time.Reset(); InputState.Reset(); PlayerPrefs.DeleteAll(); Random.InitState(0);
 			Application.loadedLevelName = ""; Application.loadedLevel = 0;
 			foreach (Action reset in resetters) reset();
 		}
@@ -116,7 +116,7 @@ namespace UnityEngine
 			RunCoroutines(true);
 			RunDestroys();
 			LoadPendingLevel();
-			Input.EndFrame();
+			InputState.EndFrame();
 		}
 
 		static partial void Simulate();
@@ -151,7 +151,7 @@ namespace UnityEngine
 		internal static bool Send(Object target, string message, params object[] args)
 		{
 			Type type = target.GetType();
-			string key = type.FullName + "." + message + "/" + args.Length;
+			(Type, string, int) key = (type, message, args.Length);
 			MethodInfo method;
 			if (!messages.TryGetValue(key, out method))
 			{
