@@ -59,12 +59,11 @@ public static partial class Scenes
 		GameObject wayOut = Make("WayOut");
 		wayOut.Add<MazeWayOut>("wayOutAnimation", Clips(wayOut, "MoveOutOfThePlanet"));
 		GameObject manager = Make("MazeManager");
-		manager.Add<MazeMinigameManager>("rewardGenerator", Make("Rewards").Add<RewardGenerator>(), "mazeMoveManager", mover, "mazeWayOut", wayOut.GetComponent<MazeWayOut>(),
-			"cameraToZoom", camera, "cameraZoomFrom", 20f, "cameraZoomTo", 30f, "gameObjectsToMoveToMaze", Make("MazeThings"), "spaceship", Spaceship.spaceship.gameObject,
-			"objectsToFade", new List<GameObject>(), "planetToRotate", Make("Planet"), "enableOnStart", true, "enableMazeSelection", true, "SelectMazeToGenerate", 1,
+		manager.Add<MazeMinigameManager>("rewardGenerator", Make("Rewards", manager.transform).Add<RewardGenerator>(), "mazeMoveManager", mover, "mazeWayOut", wayOut.GetComponent<MazeWayOut>(),
+			"cameraToZoom", camera, "cameraZoomFrom", 20f, "cameraZoomTo", 30f, "gameObjectsToMoveToMaze", Make("MazeThings", manager.transform), "spaceship", Spaceship.spaceship.gameObject,
+			"objectsToFade", new List<GameObject>(), "planetToRotate", Make("Planet", manager.transform), "enableOnStart", true, "enableMazeSelection", true, "SelectMazeToGenerate", 1,
 			"mazeStars", new GameObject[0], "scoreStars", new GameObject[0], "mazes", new List<GameObject> { maze }, "wayPoints", new List<GameObject>(), "starsToCollect", 1);
 		foreach (GameObject go in new[] { maze, panda, logic, follower, stars, wayOut, manager }) Woken(go);
 		star.SetActive(false);
-		foreach (Transform t in manager.GetComponentsInChildren<Transform>(true)) t.gameObject.SetActive(true);
 	}
 }
