@@ -17,12 +17,7 @@ public class BlackholeTest
 		Assert.Equal(5, saver.GetUncollectRewards().Count);
 
 		Vector2 right = new Vector2(Screen.width, Screen.height / 2);
-		for (int i = 0; i < 60; i++)
-		{
-			Player.SetTouches(Player.Finger(1, right, i == 0 ? TouchPhase.Began : TouchPhase.Stationary));
-			Player.Step();
-		}
-		Player.SetTouches();
+		World.Hold(() => right, 60);
 		Assert.Equal(1, saver.GetAllRewardsDictionary().Values.Sum());
 		Assert.Equal(4, saver.GetUncollectRewards().Count);
 
@@ -43,6 +38,8 @@ public class BlackholeTest
 			pulls[i] = magnet.velocity.magnitude;
 		}
 		Assert.True(pulls[0] > pulls[1] && pulls[1] > 0, "near " + pulls[0] + ", far " + pulls[1]);
+		Application.LoadLevel("blackhole");
+		Player.Step();
 		World.NoErrors();
 	}
 }

@@ -20,14 +20,9 @@ public class GasStationTest
 		Assert.True(hole.collider.enabled);
 
 		Nozzle nozzle = Object.FindObjectsOfType<Nozzle>()[0];
-		World.Press(World.OnScreen(nozzle));
+		Vector2 holeOnScreen = World.OnScreen(hole);
+		World.Drag(World.OnScreen(nozzle), () => holeOnScreen, true);
 		Assert.True(nozzle.pump.GetIsPumpOn());
-		for (int i = 1; i <= 10; i++)
-		{
-			Player.mousePosition = Vector3.Lerp(World.OnScreen(nozzle), World.OnScreen(hole), i / 10f);
-			Player.Step();
-		}
-		World.Release(World.OnScreen(hole));
 		Assert.True(hole.GetIsLocked());
 		Assert.True(nozzle.GetIsNozzleLocked());
 

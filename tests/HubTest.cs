@@ -22,17 +22,7 @@ public class HubTest
 	}
 
 	/// <summary>Holds a finger at the screen point for the frames.</summary>
-	static void Steer(Vector2 screen, int frames) { Steer(() => screen, frames); }
-
-	static void Steer(System.Func<Vector2> screen, int frames)
-	{
-		for (int i = 0; i < frames; i++)
-		{
-			Player.SetTouches(Player.Finger(1, screen(), i == 0 ? TouchPhase.Began : TouchPhase.Stationary));
-			Player.Step();
-		}
-		Player.SetTouches();
-	}
+	static void Steer(Vector2 screen, int frames) { World.Hold(() => screen, frames); }
 
 	[Fact]
 	public void ATouchSteersTheShipAndTheGridWrapsAroundIt()
@@ -61,7 +51,7 @@ public class HubTest
 		Assert.Equal(2, Object.FindObjectsOfType<HubAsteroidPart>().Count(p => p.name.StartsWith("Part") && p.GetComponent<Rigidbody2D>().velocity.magnitude > 0));
 
 		Transform planet = Object.FindObjectsOfType<HubMinigameTrigger>()[0].transform;
-		Steer(() => Camera.main.WorldToScreenPoint(planet.position), 400);
+		World.Hold(() => Camera.main.WorldToScreenPoint(planet.position), 400);
 		Assert.True(Loader.IsLoading() || Application.loadedLevelName == "gasstation");
 		Assert.True(Player.RunUntil(() => !Loader.IsLoading()));
 		Assert.Equal(SceneType.GasStation, SpaceLoader.GetCurrentScene());

@@ -36,6 +36,11 @@ public class RoomTest
 		Player.Run(80);
 		Assert.True(gravity.GravityIsOn);
 		Assert.True(ball.rigidbody.useGravity && panda.rigidbody.useGravity);
+
+		float cameraX = Camera.main.transform.position.x;
+		World.Drag(new Vector2(700, 650), () => new Vector2(300, 650), true);
+		Player.Run(60);
+		Assert.True(Camera.main.transform.position.x < cameraX - 5, "the camera is at " + Camera.main.transform.position.x);
 		World.NoErrors();
 	}
 }

@@ -50,5 +50,13 @@ public class SoundTest
 		Assert.True(cached.IsPlaying());
 		EvsaTecEvent.CleanCachedEvents();
 		Assert.False(cached.IsPlaying());
+
+		EvsaTecSoundsGroup group = new EvsaTecSoundsGroup();
+		group.PlaySoundEvent("event:/UI/uiExitHub");
+		EventInstance first = Last();
+		Assert.Equal(PLAYBACK_STATE.PLAYING, first.state);
+		group.PlaySoundEvent("event:/UI/uiExitPlanet");
+		Assert.Equal(PLAYBACK_STATE.STOPPED, first.state);
+		Assert.Equal(PLAYBACK_STATE.PLAYING, Last().state);
 	}
 }

@@ -65,6 +65,17 @@ static class World
 		Player.Step();
 	}
 
+	/// <summary>A finger held at the screen point for the frames, lifted on the last.</summary>
+	public static void Hold(System.Func<Vector2> screen, int frames)
+	{
+		for (int i = 0; i < frames; i++)
+		{
+			Player.SetTouches(Player.Finger(1, screen(), i == 0 ? TouchPhase.Began : i == frames - 1 ? TouchPhase.Ended : TouchPhase.Stationary));
+			Player.Step();
+		}
+		Player.SetTouches();
+	}
+
 	public static Vector2 OnScreen(Component c) { return Camera.main.WorldToScreenPoint(c.transform.position); }
 
 	/// <summary>A drag by the mouse, or by a finger: press, ten frames moving to where the target then

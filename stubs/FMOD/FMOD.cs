@@ -1,7 +1,7 @@
 // Stand-in for the legacy FMOD Studio Unity integration (not FMOD): an in-memory event system. Events
 // come from the game's bank placeholder, FMODBanks.txt (one line per event path, then the names of
 // its parameters); an unknown path gives no event. An instance keeps its volume, parameters, 3D
-// position and playback state. Nothing is heard.
+// position and playback state; one released while it plays goes on until it is stopped. Nothing is heard.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -41,22 +41,34 @@ namespace FMOD.Studio
 	{
 		internal string path;
 		internal ParameterInstance[] parameters;
-		internal bool released;
+		internal bool released, freed;
 		internal float volume = 1;
 		internal PLAYBACK_STATE state = PLAYBACK_STATE.STOPPED;
 		internal ATTRIBUTES_3D attributes;
 
-		public bool isValid() { return !released; }
-		public RESULT start() { if (released) return RESULT.ERR_INVALID_HANDLE; state = PLAYBACK_STATE.PLAYING; return RESULT.OK; }
-		public RESULT stop(STOP_MODE mode) { if (released) return RESULT.ERR_INVALID_HANDLE; state = PLAYBACK_STATE.STOPPED; return RESULT.OK; }
-		public RESULT release()
+		public bool isValid() { return !freed; }
+		public RESULT start() { if (freed) return RESULT.ERR_INVALID_HANDLE; state = PLAYBACK_STATE.PLAYING; return RESULT.OK; }
+		public RESULT stop(STOP_MODE mode)
 		{
-			released = true;
+			if (freed) return RESULT.ERR_INVALID_HANDLE;
 			state = PLAYBACK_STATE.STOPPED;
-			foreach (ParameterInstance p in parameters) p.valid = false;
+			if (released) Free();
 			return RESULT.OK;
 		}
-		public RESULT getPlaybackState(out PLAYBACK_STATE s) { s = state; return released ? RESULT.ERR_INVALID_HANDLE : RESULT.OK; }
+		/// <summary>A playing instance plays on until it is stopped; a stopped one is freed at once.</summary>
+		public RESULT release()
+		{
+			if (freed) return RESULT.ERR_INVALID_HANDLE;
+			released = true;
+			if (state != PLAYBACK_STATE.PLAYING) Free();
+			return RESULT.OK;
+		}
+		void Free()
+		{
+			freed = true;
+			foreach (ParameterInstance p in parameters) p.valid = false;
+		}
+		public RESULT getPlaybackState(out PLAYBACK_STATE s) { s = state; return freed ? RESULT.ERR_INVALID_HANDLE : RESULT.OK; }
 		public RESULT getVolume(out float v) { v = volume; return RESULT.OK; }
 		public RESULT setVolume(float v) { volume = v; return RESULT.OK; }
 		public RESULT set3DAttributes(ATTRIBUTES_3D a) { attributes = a; return RESULT.OK; }

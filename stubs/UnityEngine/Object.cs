@@ -145,8 +145,7 @@ namespace UnityEngine
 		{
 			if (destroyed) return;
 			foreach (Transform child in transform.children.ToArray()) { child.gameObject.DestroyNow(); }
-			bool wasInLoop = inLoop;
-			foreach (Component c in components.Where(c => !(c is Transform)).ToArray()) { c.Removed(wasInLoop); }
+			Component.Remove(components.Where(c => !(c is Transform)).ToArray());
 			transform.SetParentRaw(null);
 			transform.destroyed = true;
 			destroyed = true;
@@ -172,17 +171,17 @@ namespace UnityEngine
 
 		/// <summary>Called when the component is added to its object.</summary>
 		internal virtual void Added() { }
-		internal virtual void Removed(bool wasInLoop)
+		/// <summary>OnDisable, then OnDestroy while the others can still be found, then gone.</summary>
+		internal static void Remove(Component[] own)
 		{
-			if (this is Behaviour) ((Behaviour)this).Deactivate();
-			if (this is MonoBehaviour && ((MonoBehaviour)this).awoken) Player.Send(this, "OnDestroy");
-			destroyed = true;
-			go.components.Remove(this);
+			foreach (Behaviour b in own.OfType<Behaviour>()) b.Deactivate();
+			foreach (MonoBehaviour m in own.OfType<MonoBehaviour>()) { if (m.awoken) Player.Send(m, "OnDestroy"); }
+			foreach (Component c in own) { c.destroyed = true; c.go.components.Remove(c); }
 		}
 		internal override void DestroyNow()
 		{
 			if (this is Transform) { go.DestroyNow(); return; }
-			if (!destroyed) Removed(go.inLoop);
+			if (!destroyed) Remove(new[] { this });
 		}
 	}
 

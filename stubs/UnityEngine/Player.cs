@@ -147,8 +147,9 @@ namespace UnityEngine
 			ForEachBehaviour(mb => { StartOnce(mb); if (!mb.destroyed) Send(mb, message, args); });
 		}
 
-		/// <summary>Calls a Unity message by reflection, the most derived declaration first.</summary>
-		internal static bool Send(Object target, string message, params object[] args)
+		/// <summary>Calls a Unity message by reflection, the most derived declaration first; the host
+		/// raises animation events with it.</summary>
+		public static bool Send(Object target, string message, params object[] args)
 		{
 			Type type = target.GetType();
 			(Type, string, int) key = (type, message, args.Length);

@@ -218,11 +218,17 @@ namespace UnityEngine
 		internal Dictionary<string, object> parameters = new Dictionary<string, object>();
 		internal List<string> triggers = new List<string>();
 		internal string state;
+		internal Dictionary<string, float> lengths = new Dictionary<string, float>();
 		static Dictionary<int, string> hashedNames = new Dictionary<int, string>();
 		public static int StringToHash(string name) { int hash = name.GetHashCode(); hashedNames[hash] = name; return hash; }
 		public void Play(string stateName) { state = stateName; }
 		public void CrossFade(string stateName, float transitionDuration) { state = stateName; }
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { name = state }; }
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+		{
+			float length;
+			lengths.TryGetValue(state ?? "", out length);
+			return new AnimatorStateInfo { name = state, length = length };
+		}
 		public void SetTrigger(string name) { triggers.Add(name); }
 		public void SetTrigger(int id) { string name; triggers.Add(hashedNames.TryGetValue(id, out name) ? name : id.ToString()); }
 		public void SetBool(string name, bool value) { parameters[name] = value; }
@@ -291,6 +297,8 @@ namespace UnityEngine
 		public static bool WasTriggered(Animator animator, string trigger) { return animator.triggers.Contains(trigger); }
 		public static object AnimatorParameter(Animator animator, string name) { object v; return animator.parameters.TryGetValue(name, out v) ? v : null; }
 		public static string AnimatorState(Animator animator) { return animator.state; }
+		/// <summary>Missing art: a state of the animator's controller, with its length.</summary>
+		public static void AddState(Animator animator, string state, float length) { animator.lengths[state] = length; }
 		public static string PlayingAnimation(Animation animation) { return animation.isPlaying ? animation.playing : null; }
 		/// <summary>Missing art: a blank clip with a length.</summary>
 		public static AnimationClip Clip(string name, float length) { return new AnimationClip { name = name, length = length }; }

@@ -14,17 +14,20 @@ public class iTween : MonoBehaviour
 		Player.resetters.Add(() => shakes.Clear());
 	}
 
-	/// <summary>Options: "amount" (Vector3, the largest offset), "time" (seconds, default 1).</summary>
+	/// <summary>Options: "amount" (Vector3, the largest offset) or "x", "y", "z" (each axis's, default 0),
+	/// "time" (seconds, default 1).</summary>
 	public static void ShakePosition(GameObject target, Hashtable args)
 	{
 		shakes.Add(new Shake
 		{
 			target = target,
 			home = target.transform.localPosition,
-			amount = args["amount"] is Vector3 ? (Vector3)args["amount"] : Vector3.one,
+			amount = args["amount"] is Vector3 ? (Vector3)args["amount"] : new Vector3(Axis(args, "x"), Axis(args, "y"), Axis(args, "z")),
 			time = args["time"] is float ? (float)args["time"] : 1
 		});
 	}
+
+	static float Axis(Hashtable args, string name) { return args[name] is float ? (float)args[name] : 0; }
 
 	static void Tick()
 	{
