@@ -81,6 +81,9 @@ public static partial class Scenes
 		Camera.main.gameObject.AddComponent<SmoothFollow2>().target = ship.transform;
 		Asteroid(new Vector3(10, 0, 0));
 		Planet(SceneType.GasStation, new Vector3(0, 15, 0));
+		GameObject nebula = Make("Nebula", null, new Vector3(-25, -15, 0));
+		nebula.Add<Rigidbody2D>("isKinematic", true, "gravityScale", 0f);
+		nebula.Add<HubObject>("objectType", HubObjectType.paralaxedObject).gameObject.Wake();
 
 		GameObject tilePrefab = Make("HubTile");
 		tilePrefab.Add<HubTile>();

@@ -10,6 +10,7 @@ public class HubObject : MonoBehaviour {
 
 	private Transform myTransform;
 	private Vector3 startPosition;
+	private Vector3 startInTile;
 
 	/// <summary>
 	/// Looked up on first use, so it is ready even before this object's Awake.
@@ -29,6 +30,14 @@ public class HubObject : MonoBehaviour {
 
 	protected void Awake() {
 		startPosition = MyTransform.position;
+		OnTransformParentChanged();
+	}
+
+	/// <summary>
+	/// Keeps the start where it stands on its tile.
+	/// </summary>
+	void OnTransformParentChanged() {
+		startInTile = MyTransform.parent == null ? startPosition : MyTransform.parent.InverseTransformPoint(startPosition);
 	}
 
 	public virtual void ActivateObject() {
@@ -40,14 +49,14 @@ public class HubObject : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Its tile was moved to the other side of the grid: the object starts again from where it is now.
+	/// Its tile was moved to the other side of the grid: the start moves with the tile.
 	/// </summary>
 	public virtual void ObjectCoppied() {
-		startPosition = MyTransform.position;
+		startPosition = MyTransform.parent.TransformPoint(startInTile);
 	}
 
 	/// <summary>
-	/// World position at Awake, or where the last tile move left it.
+	/// World position at Awake, moved with its tile.
 	/// </summary>
 	public Vector3 GetStartPosition() {
 		return startPosition;

@@ -18,6 +18,7 @@ public class Loader : MonoBehaviour {
 
 	static Loader currentLoader;
 	string sceneName;
+	bool levelLoaded;
 
 	public static bool IsLoading(){
 		return currentLoader != null;
@@ -46,7 +47,7 @@ public class Loader : MonoBehaviour {
 		Raise(OnLoadAnimationInComplete);
 
 		Application.LoadLevel(sceneName);
-		while (Application.loadedLevelName != sceneName) {
+		while (!levelLoaded) {
 			yield return null;
 		}
 		Raise(OnLoadSequenceComplete);
@@ -58,6 +59,10 @@ public class Loader : MonoBehaviour {
 		currentLoader = null;
 		Raise(OnLoadAnimationOutComplete);
 		Destroy(gameObject);
+	}
+
+	void OnLevelWasLoaded(int level){
+		levelLoaded = true;
 	}
 
 	void Raise(LoaderHandler handler){

@@ -4,8 +4,9 @@ using System.Collections.Generic;
 using VelvaVo;
 
 /// <summary>
-/// Keeps the rewards in the bag in PlayerPrefs: for each kind of reward, how many of each subtype
-/// (its GetRewardSubtypeString) the player has, saved as URL-encoded data under the kind's name.
+/// Keeps the rewards in the bag in PlayerPrefs: for each kind of reward, each subtype's value (its
+/// GetRewardSubtypeString), saved as URL-encoded data under the kind's name. A plant's value is how
+/// many the player has; any other reward's is its RewardCollectStatus.
 /// </summary>
 public class RewardLoaderSaver {
 	static RewardLoaderSaver instance;
@@ -28,15 +29,16 @@ public class RewardLoaderSaver {
 	}
 
 	/// <summary>
-	/// A reward found for the first time in the bag adds one to its count; one already in the bag
-	/// is only kept there.
+	/// A plant found for the first time in the bag adds one to its count; one already in the bag is
+	/// only kept there. Any other reward stores the status.
 	/// </summary>
 	public void SaveReward(Reward reward, RewardCollectStatus status){
 		Dictionary<string, int> dictionary = GetRewardDictionary(reward.GetType());
 		string subtype = reward.GetRewardSubtypeString();
 		int count;
 		dictionary.TryGetValue(subtype, out count);
-		dictionary[subtype] = status == RewardCollectStatus.FirstTimeInBag ? count + 1 : Math.Max(count, 1);
+		dictionary[subtype] = !(reward is Plant) ? (int)status
+			: status == RewardCollectStatus.FirstTimeInBag ? count + 1 : Math.Max(count, 1);
 		Save(reward.GetType(), dictionary);
 	}
 

@@ -14,7 +14,8 @@ public class UIElement : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Shows the element's renderers and colliders; the object stays active, so it keeps running.
+	/// Shows the element's renderers and colliders, leaving those of a nested element to it; the
+	/// object stays active, so it keeps running.
 	/// </summary>
 	public virtual void Show(){
 		SetVisible(true);
@@ -26,11 +27,18 @@ public class UIElement : MonoBehaviour {
 
 	void SetVisible(bool visible){
 		foreach (Renderer elementRenderer in GetComponentsInChildren<Renderer>(true)) {
-			elementRenderer.enabled = visible;
+			if (Owns(elementRenderer)) elementRenderer.enabled = visible;
 		}
 		foreach (Collider elementCollider in GetComponentsInChildren<Collider>(true)) {
-			elementCollider.enabled = visible;
+			if (Owns(elementCollider)) elementCollider.enabled = visible;
 		}
+	}
+
+	bool Owns(Component part){
+		for (Transform t = part.transform; t != transform; t = t.parent) {
+			if (t.GetComponent<UIElement>() != null) return false;
+		}
+		return true;
 	}
 
 	public virtual void Activate(){

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -49,6 +50,27 @@ public class CustomizationTest
 		Assert.Equal(SpaceshipParticleType.Particle03, loaded.spaceshipParticleType);
 		PlayerPrefs.DeleteAll();
 		Assert.False(CustomizationSaverLoader.LoadSavedCustomizations(out loaded));
+		World.NoErrors();
+	}
+
+	[Fact]
+	public void ThePanelHidesAndShowsItsPoolsOneAfterAnother()
+	{
+		World.Reset();
+		CustomizationPanel panel = Scenes.CustomizationPanel(null);
+		Renderer[] icons = panel.GetComponentsInChildren<UICustomizationPool>().Select(p => p.GetComponentInChildren<Renderer>()).ToArray();
+		panel.Hide();
+		Assert.False(panel.renderer.enabled);
+		Assert.All(icons, icon => Assert.True(icon.enabled));
+		Player.Run(7);
+		Assert.Equal(new[] { false, true, true, true }, icons.Select(icon => icon.enabled));
+		Player.Run(6);
+		Assert.Equal(new[] { false, false, true, true }, icons.Select(icon => icon.enabled));
+		Player.Run(20);
+		panel.Show();
+		Assert.True(panel.renderer.enabled && !icons[0].enabled);
+		Player.Run(30);
+		Assert.All(icons, icon => Assert.True(icon.enabled));
 		World.NoErrors();
 	}
 }

@@ -31,8 +31,13 @@ public class HubTest
 		Steer(new Vector2(Screen.width / 2, 0), 60);
 		Assert.True(ship.position.y < -1, "the ship flew down, to " + ship.position);
 
+		HubObject nebula = Object.FindObjectsOfType<HubObject>().Single(o => o.name == "Nebula");
+		Vector3 onTile = nebula.GetStartPosition() - nebula.transform.parent.position;
 		Steer(new Vector2(Screen.width, Screen.height / 2), 400);
 		Assert.True(ship.position.x > 200, "the ship flew right, to " + ship.position);
+		System.Console.WriteLine("NEB " + onTile + " " + nebula.GetStartPosition() + " " + nebula.transform.parent.position + " " + nebula.transform.position+ " " + nebula.gameObject.activeSelf);
+		System.Console.WriteLine("NEB " + ship.position + " " + nebula.transform.parent.name + string.Join(";", Object.FindObjectsOfType<HubTile>().Select(t => t.name + t.TilePos)));
+		Assert.True(Vector3.Distance(onTile, nebula.GetStartPosition() - nebula.transform.parent.position) < 0.01f);
 		HubTile[] tiles = Object.FindObjectsOfType<HubTile>();
 		Assert.Contains(tiles, t => Mathf.Abs(t.TilePos.x - ship.position.x) <= 20 && Mathf.Abs(t.TilePos.y - ship.position.y) <= 20);
 		Assert.True(tiles.Max(t => t.TilePos.x) > ship.position.x + 40);

@@ -36,6 +36,9 @@ public class LoadingTest
 		Assert.Equal(HubShipManager.GetInstance().transform, EvsaTecHelper.fmod_listener.transform.parent);
 		Assert.Equal(2f, FMOD_StudioSystem.instance.created.Single(e => e.path == "event:/Music/MusicPlayerFastFades").parameters[0].value);
 		Assert.Empty(Object.FindObjectsOfType<SpaceLoader>());
+		SpaceLoader.LoadScene(SceneType.Hub);
+		Assert.True(Player.RunUntil(() => !Loader.IsLoading()));
+		Assert.Equal(HubShipManager.GetInstance().transform, EvsaTecHelper.fmod_listener.transform.parent);
 
 		events = FMOD_StudioSystem.instance.created.Count;
 		World.Tap(BackOnScreen());

@@ -56,7 +56,7 @@ public class ToolsTest
 		Player.Step();
 		Assert.True(switcher == null);
 
-		LorleMex.CsTestModeManager.GetInstance().Set("testModeEnabled", true);
+		LorleMex.CsTestModeManager.GetInstance().EnableTestMode();
 		buttons.Add<SwitchMinigameButtons>();
 		Player.Step();
 		World.Tap(new Vector2(450, Screen.height - 20));

@@ -1,6 +1,7 @@
 namespace LorleMex {
 	/// <summary>
-	/// Whether the build runs in test mode, which shows the developers' shortcuts. Off unless set.
+	/// Whether the build runs in test mode, which shows the developers' shortcuts. Off unless the
+	/// host switches it on.
 	/// </summary>
 	public class CsTestModeManager {
 		static CsTestModeManager instance;
@@ -12,6 +13,10 @@ namespace LorleMex {
 				instance = new CsTestModeManager();
 			}
 			return instance;
+		}
+
+		public void EnableTestMode(){
+			testModeEnabled = true;
 		}
 
 		public bool IsTestModeEnabled(){

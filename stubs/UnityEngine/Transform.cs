@@ -28,7 +28,8 @@ namespace UnityEngine
 			if (p != null) p.children.Add(this);
 		}
 
-		/// <summary>Setting the parent keeps the world position, rotation and scale, as in Unity.</summary>
+		/// <summary>Setting the parent keeps the world position, rotation and scale, as in Unity, and
+		/// tells the awake scripts below it.</summary>
 		public Transform parent
 		{
 			get { return parentTransform; }
@@ -40,6 +41,8 @@ namespace UnityEngine
 				position = p; rotation = r;
 				Vector3 ps = value == null ? Vector3.one : value.lossyScale;
 				localScale = new Vector3(Div(s.x, ps.x), Div(s.y, ps.y), Div(s.z, ps.z));
+				foreach (Transform t in Tree())
+					foreach (MonoBehaviour m in t.gameObject.GetComponents<MonoBehaviour>()) { if (m.awoken) Player.Send(m, "OnTransformParentChanged"); }
 			}
 		}
 
