@@ -56,9 +56,30 @@ public static partial class Scenes
 		Player.Asset(rebuilt);
 		robotScript.Set("pyramidPrefab", rebuilt).Set("flowersPrefab", rebuilt);
 
+		GameObject shelves = Make("Shelves");
+		GameObject sparkle = Make("Sparkle");
+		ParticleSystem sparklePrefab = Player.Asset(sparkle.Add<ParticleSystem>());
+		sparkle.SetActive(true);
+		shelves.Add<RewardGeneratorInSpaceship>("collectablePrefabs", new[] { ShelfCollectable(CollectableType.Trophy, InteractiveObjectType.Trophy, new Vector3(6, 4, 0), objects) },
+			"bagpackPos", Make("Bagpack", shelves.transform), "particleBagpackEffect", sparklePrefab);
+		shelves.Add<CollectableLoaderInSpaceship>();
+
 		room.Add<RoomController>("activities", new List<Activity> { dragging, chairs }, "animals", new List<Animal> { animal },
 			"interactiveObjects", objects);
 		foreach (GameObject go in new[] { room, panda, ball, chair, activities, lever, robot, floor, pyramid, rebuilt }) Woken(go);
+		shelves.Wake();
+	}
+
+	/// <summary>A collectable on its shelf, hidden until the bag holds it.</summary>
+	static Collectable ShelfCollectable(CollectableType type, InteractiveObjectType objectType, Vector3 position, List<InteractiveObject> objects)
+	{
+		GameObject collectable = Make(type.ToString(), null, position);
+		collectable.Add<BoxCollider>();
+		collectable.Add<Rigidbody>("isKinematic", true);
+		Shelf shelf = Make("Shelf", null, position + new Vector3(0, -0.6f, 0)).Add<Shelf>();
+		shelf.gameObject.Wake();
+		objects.Add(collectable.Add<InteractiveObject>("drag", collectable.Add<Drag>(), "shelf", shelf, "type", objectType));
+		return collectable.Add<Collectable>("_collectableType", type, "_rewardType", RewardType.Collectables);
 	}
 
 	/// <summary>

@@ -52,4 +52,25 @@ public class RewardsTest
 		Assert.Empty(saver.GetAllRewardsDictionary());
 		World.NoErrors();
 	}
+
+	[Fact]
+	public void ACollectableFoundOnceSparklesOnItsShelfUntilItIsFirstDragged()
+	{
+		World.Reset();
+		Player.AddLevel("spaceship", Scenes.Room);
+		RewardLoaderSaver saver = RewardLoaderSaver.GetInstance();
+		saver.SaveReward(Scenes.Make("Found").Add<Collectable>("_collectableType", CollectableType.Trophy), RewardCollectStatus.FirstTimeInBag);
+		Player.StartLevel("spaceship");
+		Player.Run(160);
+		Collectable trophy = Object.FindObjectsOfType<Collectable>().Single(c => c.collectableType == CollectableType.Trophy);
+		Assert.True(trophy.firstTimeParticle != null);
+
+		World.Drag(World.OnScreen(trophy), () => World.OnScreen(trophy) + new Vector2(-100, 0));
+		Assert.Equal(1, saver.GetRewardDictionary<CollectableType>()[CollectableType.Trophy]);
+		Application.LoadLevel("spaceship");
+		Player.Run(5);
+		trophy = Object.FindObjectsOfType<Collectable>().Single(c => c.collectableType == CollectableType.Trophy);
+		Assert.True(trophy.firstTimeParticle == null);
+		World.NoErrors();
+	}
 }
