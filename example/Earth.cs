@@ -2,6 +2,14 @@ using UnityEngine;
 
 public static partial class Scenes
 {
+	/// <summary>Earth: the ship, and the customization panel in the in-game UI.</summary>
+	public static void Earth()
+	{
+		SceneWithUI(SceneType.Earth);
+		Ships.Ship();
+		CustomizationPanel(InGameUI.inGameUI.transform);
+	}
+
 	/// <summary>The customization panel in the in-game UI, with a pool of icons for each kind of look.</summary>
 	public static CustomizationPanel CustomizationPanel(Transform ui)
 	{

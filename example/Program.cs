@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The start: does the Unity player's part and no more. It registers the loading screen, the ship's
-/// customizer, a garage level and the hub level as their files would hold them, starts in the garage
+/// The start: does the Unity player's part and no more. It registers what the build holds (every
+/// level and the Resources assets, as their files would hold them) and a garage level, starts in the garage
 /// (a scene started directly, whose editor loader customizes the ship), loads the Hub through
 /// SpaceLoader as the game loads it, then steers the ship with a finger and prints where it flies.
 /// </summary>
@@ -12,10 +12,8 @@ static class Program
 	static void Main()
 	{
 		Player.Reset();
-		Scenes.LoadingScreen();
-		Ships.CustomizerResource();
+		Scenes.Build();
 		Player.AddLevel("garage", () => Ships.ShipLevel(SpaceshipParticleType.Particle02));
-		Player.AddLevel("hub", Scenes.Hub);
 		Player.StartLevel("garage");
 		Player.Step();
 		Console.WriteLine("Started in the garage with the ship customized by its editor loader: " + Spaceship.spaceship.GetSpaceshipCustomization());

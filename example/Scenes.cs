@@ -66,6 +66,28 @@ public static partial class Scenes
 		return c;
 	}
 
+	/// <summary>
+	/// What the player's build holds: the Resources assets, and every level that a load can reach,
+	/// under the lower-cased name of its SceneType, as SpaceLoader loads it.
+	/// </summary>
+	public static void Build()
+	{
+		LoadingScreen();
+		Ships.CustomizerResource();
+		Rewards();
+		Player.AddLevel("intro", Intro);
+		Player.AddLevel("hub", Hub);
+		Player.AddLevel("gasstation", GasStation);
+		Player.AddLevel("fixufo", FixUFO);
+		Player.AddLevel("maze", Maze);
+		Player.AddLevel("feedalien", FeedAliens);
+		Player.AddLevel("pigtv", PigTV);
+		Player.AddLevel("blackhole", Blackhole);
+		Player.AddLevel("spaceship", Room);
+		Player.AddLevel("earth", Earth);
+		Player.AddLevel("liquidtest", LiquidTest);
+	}
+
 	/// <summary>The loading screen prefab: the SpaceLoader and a popping part.</summary>
 	public static void LoadingScreen()
 	{
@@ -73,7 +95,25 @@ public static partial class Scenes
 		screen.Add<SpaceLoader>();
 		Scenes.Make("Panda", screen.transform).Add<PoppingAnimatedObject>();
 		Player.AddResource("LoadingScreen", screen);
-		screen.SetActive(true);
+		Woken(screen);
+	}
+
+	/// <summary>
+	/// The Intro: the in-game UI, a button for each level that no hub planet leads to, and in test
+	/// mode the developers' buttons to any level.
+	/// </summary>
+	public static void Intro()
+	{
+		SceneWithUI(SceneType.Intro);
+		string[] scenes = { "hub", "earth", "spaceship" };
+		for (int i = 0; i < scenes.Length; i++)
+		{
+			GameObject button = Make(scenes[i] + "Button", null, new Vector3(i * 4 - 4, 0, 0));
+			button.Add<BoxCollider>("size", new Vector3(3, 2, 1));
+			button.Add<UnityInputDetectorBehaviour>();
+			button.Add<ExampleButton>("scene", scenes[i]).gameObject.Wake();
+		}
+		Make("TestButtons").Add<SwitchMinigameButtons>().gameObject.Wake();
 	}
 
 	/// <summary>A level with its IScene and the in-game UI with its Back element, seen by a UI camera.</summary>

@@ -9,21 +9,21 @@ public class BlackholeTest
 	{
 		World.Reset();
 		Ships.CustomizerResource();
-		foreach (PlantType type in System.Enum.GetValues(typeof(PlantType))) RewardsTest.PlantPrefab(type);
+		Scenes.Rewards();
 		Player.AddLevel("blackhole", Scenes.Blackhole);
 		Player.StartLevel("blackhole");
 		Player.Step();
 		RewardLoaderSaver saver = RewardLoaderSaver.GetInstance();
-		Assert.Equal(5, saver.GetUncollectRewards().Count);
+		int uncollected = saver.GetUncollectRewards().Count;
 
 		Vector2 right = new Vector2(Screen.width, Screen.height / 2);
 		World.Hold(() => right, 60);
 		Assert.Equal(1, saver.GetAllRewardsDictionary().Values.Sum());
-		Assert.Equal(4, saver.GetUncollectRewards().Count);
+		Assert.Equal(uncollected - 1, saver.GetUncollectRewards().Count);
 
 		BlackholeBubble bubble = Object.FindObjectsOfType<BlackholeBubble>()[0];
 		World.Tap(Camera.main.WorldToScreenPoint(bubble.transform.position));
-		Assert.Equal(2, saver.GetAllRewardsDictionary().Values.Sum());
+		Assert.Equal(uncollected - 2, saver.GetUncollectRewards().Count);
 		Assert.False(bubble.collider2D.enabled);
 
 		Rigidbody2D magnet = Object.FindObjectsOfType<BlackholeMagnet>()[0].rigidbody2D;

@@ -8,7 +8,8 @@ public class FeedAliensTest
 	public void APlantIconDroppedOnAnAlienIsEatenAndOneDroppedOnNothingGoesBack()
 	{
 		World.Reset();
-		Plant plant = RewardsTest.PlantPrefab(PlantType.Plant_Pigtv);
+		Scenes.Rewards();
+		Plant plant = Resources.Load<Plant>("rewards/Plant_Pigtv");
 		RewardLoaderSaver.GetInstance().SaveReward(plant, RewardCollectStatus.FirstTimeInBag);
 		RewardLoaderSaver.GetInstance().SaveReward(plant, RewardCollectStatus.FirstTimeInBag);
 		Player.AddLevel("feedalien", Scenes.FeedAliens);

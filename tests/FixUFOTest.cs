@@ -10,7 +10,7 @@ public class FixUFOTest
 		World.Reset();
 		Ships.CustomizerResource();
 		Scenes.LoadingScreen();
-		RewardsTest.PlantPrefab(PlantType.Plant_Pigtv);
+		Scenes.Rewards();
 		Player.AddLevel("fixufo", Scenes.FixUFO);
 		Player.AddLevel("hub", () => Scenes.SceneWithUI(SceneType.Hub));
 		Player.StartLevel("fixufo");
@@ -43,7 +43,7 @@ public class FixUFOTest
 		Reward reward = RewardGenerator.instance.RandomReward;
 		Assert.True(reward.gameObject.activeSelf);
 		World.Tap(World.OnScreen(reward));
-		Assert.Equal(1, RewardLoaderSaver.GetInstance().GetRewardDictionary(typeof(Plant))["Plant_Pigtv"]);
+		Assert.Equal(reward.GetRewardSubtypeString(), RewardLoaderSaver.GetInstance().GetAllRewardsDictionary().Keys.Single());
 		Assert.True(Player.WasTriggered(alien, "getTheGift"));
 
 		Player.Send(et, "SaidGoodBye");

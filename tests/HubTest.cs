@@ -8,14 +8,7 @@ public class HubTest
 
 	static void LoadHub()
 	{
-		World.Reset();
-		Scenes.LoadingScreen();
-		Ships.CustomizerResource();
-		Player.AddLevel("hub", Scenes.Hub);
-		Player.AddLevel("gasstation", () => Scenes.SceneWithUI(SceneType.GasStation));
-		Player.AddLevel("garage", () => Ships.ShipLevel(SpaceshipParticleType.Particle02));
-		Player.StartLevel("garage");
-		Player.Step();
+		World.Start();
 		SpaceLoader.LoadScene(SceneType.Hub);
 		Assert.True(Player.RunUntil(() => !Loader.IsLoading()));
 		ship = HubShipManager.GetInstance().GetShipTransform;
@@ -54,14 +47,27 @@ public class HubTest
 		Steer(new Vector2(Screen.width, Screen.height / 2), 40);
 		Assert.False(model.activeSelf);
 		Assert.Equal(2, Object.FindObjectsOfType<HubAsteroidPart>().Count(p => p.name.StartsWith("Part") && p.GetComponent<Rigidbody2D>().velocity.magnitude > 0));
+		HubAsteroidManager asteroid = whole.GetComponentInParent<HubAsteroidManager>();
+		Assert.True((bool)asteroid.Get("isCrashed"));
+		Steer(new Vector2(Screen.width, Screen.height / 2), 300);
+		Assert.True(whole == null && asteroid.GetComponentInChildren<HubAsteroidPart>() != null);
 
-		Transform planet = Object.FindObjectsOfType<HubMinigameTrigger>()[0].transform;
-		World.Hold(() => Camera.main.WorldToScreenPoint(planet.position), 400);
-		Assert.True(Loader.IsLoading() || Application.loadedLevelName == "gasstation");
-		Assert.True(Player.RunUntil(() => !Loader.IsLoading()));
-		Assert.Equal(SceneType.GasStation, SpaceLoader.GetCurrentScene());
-		Assert.Equal("gasstation", Application.loadedLevelName);
 		World.NoErrors();
+	}
+
+	[Fact]
+	public void EachPlanetAndTheBrokenUFOTakeTheShipIntoTheirMinigame()
+	{
+		foreach (SceneType minigame in new[] { SceneType.GasStation, SceneType.Maze, SceneType.FeedAlien, SceneType.PigTv, SceneType.BlackHole, SceneType.FixUFO })
+		{
+			LoadHub();
+			Transform planet = Object.FindObjectsOfType<HubMinigameTrigger>().Single(t => t.name == (minigame == SceneType.FixUFO ? "UFO" : minigame + "Planet")).transform;
+			if (minigame == SceneType.FixUFO) Assert.True(Player.RunUntil(() => planet.collider2D.enabled, 3000), "the UFO broke down");
+			HubShipManager.GetInstance().SetPosition(planet.position + new Vector3(-8, 0, 0), new Vector2(1, 0));
+			World.Hold(() => Camera.main.WorldToScreenPoint(planet.position), 200);
+			Assert.True(Player.RunUntil(() => Application.loadedLevelName == minigame.ToString().ToLower()), minigame + " was reached");
+			Assert.Equal(minigame, SpaceLoader.GetCurrentScene());
+		}
 	}
 
 	[Fact]

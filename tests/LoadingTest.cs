@@ -9,17 +9,24 @@ public class LoadingTest
 		return InGameUI.inGameUI.uiCamera.WorldToScreenPoint(InGameUI.inGameUI.GetComponentInChildren<UIStillImage>().transform.position);
 	}
 
+	static void Arrive(string level)
+	{
+		Assert.True(Player.RunUntil(() => !Loader.IsLoading()));
+		Assert.Equal(level, Application.loadedLevelName);
+	}
+
 	[Fact]
 	public void BackInAMinigameLoadsTheHubThroughTheWholeSequence()
 	{
-		World.Reset();
-		Scenes.LoadingScreen();
-		Player.AddLevel("maze", () => Scenes.SceneWithUI(SceneType.Maze));
-		Player.AddLevel("hub", () => { Scenes.SceneWithUI(SceneType.Hub); Scenes.Make("Ship").Add<HubShipManager>("enabled", false).gameObject.Wake(); });
+		World.Start();
 		SpaceLoader.LoadScene(SceneType.Maze);
 		Assert.True(Loader.IsLoading());
-		Assert.True(Player.RunUntil(() => !Loader.IsLoading()));
-		Assert.Equal("maze", Application.loadedLevelName);
+		Transform panda = Object.FindObjectsOfType<PoppingAnimatedObject>()[0].transform;
+		Assert.Equal(Vector3.zero, panda.localScale);
+		Player.Run(30);
+		Assert.Equal(1f, panda.localScale.x, 2);
+		Assert.True(Player.RunUntil(() => panda.localScale.x < 0.01f));
+		Arrive("maze");
 		Assert.Equal(SceneType.Maze, IScene.currentScene.sceneType);
 
 		int events = FMOD_StudioSystem.instance.created.Count;
@@ -29,20 +36,26 @@ public class LoadingTest
 		World.Tap(BackOnScreen());
 		Assert.Single(Object.FindObjectsOfType<SpaceLoader>());
 
-		Assert.True(Player.RunUntil(() => !Loader.IsLoading()));
-		Assert.Equal("hub", Application.loadedLevelName);
+		Arrive("hub");
 		Assert.Equal(SceneType.Hub, SpaceLoader.GetCurrentScene());
 		Assert.Equal(SceneType.Maze, SpaceLoader.GetPreviousScene());
 		Assert.Equal(HubShipManager.GetInstance().transform, EvsaTecHelper.fmod_listener.transform.parent);
-		Assert.Equal(2f, FMOD_StudioSystem.instance.created.Single(e => e.path == "event:/Music/MusicPlayerFastFades").parameters[0].value);
+		Assert.Equal(2f, FMOD_StudioSystem.instance.created.Last(e => e.path == "event:/Music/MusicPlayerFastFades").parameters[0].value);
 		Assert.Empty(Object.FindObjectsOfType<SpaceLoader>());
 		SpaceLoader.LoadScene(SceneType.Hub);
-		Assert.True(Player.RunUntil(() => !Loader.IsLoading()));
+		Arrive("hub");
 		Assert.Equal(HubShipManager.GetInstance().transform, EvsaTecHelper.fmod_listener.transform.parent);
 
 		events = FMOD_StudioSystem.instance.created.Count;
 		World.Tap(BackOnScreen());
 		Assert.Equal("event:/UI/uiExitHub", FMOD_StudioSystem.instance.created.Skip(events).First().path);
+		Arrive("intro");
+		foreach (string level in new[] { "earth", "hub", "spaceship" })
+		{
+			if (level != "earth") { World.Tap(BackOnScreen()); Arrive("intro"); }
+			World.Tap(World.OnScreen(Object.FindObjectsOfType<ExampleButton>().Single(b => b.scene == level)));
+			Arrive(level);
+		}
 		World.NoErrors();
 	}
 }

@@ -9,7 +9,7 @@ public class MazeTest
 		World.Reset();
 		Ships.CustomizerResource();
 		Scenes.LoadingScreen();
-		RewardsTest.PlantPrefab(PlantType.Plant_GasStation);
+		Scenes.Rewards();
 		Player.AddLevel("garage", () => Ships.ShipLevel(SpaceshipParticleType.Particle02));
 		Player.AddLevel("maze", Scenes.Maze);
 		Player.AddLevel("hub", () => Scenes.SceneWithUI(SceneType.Hub));

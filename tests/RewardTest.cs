@@ -5,27 +5,12 @@ using Xunit;
 
 public class RewardsTest
 {
-	/// <summary>A plant reward prefab, as under Resources "rewards/".</summary>
-	public static Plant PlantPrefab(PlantType type)
-	{
-		GameObject plant = Scenes.Make(type.ToString());
-		plant.Add<BoxCollider>();
-		GameObject model = Scenes.Make("Model", plant.transform);
-		model.Add<BoxCollider>();
-		Plant p = plant.Add<Plant>("_plantType", type, "_rewardType", RewardType.Plant, "Models", new[] { model });
-		plant.Add<Container3dPlantController>();
-		Player.AddResource("rewards/" + type, plant);
-		model.SetActive(true);
-		plant.SetActive(true);
-		return p;
-	}
-
 	[Fact]
 	public void TappedPlantsGoIntoTheBag()
 	{
 		World.Reset();
-		Plant prefab = PlantPrefab(PlantType.Plant_GasStation);
-		PlantPrefab(PlantType.Plant_Pigtv);
+		Scenes.Rewards();
+		Plant prefab = Resources.Load<Plant>("rewards/Plant_GasStation");
 		Scenes.SceneWithUI(SceneType.GasStation);
 		PlantSpawner[] spawners = Enumerable.Range(0, 3).Select(i => Scenes.Make("Spawner" + i, null, new Vector3(i * 3 - 3, 0, 0)).Add<PlantSpawner>("plantType", prefab.gameObject)).ToArray();
 		foreach (PlantSpawner s in spawners) s.gameObject.Wake();
@@ -33,13 +18,13 @@ public class RewardsTest
 		((InGameUISpace)InGameUI.inGameUI).MoveRewardsToContainerComplete += () => inBag++;
 		Player.Step();
 		RewardLoaderSaver saver = RewardLoaderSaver.GetInstance();
-		Assert.Equal(new List<string> { "Plant_GasStation", "Plant_Pigtv" }, saver.GetUncollectRewards());
+		Assert.Contains("Plant_GasStation", saver.GetUncollectRewards());
 
 		Plant[] plants = Object.FindObjectsOfType<Plant>();
 		Assert.InRange(plants.Length, 1, 3);
 		World.Tap(Camera.main.WorldToScreenPoint(plants[0].transform.position));
 		Assert.Equal(1, saver.GetRewardDictionary(typeof(Plant))["Plant_GasStation"]);
-		Assert.Equal(new List<string> { "Plant_Pigtv" }, saver.GetUncollectRewards());
+		Assert.DoesNotContain("Plant_GasStation", saver.GetUncollectRewards());
 		Assert.True(Player.RunUntil(() => inBag == 1));
 		Assert.Contains(plants, p => p.transform.position == DRATEREX.UIContainer.instance.PlantMovePointInBag.transform.position);
 		Assert.True(DRATEREX.UIContainer.instance.PlantEffectOnTopOfTheBag.isPlaying);

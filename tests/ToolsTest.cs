@@ -4,28 +4,15 @@ using Xunit;
 
 public class ToolsTest
 {
-	static GameObject BubblePrefab(string name)
-	{
-		GameObject bubble = Scenes.Make(name);
-		bubble.Add<Rigidbody2D>("gravityScale", 0f);
-		bubble.Add<BoxCollider2D>("size", new Vector2(0.5f, 0.5f));
-		bubble.Add<Bubble>();
-		Scenes.Make("Plane", bubble.transform).Add<MeshRenderer>().gameObject.SetActive(true);
-		Player.AddResource("bubbles/" + name, bubble);
-		bubble.SetActive(true);
-		return bubble;
-	}
-
 	[Fact]
 	public void LiquidBubblesSpawnUnderTheMouseAttractAndPop()
 	{
 		World.Reset();
-		Scenes.MainCamera(5);
-		GameObject water = Scenes.Make("Water");
-		water.Add<BoxCollider2D>("size", new Vector2(20, 20));
-		WaterTest waterTest = water.Add<WaterTest>("red", BubblePrefab("Red"), "green", BubblePrefab("Green"), "blue", BubblePrefab("Blue"));
-		water.Wake();
+		Scenes.Build();
+		Player.StartLevel("liquidtest");
 		Player.Step();
+		WaterTest waterTest = Object.FindObjectsOfType<WaterTest>()[0];
+		Assert.Equal(10, Object.FindObjectsOfType<BubbleVer3>().Length);
 
 		Vector2 at = Camera.main.WorldToScreenPoint(new Vector3(0, 0, 0));
 		World.Tap(at);

@@ -37,6 +37,17 @@ static class World
 		}
 	}
 
+	/// <summary>A new world begun as the start begins it: the build, and the garage whose editor loader
+	/// customizes the ship.</summary>
+	public static void Start()
+	{
+		Reset();
+		Scenes.Build();
+		Player.AddLevel("garage", () => Ships.ShipLevel(SpaceshipParticleType.Particle02));
+		Player.StartLevel("garage");
+		Player.Step();
+	}
+
 	static object Copy(object value)
 	{
 		if (value is Array) return ((Array)value).Clone();
