@@ -13,7 +13,8 @@ public static partial class Scenes
 
 	/// <summary>
 	/// The black hole: the hub ship with the spaceship, plants to crash into, the bubble holding an
-	/// uncollected reward, the magnet, and the objects drifting in from the screen's edges.
+	/// uncollected reward, the magnet, the props drifting in from the screen's edges (a star, the
+	/// disco ball, the elephant, grandma's teeth) and the panning background plane.
 	/// </summary>
 	public static void Blackhole()
 	{
@@ -24,11 +25,29 @@ public static partial class Scenes
 		HubShip();
 
 		GameObject star = FloatingObject("Star", BlackHoleParticleType.Star, Vector3.zero).gameObject;
-		Player.Asset(star);
-		Woken(star);
+		GameObject discoball = FloatingObject("DiscoBall", BlackHoleParticleType.DiscoBall, Vector3.zero).gameObject;
+		GameObject[] lights = new GameObject[6];
+		for (int i = 0; i < lights.Length; i++) lights[i] = Make("Light" + i, discoball.transform);
+		discoball.Add<BlackholeDiscoball>("lights", lights, "speed", 0.2f, "numberOfLightsBeingChangeAtOneMoment", 3);
+		GameObject elephant = FloatingObject("Elephant", BlackHoleParticleType.Elephant, Vector3.zero).gameObject;
+		elephant.Add<BlackholeElephant>("elephantAnimation", Clips(elephant, "eleFloatIdle", "eleFlyingAround", "elebeingHit"), "chanceOfBlowingAnimation", 30f, "blowingForce", 2f);
+		GameObject teeth = FloatingObject("FakeTeeth", BlackHoleParticleType.FakeTeeth, Vector3.zero).gameObject;
+		Animation teethAnimation = Clips(teeth, "teethIdle");
+		teethAnimation.clip = teethAnimation["teethIdle"].clip;
+		teeth.Add<BlackholeYourGrandmasTeeth>("animation", teethAnimation);
+		List<ObjectSpawnerObject> props = new List<ObjectSpawnerObject>();
+		foreach (GameObject prop in new[] { star, discoball, elephant, teeth })
+		{
+			props.Add(Player.Asset(prop.GetComponent<ObjectSpawnerObject>()));
+			Woken(prop);
+		}
 		GameObject edges = Make("EdgeObjects");
-		edges.Add<EdgeObjectSpawner>("prefabs", new List<ObjectSpawnerObject> { star.GetComponent<ObjectSpawnerObject>() }, "maxParticles", 2);
+		edges.Add<EdgeObjectSpawner>("prefabs", props, "maxParticles", 8);
 		edges.Wake();
+		Make("ThirdLayer").Add<HubThirdLayer>("spaceShip", HubShipManager.GetInstance().transform, "spawner", edges.GetComponent<EdgeObjectSpawner>()).gameObject.Wake();
+		GameObject plane = Make("BackgroundPlane", null, new Vector3(0, 0, 20));
+		plane.Add<MeshRenderer>();
+		plane.Add<BlackholePlane>().gameObject.Wake();
 
 		Make("Plants").Add<BlackholePlantManager>().gameObject.Wake();
 		Make("PlantSpawner", null, new Vector3(8, 0, 0)).Add<BlackholePlantSpawner>().gameObject.Wake();

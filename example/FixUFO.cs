@@ -23,6 +23,7 @@ public static partial class Scenes
 		tool.Add<Drag>();
 		GameObject model = Make("Model", tool.transform);
 		model.Add<BoxCollider>("enabled", false);
+		model.Add<Animation>("clip", Player.Clip("WrongPart", 0.5f));
 		return tool.Add<Tool>("model", model);
 	}
 
@@ -33,7 +34,7 @@ public static partial class Scenes
 	public static void FixUFO()
 	{
 		SceneWithUI<FixUFOMinigame>(SceneType.FixUFO);
-		Ships.ShipLevel(SpaceshipParticleType.Particle02);
+		Ships.ShipLevel(SpaceshipParticleType.Particle02, ship => Clips(ship, "RocFliesIn"));
 		GameObject box = Make("ToolBox", null, new Vector3(-6, -4, -1));
 		ToolBox toolBox = box.Add<ToolBox>();
 		GameObject ufo = Make("UFO", null, new Vector3(0, 1, 2));
@@ -43,7 +44,7 @@ public static partial class Scenes
 		GameObject et = Make("Alien", ufo.transform, new Vector3(0, 1, 0));
 		GameObject gift = Make("Gift", et.transform);
 		gift.Add<GiftControllInFixUFO>();
-		gift.Add<RewardGenerator>();
+		gift.Add<RewardGenerator>("rewardEffect", Make("RewardEffect", gift.transform).Add<ParticleSystem>());
 		et.Add<Animator>();
 		et.Add<ETControllInFixUFO>("leftTear", Make("LeftTear", et.transform).Add<ParticleSystem>(), "rightTear", Make("RightTear", et.transform).Add<ParticleSystem>());
 		Make("Roof", ufo.transform).Add<WindowOnUFO>();

@@ -4,10 +4,11 @@ using UnityEngine;
 public static partial class Scenes
 {
 	/// <summary>
-	/// The maze, seen from above: the panda (the model that walks, and the logic object that
-	/// follows the drawn path), one star holding a plant, the exit, and the way out of the planet.
-	/// The star and the exit are trigger zones on the Ignore Raycast layer, so they do not block
-	/// the drawn path.
+	/// The maze, seen from above: twelve mazes, one chosen at random, each with a wall that a drawn
+	/// path stops at; the panda (the model that walks, and the logic object that follows the drawn
+	/// path), three stars (hidden until shown) shown one at a time, each holding a plant (the third the reward generator's
+	/// reward), the exit, and the way out of the planet. Stars and exit are trigger zones on the
+	/// Ignore Raycast layer, so they do not block the drawn path.
 	/// </summary>
 	public static void Maze()
 	{
@@ -19,8 +20,15 @@ public static partial class Scenes
 		Ships.ShipLevel(SpaceshipParticleType.Particle02);
 		InGameUI.inGameUI.GetComponentInChildren<UIStillImage>().gameObject.AddComponent<UnityInputDetectorBehaviour>();
 
-		GameObject maze = Make("Maze1");
-		GameObject ground = Make("Ground", maze.transform, new Vector3(0, 1.5f, 0));
+		GameObject things = Make("MazeThings");
+		List<GameObject> mazes = new List<GameObject>();
+		for (int i = 0; i < 12; i++)
+		{
+			GameObject maze = Make("Maze" + (i + 1));
+			Make("Wall", maze.transform, new Vector3(0, 1.5f, i % 2 == 0 ? 4 : -4)).Add<BoxCollider>("size", new Vector3(2, 3, 2));
+			mazes.Add(maze);
+		}
+		GameObject ground = Make("Ground", things.transform, new Vector3(0, 1.5f, 0));
 		MouseProjection projection = ground.Add<MouseProjection>();
 
 		GameObject panda = Make("PandaModel", null, new Vector3(-8, 1.5f, 0));
@@ -41,13 +49,18 @@ public static partial class Scenes
 		GameObject follower = Make("AvoidWalls");
 		follower.Add<MazeAvoidWallController>("objToFollow", logic, "navMeshAgent", agent);
 
-		GameObject star = Make("Star", maze.transform, new Vector3(0, 1.5f, 0));
-		star.layer = 2;
-		star.Add<BoxCollider>("isTrigger", true);
-		star.Add<MazeStarManager>();
+		List<GameObject> starList = new List<GameObject>();
+		for (int i = 0; i < 3; i++)
+		{
+			GameObject star = Make("Star" + i, things.transform, new Vector3(i * 4 - 4, 1.5f, 0));
+			star.layer = 2;
+			star.Add<BoxCollider>("isTrigger", true);
+			star.Add<MazeStarManager>();
+			starList.Add(star);
+		}
 		GameObject stars = Make("Stars");
-		stars.Add<MazeStarsController>("stars", new List<GameObject> { star }, "starsMaxNumber", new List<string> { "1" });
-		GameObject exit = Make("Exit", maze.transform, new Vector3(8, 1.5f, 0));
+		stars.Add<MazeStarsController>("stars", starList, "starsMaxNumber", new List<string> { "1", "2", "3" });
+		GameObject exit = Make("Exit", things.transform, new Vector3(8, 1.5f, 0));
 		exit.layer = 2;
 		exit.Add<BoxCollider>("isTrigger", true);
 		exit.Add<MazeExitTrigger>();
@@ -60,10 +73,12 @@ public static partial class Scenes
 		wayOut.Add<MazeWayOut>("wayOutAnimation", Clips(wayOut, "MoveOutOfThePlanet"));
 		GameObject manager = Make("MazeManager");
 		manager.Add<MazeMinigameManager>("rewardGenerator", Make("Rewards", manager.transform).Add<RewardGenerator>(), "mazeMoveManager", mover, "mazeWayOut", wayOut.GetComponent<MazeWayOut>(),
-			"cameraToZoom", camera, "cameraZoomFrom", 20f, "cameraZoomTo", 30f, "gameObjectsToMoveToMaze", Make("MazeThings", manager.transform), "spaceship", Spaceship.spaceship.gameObject,
-			"objectsToFade", new List<GameObject>(), "planetToRotate", Make("Planet", manager.transform), "enableOnStart", true, "enableMazeSelection", true, "SelectMazeToGenerate", 1,
-			"mazeStars", new GameObject[0], "scoreStars", new GameObject[0], "mazes", new List<GameObject> { maze }, "wayPoints", new List<GameObject>(), "starsToCollect", 1);
-		foreach (GameObject go in new[] { maze, panda, logic, follower, stars, wayOut, manager }) Woken(go);
-		star.SetActive(false);
+			"cameraToZoom", camera, "cameraZoomFrom", 20f, "cameraZoomTo", 30f, "gameObjectsToMoveToMaze", things, "spaceship", Spaceship.spaceship.gameObject,
+			"objectsToFade", new List<GameObject>(), "planetToRotate", Make("Planet", manager.transform), "enableOnStart", true,
+			"mazeStars", new GameObject[0], "scoreStars", new GameObject[0], "mazes", mazes, "wayPoints", new List<GameObject>(), "starsToCollect", 3);
+		foreach (GameObject go in mazes) Woken(go);
+		Woken(things);
+		foreach (GameObject star in starList) star.SetActive(false);
+		foreach (GameObject go in new[] { panda, logic, follower, stars, wayOut, manager }) Woken(go);
 	}
 }

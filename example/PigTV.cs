@@ -11,7 +11,8 @@ public static partial class Scenes
 
 	/// <summary>
 	/// The pig's TV: the rocket that launches at the satellite, the satellite's dish (left on the
-	/// action channel), the pig, its sofa and TV, and the panda.
+	/// action channel), the pig with its animation events, its sofa and TV, the panda, and the
+	/// in-game UI.
 	/// </summary>
 	public static void PigTV()
 	{
@@ -28,6 +29,7 @@ public static partial class Scenes
 		Woken(satellite);
 
 		GameObject pig = Make("Pig", null, new Vector3(-3, -2, 0));
+		pig.Add<PigAnimationEvents>();
 		Pig pigScript = pig.Add<Pig>("pigAnimator", pig.Add<Animator>(), "sofaAnimator", Make("Sofa", pig.transform).Add<Animator>(),
 			"TVAnimator", Make("TV", pig.transform).Add<Animator>());
 		Woken(pig);
@@ -44,5 +46,6 @@ public static partial class Scenes
 		Woken(rocket);
 
 		Make("PigTv").Add<PigTVMinigame>("_sceneType", SceneType.PigTv, "rocket", rocketScript, "pig", pigScript, "delayBeforeStart", 1f).gameObject.Wake();
+		UI();
 	}
 }

@@ -123,6 +123,12 @@ public static partial class Scenes
 	{
 		MainCamera();
 		Make("Scene").Add<T>("_sceneType", type).gameObject.Wake();
+		UI();
+	}
+
+	/// <summary>The in-game UI with its Back element and the bag, seen by a UI camera.</summary>
+	public static void UI()
+	{
 		GameObject uiCameraObject = Scenes.Make("UICamera", null, new Vector3(100, 0, -10));
 		Camera uiCamera = uiCameraObject.Add<Camera>("orthographic", true);
 		uiCameraObject.Wake();

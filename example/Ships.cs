@@ -59,9 +59,9 @@ public static class Ships
 	}
 
 	/// <summary>A level with a ship customized by the editor loader, as in a scene started directly.</summary>
-	public static void ShipLevel(SpaceshipParticleType particle, System.Action<GameObject> moreParts = null)
+	public static void ShipLevel(SpaceshipParticleType particle, System.Action<GameObject> moreParts = null, Transform parent = null)
 	{
-		Ship(null, moreParts);
+		Ship(parent, moreParts);
 		Scenes.Make("EditorLoader").Add<SpaceshipCustomizationEditorLoader>("spaceshipParticleType", particle).gameObject.Wake();
 	}
 }

@@ -7,12 +7,7 @@ public class BlackholeTest
 	[Fact]
 	public void CrashingIntoAPlantCollectsItTheBubbleGivesARewardAndTheMagnetPullsHarderNear()
 	{
-		World.Reset();
-		Ships.CustomizerResource();
-		Scenes.Rewards();
-		Player.AddLevel("blackhole", Scenes.Blackhole);
-		Player.StartLevel("blackhole");
-		Player.Step();
+		World.FromHub(SceneType.BlackHole);
 		RewardLoaderSaver saver = RewardLoaderSaver.GetInstance();
 		int uncollected = saver.GetUncollectRewards().Count;
 
@@ -38,8 +33,22 @@ public class BlackholeTest
 			pulls[i] = magnet.velocity.magnitude;
 		}
 		Assert.True(pulls[0] > pulls[1] && pulls[1] > 0, "near " + pulls[0] + ", far " + pulls[1]);
-		Application.LoadLevel("blackhole");
-		Player.Step();
+
+		foreach (string prop in new[] { "DiscoBall", "Elephant", "FakeTeeth" })
+		{
+			BlackholeParticleManager p = Object.FindObjectsOfType<BlackholeParticleManager>().First(o => o.name.StartsWith(prop));
+			p.Activate();
+			p.transform.position = ship.position + new Vector3(6, 0, 0);
+			Player.Step();
+			ship.position = p.transform.position;
+			Player.Step(Time.fixedDeltaTime);
+		}
+		Assert.True(((GameObject[])Object.FindObjectsOfType<BlackholeDiscoball>()[0].Get("lights")).Any(light => !light.activeSelf));
+		Assert.Equal("elebeingHit", Player.PlayingAnimation(Object.FindObjectsOfType<BlackholeElephant>()[0].animation));
+		Assert.Equal(1, (int)Object.FindObjectsOfType<BlackholeYourGrandmasTeeth>()[0].Get("animationCounter"));
+
+		World.Tap(InGameUI.inGameUI.uiCamera.WorldToScreenPoint(InGameUI.inGameUI.GetComponentInChildren<UIStillImage>().transform.position));
+		Assert.True(Player.RunUntil(() => Application.loadedLevelName == "hub" && !Loader.IsLoading()));
 		World.NoErrors();
 	}
 }

@@ -7,19 +7,35 @@ public class FeedAliensTest
 	[Fact]
 	public void APlantIconDroppedOnAnAlienIsEatenAndOneDroppedOnNothingGoesBack()
 	{
-		World.Reset();
-		Scenes.Rewards();
+		World.Start();
 		Plant plant = Resources.Load<Plant>("rewards/Plant_Pigtv");
 		RewardLoaderSaver.GetInstance().SaveReward(plant, RewardCollectStatus.FirstTimeInBag);
 		RewardLoaderSaver.GetInstance().SaveReward(plant, RewardCollectStatus.FirstTimeInBag);
-		Player.AddLevel("feedalien", Scenes.FeedAliens);
-		Player.StartLevel("feedalien");
-		Player.Step();
-		UIFlowersPool pool = Object.FindObjectsOfType<UIFlowersPool>()[0];
+		World.Load(SceneType.Hub);
+		World.Load(SceneType.FeedAlien);
+		Assert.Equal("SpaceshipLands", Player.PlayingAnimation(Spaceship.spaceship.animation));
+		Player.Send(Object.FindObjectsOfType<SpaceShipInFeedAlien>()[0], "SpaceShipFliesIn");
+		PandaControllInFeedAlien panda = Object.FindObjectsOfType<PandaControllInFeedAlien>()[0];
+		Assert.Same(IScene.currentScene.transform, panda.transform.parent);
+		Player.Run(130);
+		Assert.True(Player.WasTriggered(panda.GetComponent<Animator>(), "WalkOutOfSpaceShip"));
+		Player.Send(panda.GetComponentInChildren<PandaAnimationControll>(), "PandaWalksOutFinished");
+		Assert.True(Player.WasTriggered(Object.FindObjectsOfType<Aliens>()[0].GetComponentInChildren<Animator>(), "Open"));
+		AlienController alien = Object.FindObjectsOfType<AlienController>().Single(a => a.name == "LeftAlien");
+		Player.Send(Object.FindObjectsOfType<AlienController>().Single(a => a.alienNumber == 2).GetComponentInChildren<NormalETController>(), "OnBigETWave");
+		Assert.True(Player.WasTriggered(panda.GetComponentInChildren<PandaAnimationControll>().GetComponent<Animator>(), "PandaWaveBack"));
+
+		LeverControll lever = Object.FindObjectsOfType<LeverControll>()[0];
+		World.Tap(World.OnScreen(lever));
+		Assert.True(lever.GetComponentsInChildren<ParticleSystem>().Single(f => f.transform.parent.name == "ActiveFumes").isPlaying);
+
+		UIFlowersPool[] pools = Object.FindObjectsOfType<UIFlowersPool>();
+		Assert.Equal(5, pools.Length);
+		UIFlowersPool pool = pools.Single(p => p.elementID == "Plant_Pigtv");
 		Assert.Equal(2, pool.UiDraggableImageFlowerList.Count);
+		Assert.All(pools.Where(p => p != pool), p => Assert.Empty(p.UiDraggableImageFlowerList));
 
 		Camera ui = InGameUI.inGameUI.uiCamera;
-		AlienController alien = Object.FindObjectsOfType<AlienController>().Single(a => a.name == "LeftAlien");
 		NormalETController normal = alien.GetComponentInChildren<NormalETController>();
 		Vector2 from = ui.WorldToScreenPoint(pool.transform.position);
 		Vector2 onAlien = Camera.main.WorldToScreenPoint(normal.transform.position);

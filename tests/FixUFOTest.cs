@@ -7,14 +7,8 @@ public class FixUFOTest
 	[Fact]
 	public void ThreeBrokenPartsFixedByTheirToolsOpenTheRoofAndTheGiftIsCollected()
 	{
-		World.Reset();
-		Ships.CustomizerResource();
-		Scenes.LoadingScreen();
-		Scenes.Rewards();
-		Player.AddLevel("fixufo", Scenes.FixUFO);
-		Player.AddLevel("hub", () => Scenes.SceneWithUI(SceneType.Hub));
-		Player.StartLevel("fixufo");
-		Player.Step();
+		World.FromHub(SceneType.FixUFO);
+		Assert.Equal("RocFliesIn", Player.PlayingAnimation(Spaceship.spaceship.animation));
 		BrokenPart[] broken = Object.FindObjectsOfType<BrokenPart>().Where(p => p.fixTool.GetToolNeedToUse()).ToArray();
 		Assert.Equal(3, broken.Length);
 		Animator alien = Object.FindObjectsOfType<ETControllInFixUFO>()[0].GetComponent<Animator>();
@@ -49,7 +43,7 @@ public class FixUFOTest
 		Player.Send(et, "SaidGoodBye");
 		Assert.Equal("UFOFliesAway", Player.PlayingAnimation(Object.FindObjectsOfType<UFOController>()[0].animation));
 		Player.Send(Object.FindObjectsOfType<UFOController>()[0], "UFOFliesOutOfScreen");
-		Assert.True(Player.RunUntil(() => Application.loadedLevelName == "hub"));
+		Assert.True(Player.RunUntil(() => Application.loadedLevelName == "hub" && !Loader.IsLoading()));
 		World.NoErrors();
 	}
 }

@@ -6,18 +6,23 @@ public class GasStationTest
 	[Fact]
 	public void TheNozzleInTheGasHoleFillsTheTankAndTheShipLeaves()
 	{
-		World.Reset();
-		Ships.CustomizerResource();
-		Scenes.LoadingScreen();
-		Player.AddLevel("gasstation", Scenes.GasStation);
-		Player.AddLevel("hub", () => Scenes.SceneWithUI(SceneType.Hub));
-		Player.StartLevel("gasstation");
+		World.FromHub(SceneType.GasStation);
 		Player.Run(130);
 		SpaceshipFlyInLogic flyIn = Spaceship.spaceship.GetComponent<SpaceshipFlyInLogic>();
 		Assert.Equal("FlyIn", Player.PlayingAnimation(Spaceship.spaceship.animation));
 		Player.Send(flyIn, "SpaceShipFlyInFinished");
 		GasHole hole = Spaceship.spaceship.GetGasHole();
 		Assert.True(hole.collider.enabled);
+		Player.Send(Object.FindObjectsOfType<PandaInStation>()[0], "FliesOutFinished");
+		Assert.True(Object.FindObjectsOfType<PandaInStation>()[0].GetComponentInChildren<LookController>().isLooking);
+
+		Fireextinguisher extinguisher = Object.FindObjectsOfType<Fireextinguisher>()[0];
+		RacoonInGasstation raccoon = Object.FindObjectsOfType<RacoonInGasstation>()[0];
+		World.Tap(World.OnScreen(raccoon));
+		Assert.True(Player.WasTriggered(raccoon.GetComponent<Animator>(), "Touched"));
+		World.Tap(World.OnScreen(extinguisher));
+		Assert.True(Player.WasTriggered(extinguisher.animator, "Touched"));
+		Assert.Equal("stepBackSurprised", Player.AnimatorState(raccoon.GetComponent<Animator>()));
 
 		Nozzle nozzle = Object.FindObjectsOfType<Nozzle>()[0];
 		Vector2 holeOnScreen = World.OnScreen(hole);
@@ -33,10 +38,11 @@ public class GasStationTest
 		Assert.Equal(245f / 255f, tank.GetPixel(4, 2).r, 3);
 		Assert.True(Player.WasTriggered(Object.FindObjectsOfType<PandaInStation>()[0].GetComponent<Animator>(), "SayBye"));
 
+		Assert.True(Player.RunUntil(() => !nozzle.GetIsNozzleLocked(), 120));
 		Player.Send(Object.FindObjectsOfType<PandaInStation>()[0], "BackToShipFinished");
 		Assert.Equal("FlyOut", Player.PlayingAnimation(Spaceship.spaceship.animation));
 		Player.Send(flyIn, "SpaceShipFlyOutFinished");
-		Assert.True(Player.RunUntil(() => Application.loadedLevelName == "hub"));
+		Assert.True(Player.RunUntil(() => Application.loadedLevelName == "hub" && !Loader.IsLoading()));
 		World.NoErrors();
 	}
 }

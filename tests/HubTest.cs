@@ -56,7 +56,7 @@ public class HubTest
 	}
 
 	[Fact]
-	public void EachPlanetAndTheBrokenUFOTakeTheShipIntoTheirMinigame()
+	public void EachPlanetAndTheBrokenUFOTakeTheShipIntoTheirMinigameAndBackLeadsHome()
 	{
 		foreach (SceneType minigame in new[] { SceneType.GasStation, SceneType.Maze, SceneType.FeedAlien, SceneType.PigTv, SceneType.BlackHole, SceneType.FixUFO })
 		{
@@ -67,7 +67,12 @@ public class HubTest
 			World.Hold(() => Camera.main.WorldToScreenPoint(planet.position), 200);
 			Assert.True(Player.RunUntil(() => Application.loadedLevelName == minigame.ToString().ToLower()), minigame + " was reached");
 			Assert.Equal(minigame, SpaceLoader.GetCurrentScene());
+			Assert.True(Player.RunUntil(() => !Loader.IsLoading()));
+			Player.Run(10);
+			World.Tap(InGameUI.inGameUI.uiCamera.WorldToScreenPoint(InGameUI.inGameUI.GetComponentInChildren<UIStillImage>().transform.position));
+			Assert.True(Player.RunUntil(() => Application.loadedLevelName == "hub" && !Loader.IsLoading()), "Back in " + minigame);
 		}
+		World.NoErrors();
 	}
 
 	[Fact]

@@ -1,43 +1,51 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class MazeTest
 {
-	[Fact]
-	public void APathDrawnFromThePandaIsWalkedTheStarCollectedAndTheExitLeavesForTheHub()
+	/// <summary>A finger drawing from the panda to the point on the maze's floor; the panda then walks it.</summary>
+	static MazeMoveManager Draw(Vector3 to)
 	{
-		World.Reset();
-		Ships.CustomizerResource();
-		Scenes.LoadingScreen();
-		Scenes.Rewards();
-		Player.AddLevel("garage", () => Ships.ShipLevel(SpaceshipParticleType.Particle02));
-		Player.AddLevel("maze", Scenes.Maze);
-		Player.AddLevel("hub", () => Scenes.SceneWithUI(SceneType.Hub));
-		Player.StartLevel("garage");
-		Player.Step();
-		SpaceLoader.LoadScene(SceneType.Maze);
-		Assert.True(Player.RunUntil(() => !Loader.IsLoading()));
-		Player.Run(60);
-
-		Transform panda = MazePandaController.instance.GetShipTransform;
-		Vector2 from = Camera.main.WorldToScreenPoint(panda.position);
-		Vector2 to = Camera.main.WorldToScreenPoint(new Vector3(9, 1.5f, 0));
+		Vector2 from = Camera.main.WorldToScreenPoint(MazePandaController.instance.GetShipTransform.position);
+		Vector2 end = Camera.main.WorldToScreenPoint(to);
 		Player.SetTouches(Player.Finger(0, from, TouchPhase.Began));
 		Player.Step();
 		for (int i = 1; i <= 30; i++)
 		{
-			Player.SetTouches(Player.Finger(0, Vector3.Lerp(from, to, i / 30f), TouchPhase.Moved));
+			Player.SetTouches(Player.Finger(0, Vector3.Lerp(from, end, i / 30f), TouchPhase.Moved));
 			Player.Step();
 		}
-		Player.SetTouches(Player.Finger(0, to, TouchPhase.Ended));
+		Player.SetTouches(Player.Finger(0, end, TouchPhase.Ended));
 		Player.Step();
 		Player.SetTouches();
-		Assert.True(Object.FindObjectsOfType<MazeMoveManager>()[0].LinePoints.Count > 10);
+		return Object.FindObjectsOfType<MazeMoveManager>()[0];
+	}
 
-		Assert.True(Player.RunUntil(() => Loader.IsLoading(), 1200), "the panda walked to " + panda.position);
-		Assert.Equal(1, MazeMinigameManager.instance.CollectedStars);
-		Assert.Equal(1, RewardLoaderSaver.GetInstance().GetRewardDictionary(typeof(Plant))["Plant_GasStation"]);
-		Assert.True(Player.RunUntil(() => Application.loadedLevelName == "hub"));
+	[Fact]
+	public void APathStopsAtWallsThePandaWalksItCollectsTheStarsAndTheExitLeavesForTheHub()
+	{
+		World.FromHub(SceneType.Maze);
+		Player.Run(60);
+		Transform wall = Object.FindObjectsOfType<BoxCollider>().Single(c => c.name == "Wall").transform;
+		Vector3 beyond = wall.position + new Vector3(2, 0, 0);
+		MazeMoveManager path = Draw(beyond);
+		Assert.True(path.LinePoints.Count > 5);
+		Assert.True(path.LinePoints.Last().x < wall.position.x - 0.4f, "the path stopped at the wall, at " + path.LinePoints.Last());
+		Player.Run(120);
+
+		RewardLoaderSaver saver = RewardLoaderSaver.GetInstance();
+		for (int star = 1; star <= 3; star++)
+		{
+			MazeStarManager next = Object.FindObjectsOfType<MazeStarManager>().Single(s => s.collider.enabled);
+			Draw(next.transform.position);
+			Assert.True(Player.RunUntil(() => MazeMinigameManager.instance.CollectedStars == star, 600), "star " + star + " collected");
+		}
+		Assert.Equal(2, saver.GetRewardDictionary<PlantType>()[PlantType.Plant_GasStation]);
+		Assert.Contains(MazeMinigameManager.instance.RewardGenerator.RandomReward.GetRewardSubtypeString(), saver.GetAllRewardsDictionary().Keys);
+		Draw(new Vector3(9, 1.5f, 0));
+		Assert.True(Player.RunUntil(() => Loader.IsLoading(), 1200), "the panda walked to " + MazePandaController.instance.GetShipTransform.position);
+		Assert.True(Player.RunUntil(() => Application.loadedLevelName == "hub" && !Loader.IsLoading()));
 		World.NoErrors();
 	}
 }

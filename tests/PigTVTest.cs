@@ -6,15 +6,9 @@ public class PigTVTest
 	[Fact]
 	public void TunedToTheGoodChannelLongEnoughThePigIsHappyAndTheHubLoads()
 	{
-		World.Reset();
-		Ships.CustomizerResource();
-		Scenes.LoadingScreen();
-		Player.AddLevel("pigtv", Scenes.PigTV);
-		Player.AddLevel("hub", () => Scenes.SceneWithUI(SceneType.Hub));
-		Player.StartLevel("pigtv");
-		Player.Run(70);
+		World.FromHub(SceneType.PigTv);
 		PigTVRocket rocket = Object.FindObjectsOfType<PigTVRocket>()[0];
-		Assert.True(Player.WasTriggered(rocket.GetComponent<Animator>(), "go"));
+		Assert.True(Player.RunUntil(() => Player.WasTriggered(rocket.GetComponent<Animator>(), "go"), 120));
 		Player.Send(rocket, "OnHit");
 		Pig pig = Object.FindObjectsOfType<Pig>()[0];
 		Satellite satellite = Satellite.GetInstance();
@@ -35,7 +29,8 @@ public class PigTVTest
 		Assert.Equal(0, satellite.GetChannel());
 		Assert.Equal(1f, satellite.GetSignalStrength(), 2);
 		Assert.Equal(true, Player.AnimatorParameter(pig.GetComponent<Animator>(), "happy"));
-		Assert.True(Player.RunUntil(() => Application.loadedLevelName == "hub", 600));
+		Player.Send(pig.GetComponent<PigAnimationEvents>(), "pigWatchTVHappyIdle");
+		Assert.True(Player.RunUntil(() => Application.loadedLevelName == "hub" && !Loader.IsLoading(), 600));
 		World.NoErrors();
 	}
 }

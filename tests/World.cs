@@ -48,6 +48,22 @@ static class World
 		Player.Step();
 	}
 
+	/// <summary>Begun as the start begins, the Hub loaded, then the minigame loaded from the Hub
+	/// through SpaceLoader, as a hub planet loads it.</summary>
+	public static void FromHub(SceneType minigame)
+	{
+		Start();
+		Load(SceneType.Hub);
+		Load(minigame);
+	}
+
+	/// <summary>Loads the scene through SpaceLoader and the whole loading sequence.</summary>
+	public static void Load(SceneType scene)
+	{
+		SpaceLoader.LoadScene(scene);
+		Assert.True(Player.RunUntil(() => !Loader.IsLoading()), scene + " loaded");
+	}
+
 	static object Copy(object value)
 	{
 		if (value is Array) return ((Array)value).Clone();
