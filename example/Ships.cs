@@ -36,12 +36,15 @@ public static class Ships
 		GameObject particle = Scenes.Make(type.ToString());
 		foreach (ParticleVersionType version in new[] { ParticleVersionType.Standard, ParticleVersionType.Hub })
 		{
-			Scenes.Make(version.ToString(), particle.transform).Add<IParticleVersion>("_particleVersionType", version);
+			GameObject versionObject = Scenes.Make(version.ToString(), particle.transform);
+			ParticleSystem flame = Scenes.Make("Flame", versionObject.transform).Add<ParticleSystem>("playOnAwake", false);
+			flame.gameObject.SetActive(true);
+			versionObject.Add<ParticlePowerControllV1>("_particleVersionType", version, "particles", new[] { flame }, "startSize", new[] { 1f }, "startSpeed", new[] { 5f });
 		}
 		return Player.Asset(particle.Add<SpaceshipParticle>("_spaceshipParticleType", type));
 	}
 
-	/// <summary>The "Spaceship/SpaceshipCustomizer" resource with its four holders.</summary>
+	/// <summary>The "Spaceship/SpaceshipCustomizer" resource with its four holders and its particle shower.</summary>
 	public static void CustomizerResource()
 	{
 		GameObject customizer = Scenes.Make("SpaceshipCustomizer");
@@ -53,7 +56,10 @@ public static class Ships
 		Scenes.Make("Patterns", customizer.transform).Add<PatternCustomizationHolder>("patterns", new[] { new Pattern { type = SpaceshipPatternType.Pattern00, texture = Pattern00 } });
 		Scenes.Make("Particles", customizer.transform).Add<ParticleCustomizationHolder>("particles",
 			new[] { Particle(SpaceshipParticleType.Particle02), Particle(SpaceshipParticleType.Particle03), Particle(SpaceshipParticleType.Particle04) });
-		customizer.Add<SpaceshipCustomizer>("defaultCustomization", new CustomizationSet(SpaceshipTopType.Top00, SpaceshipPatternType.Pattern00, SpaceshipParticleType.Particle02, SpaceshipHeadType.Head00));
+		GameObject shower = Scenes.Make("ParticleShower", customizer.transform);
+		ParticleSystem[] showers = new ParticleSystem[3];
+		for (int i = 0; i < showers.Length; i++) showers[i] = Scenes.Make("Shower" + i, shower.transform).Add<ParticleSystem>("playOnAwake", false);
+		customizer.Add<SpaceshipCustomizer>("particleShower", shower.Add<EarthParticleShower>("particles", showers), "defaultCustomization", new CustomizationSet(SpaceshipTopType.Top00, SpaceshipPatternType.Pattern00, SpaceshipParticleType.Particle02, SpaceshipHeadType.Head00));
 		Player.AddResource("Spaceship/SpaceshipCustomizer", customizer);
 		foreach (Transform t in customizer.GetComponentsInChildren<Transform>(true)) t.gameObject.SetActive(true);
 	}

@@ -5,32 +5,45 @@ using Xunit;
 public class RobotTest
 {
 	[Fact]
-	public void ThePyramidDroppedFromHeightBreaksAndTheRobotRebuildsItFromItsPieces()
+	public void TheRobotTakesTheDrinkAndRebuildsTheBrokenVaseAndThePyramidBreaks()
 	{
-		World.Reset();
-		Player.AddLevel("spaceship", Scenes.Room);
-		Player.StartLevel("spaceship");
-		Player.Run(200);
-		ObjectToBreak pyramid = Object.FindObjectsOfType<ObjectToBreak>()[0];
-		ObjectToBreakElement[] pieces = pyramid.GetComponentsInChildren<ObjectToBreakElement>();
+		World.Start();
+		foreach (string collectable in new[] { "Pyramid", "Flower_vase" })
+		{
+			RewardLoaderSaver.GetInstance().SaveReward(Resources.Load<Collectable>("rewards/" + collectable), RewardCollectStatus.AlreadyInTheBag);
+		}
+		World.Load(SceneType.SpaceShip);
+		Player.Run(120);
 		Robot robot = Robot.instance;
 
-		World.Drag(World.OnScreen(pyramid), () => Camera.main.WorldToScreenPoint(new Vector3(-8, 3, 0)));
-		Assert.True(Player.RunUntil(() => pieces.All(p => p.transform.parent != pyramid.transform), 300));
-		Assert.All(pieces, p => Assert.False(p.rigidbody.isKinematic));
+		Drink drink = Object.FindObjectsOfType<Drink>()[0];
+		Vector3 size = drink.transform.localScale;
+		World.Drag(World.OnScreen(drink), () => World.OnScreen(robot));
+		Assert.Equal("eat", Player.AnimatorState(robot.RobotAnimator));
+		Assert.True(drink.transform.localScale.x < 0.1f);
+		Player.Run(80);
+		Assert.True(drink.transform.localScale.x < 0.1f);
+		Assert.True(Player.RunUntil(() => drink.transform.localScale == size, 120));
+		World.Drag(World.OnScreen(drink), () => World.OnScreen(drink) + new Vector2(-250, 0));
 
-		// The stand-in has no collision response, so the pieces are picked up as if landed on the floor.
-		foreach (ObjectToBreakElement piece in pieces)
+		foreach (ObjectToBreak whole in Object.FindObjectsOfType<ObjectToBreak>().OrderBy(o => o.name != "Flower_vase"))
 		{
-			piece.rigidbody.useGravity = false;
-			piece.rigidbody.velocity = Vector3.zero;
-			piece.transform.position = new Vector3(-3, 3, 0);
-			Player.Step();
-			World.Drag(World.OnScreen(piece), () => World.OnScreen(robot));
+			ObjectToBreakElement[] pieces = whole.GetComponentsInChildren<ObjectToBreakElement>();
+			World.Drag(World.OnScreen(whole), () => Camera.main.WorldToScreenPoint(whole.transform.position + new Vector3(0, 6, 0)));
+			Assert.True(Player.RunUntil(() => pieces.All(p => p.transform.parent != whole.transform), 300), whole.name + " broke");
+			Assert.All(pieces, p => Assert.False(p.rigidbody.isKinematic));
 		}
+
+		// The stand-in has no collision response, so the flowers are picked up as if landed on the floor.
+		ObjectToBreakElement flowers = Object.FindObjectsOfType<ObjectToBreakElement>().Single(p => p.BreakObjectType == BreakObjectType.Flowers);
+		flowers.rigidbody.useGravity = false;
+		flowers.rigidbody.velocity = Vector3.zero;
+		flowers.transform.position = new Vector3(-3, 3, 0);
+		Player.Step();
+		World.Drag(World.OnScreen(flowers), () => World.OnScreen(robot));
 		Assert.Equal("robot_processing", Player.AnimatorState(robot.RobotAnimator));
-		Assert.True(Player.RunUntil(() => Object.FindObjectsOfType<ObjectToBreak>().Length == 2, 400));
-		Assert.Contains(RoomController.Instance.InteractiveObjectManager.GetAllInteractiveObjects(), o => o.name == "Pyramid(Clone)");
+		Assert.True(Player.RunUntil(() => Object.FindObjectsOfType<ObjectToBreak>().Any(o => o.name == "Flower_vase(Clone)"), 400));
+		Assert.Contains(RoomController.Instance.InteractiveObjectManager.GetAllInteractiveObjects(), o => o.name == "Flower_vase(Clone)");
 		World.NoErrors();
 	}
 }

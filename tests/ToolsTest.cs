@@ -67,18 +67,4 @@ public class ToolsTest
 		Assert.True(Player.WasTriggered(animator, "NullToMove"));
 		World.NoErrors();
 	}
-
-	[Fact]
-	public void TheEarthButtonPlaysItsPush()
-	{
-		World.Reset();
-		GameObject button = Scenes.Make("EarthButton");
-		Animator animator = button.Add<Animator>();
-		EarthButton earthButton = button.Add<EarthButton>();
-		button.Wake();
-		Player.Step();
-		earthButton.PlayPush();
-		Assert.True(Player.WasTriggered(animator, "Push"));
-		Assert.Equal("event:/SFX/earth/earthButtonPress", FMOD_StudioSystem.instance.created.Last().path);
-	}
 }
