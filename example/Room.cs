@@ -116,7 +116,7 @@ public static partial class Scenes
 		foreach (GameObject go in woken) Woken(go);
 		foreach (Collectable collectable in collectables)
 		{
-			foreach (Transform t in collectable.GetComponentsInChildren<Transform>(true)) t.gameObject.SetActive(t == collectable.transform ? t.gameObject.activeSelf : true);
+			foreach (Transform t in collectable.GetComponentsInChildren<Transform>(true)) { if (t != collectable.transform) t.gameObject.SetActive(true); }
 		}
 		Woken(shelves);
 	}
