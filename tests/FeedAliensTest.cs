@@ -26,8 +26,10 @@ public class FeedAliensTest
 		Assert.True(Player.WasTriggered(panda.GetComponentInChildren<PandaAnimationControll>().GetComponent<Animator>(), "PandaWaveBack"));
 
 		LeverControll lever = Object.FindObjectsOfType<LeverControll>()[0];
+		ParticleSystem activeFume = lever.GetComponentsInChildren<ParticleSystem>().Single(f => f.transform.parent.name == "ActiveFumes");
+		Assert.False(activeFume.isPlaying);
 		World.Tap(World.OnScreen(lever));
-		Assert.True(lever.GetComponentsInChildren<ParticleSystem>().Single(f => f.transform.parent.name == "ActiveFumes").isPlaying);
+		Assert.True(activeFume.isPlaying);
 
 		UIFlowersPool[] pools = Object.FindObjectsOfType<UIFlowersPool>();
 		Assert.Equal(5, pools.Length);

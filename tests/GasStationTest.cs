@@ -20,8 +20,11 @@ public class GasStationTest
 		RacoonInGasstation raccoon = Object.FindObjectsOfType<RacoonInGasstation>()[0];
 		World.Tap(World.OnScreen(raccoon));
 		Assert.True(Player.WasTriggered(raccoon.GetComponent<Animator>(), "Touched"));
+		ParticleSystem smoke = extinguisher.GetComponentInChildren<ParticleSystem>();
+		Assert.False(smoke.isPlaying);
 		World.Tap(World.OnScreen(extinguisher));
 		Assert.True(Player.WasTriggered(extinguisher.animator, "Touched"));
+		Assert.True(smoke.isPlaying);
 		Assert.Equal("stepBackSurprised", Player.AnimatorState(raccoon.GetComponent<Animator>()));
 
 		Nozzle nozzle = Object.FindObjectsOfType<Nozzle>()[0];

@@ -99,9 +99,7 @@ namespace UnityEngine
 				if (tree[i].inLoop == before[i]) continue;
 				foreach (Component c in tree[i].components.ToArray())
 				{
-					Behaviour b = c as Behaviour;
-					if (b == null) continue;
-					if (!before[i]) b.Activate(); else b.Deactivate();
+					if (!before[i]) c.Activate(); else c.Deactivate();
 				}
 			}
 		}
@@ -116,8 +114,7 @@ namespace UnityEngine
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.go = this;
 			components.Add(c);
-			c.Added();
-			if (c is Behaviour && inLoop) ((Behaviour)c).Activate();
+			if (inLoop) c.Activate();
 			return c;
 		}
 
@@ -169,8 +166,9 @@ namespace UnityEngine
 		public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 
-		/// <summary>Called when the component is added to its object.</summary>
-		internal virtual void Added() { }
+		/// <summary>Its object became active in the scene, or stopped being so.</summary>
+		internal virtual void Activate() { }
+		internal virtual void Deactivate() { }
 		/// <summary>OnDisable, then OnDestroy while the others can still be found, then gone.</summary>
 		internal static void Remove(Component[] own)
 		{
@@ -203,12 +201,12 @@ namespace UnityEngine
 		}
 
 		/// <summary>The object became active in the scene: Awake once, then OnEnable.</summary>
-		internal void Activate()
+		internal override void Activate()
 		{
 			if (!awoken) { awoken = true; Player.Send(this, "Awake"); }
 			if (isEnabled && !destroyed && go.inLoop && !isActive) { isActive = true; Player.Send(this, "OnEnable"); }
 		}
-		internal virtual void Deactivate()
+		internal override void Deactivate()
 		{
 			if (isActive) { isActive = false; Player.Send(this, "OnDisable"); }
 		}
@@ -311,12 +309,8 @@ namespace UnityEngine
 			if (position.HasValue) { t.position = position.Value; t.rotation = rotation.Value; }
 			foreach (Transform n in t.Tree().ToArray())
 			{
-				foreach (Component c in n.gameObject.components.ToArray()) { c.Added(); }
-			}
-			foreach (Transform n in t.Tree().ToArray())
-			{
 				if (!n.gameObject.inLoop) continue;
-				foreach (Behaviour b in n.gameObject.components.OfType<Behaviour>().ToArray()) { b.Activate(); }
+				foreach (Component c in n.gameObject.components.ToArray()) { c.Activate(); }
 			}
 			return original is Component ? map[original] as Object : copy;
 		}

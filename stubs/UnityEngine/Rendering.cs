@@ -1,6 +1,6 @@
 // Stand-in for Unity's rendering, animation and effects (not Unity): they keep their state and draw
 // nothing. Textures hold real pixels; animations and animators keep the state they were set to;
-// a particle system plays or not; a navigation agent moves straight to its destination.
+// a particle system plays or not, from when its object wakes if it plays on awake; a navigation agent moves straight to its destination.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -274,7 +274,7 @@ namespace UnityEngine
 			return n;
 		}
 		public void SetParticles(Particle[] buffer, int size) { particles = buffer.Take(size).ToArray(); }
-		internal override void Added() { if (playOnAwake) isPlaying = true; }
+		internal override void Activate() { if (playOnAwake) isPlaying = true; }
 	}
 
 	public class NavMeshAgent : Behaviour
