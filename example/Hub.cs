@@ -202,7 +202,7 @@ public static partial class Scenes
 		UFO(ship.transform, tileSystem);
 		tileSystem.GenerateTiles();
 		tiles.Wake();
-		foreach (Vector3 at in new[] { new Vector3(-10, 50, 0), new Vector3(-30, 50, 0) })
+		foreach (Vector3 at in new[] { new Vector3(-20, 50, 0), new Vector3(-30, 50, 0) })
 		{
 			GameObject ball = Make("StarBall", null, at);
 			ball.Add<Rigidbody2D>("gravityScale", 0f);

@@ -21,7 +21,7 @@ public static partial class Scenes
 	{
 		MainCamera(5);
 		GameObject water = Make("Water");
-		water.Add<BoxCollider2D>("size", new Vector2(20, 20));
+		water.Add<BoxCollider2D>("isTrigger", true, "size", new Vector2(20, 20));
 		water.Add<WaterTest>("red", BubblePrefab("Red"), "green", BubblePrefab("Green"), "blue", BubblePrefab("Blue"));
 		water.Wake();
 

@@ -152,7 +152,7 @@ public static partial class Scenes
 		{
 			GameObject piece = Make(pieceType + "Piece" + i, whole.transform, new Vector3(i - 1, 0, 0));
 			piece.Add<BoxCollider>("enabled", false);
-			piece.Add<Rigidbody>("isKinematic", true, "useGravity", false);
+			piece.Add<Rigidbody>("isKinematic", true);
 			Make("Model", piece.transform).Add<BoxCollider>("enabled", false);
 			piece.Add<InteractiveObject>("drag", piece.Add<Drag>(), "type", pieceType == BreakObjectType.Pyramid ? InteractiveObjectType.Pyramid : InteractiveObjectType.Flowers);
 			elements.Add(piece.Add<ObjectToBreakElement>("breakObjectType", pieceType, "robot", robot));

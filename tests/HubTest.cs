@@ -28,8 +28,6 @@ public class HubTest
 		Vector3 onTile = nebula.GetStartPosition() - nebula.transform.parent.position;
 		Steer(new Vector2(Screen.width, Screen.height / 2), 400);
 		Assert.True(ship.position.x > 200, "the ship flew right, to " + ship.position);
-		System.Console.WriteLine("NEB " + onTile + " " + nebula.GetStartPosition() + " " + nebula.transform.parent.position + " " + nebula.transform.position+ " " + nebula.gameObject.activeSelf);
-		System.Console.WriteLine("NEB " + ship.position + " " + nebula.transform.parent.name + string.Join(";", Object.FindObjectsOfType<HubTile>().Select(t => t.name + t.TilePos)));
 		Assert.True(Vector3.Distance(onTile, nebula.GetStartPosition() - nebula.transform.parent.position) < 0.01f);
 		HubTile[] tiles = Object.FindObjectsOfType<HubTile>();
 		Assert.Contains(tiles, t => Mathf.Abs(t.TilePos.x - ship.position.x) <= 20 && Mathf.Abs(t.TilePos.y - ship.position.y) <= 20);
@@ -72,6 +70,20 @@ public class HubTest
 			World.Tap(InGameUI.inGameUI.uiCamera.WorldToScreenPoint(InGameUI.inGameUI.GetComponentInChildren<UIStillImage>().transform.position));
 			Assert.True(Player.RunUntil(() => Application.loadedLevelName == "hub" && !Loader.IsLoading()), "Back in " + minigame);
 		}
+		World.NoErrors();
+	}
+
+	[Fact]
+	public void TheShipPushesAStarBallIntoTheGoalWhichLocksItAndLightsUp()
+	{
+		LoadHub();
+		HubStarGoal goal = Object.FindObjectsOfType<HubStarGoal>()[0];
+		Transform light = goal.transform.GetChild(0);
+		HubStarBall ball = HubStarBall.GetAllBalls().Single(b => b.MyTransform.position.x == goal.transform.position.x);
+		HubShipManager.GetInstance().SetPosition(ball.MyTransform.position - new Vector3(0, 3, 0), new Vector2(0, 1));
+		World.Hold(() => Camera.main.WorldToScreenPoint(goal.transform.position), 100);
+		Assert.False(ball.IsFree());
+		Assert.True(Player.RunUntil(() => light.localScale == Vector3.one, 200), "the goal lights up");
 		World.NoErrors();
 	}
 

@@ -5,7 +5,7 @@ using Xunit;
 public class RobotTest
 {
 	[Fact]
-	public void TheRobotTakesTheDrinkAndRebuildsTheBrokenVaseAndThePyramidBreaks()
+	public void TheRobotTakesTheDrinkAndLandedPiecesAndRebuildsTheBrokenVase()
 	{
 		World.Start();
 		foreach (string collectable in new[] { "Pyramid", "Flower_vase" })
@@ -34,12 +34,14 @@ public class RobotTest
 			Assert.All(pieces, p => Assert.False(p.rigidbody.isKinematic));
 		}
 
-		// The stand-in has no collision response, so the flowers are picked up as if landed on the floor.
-		ObjectToBreakElement flowers = Object.FindObjectsOfType<ObjectToBreakElement>().Single(p => p.BreakObjectType == BreakObjectType.Flowers);
-		flowers.rigidbody.useGravity = false;
-		flowers.rigidbody.velocity = Vector3.zero;
-		flowers.transform.position = new Vector3(-3, 3, 0);
-		Player.Step();
+		ObjectToBreakElement[] fallen = Object.FindObjectsOfType<ObjectToBreakElement>();
+		Player.Run(150);
+		Assert.All(fallen, p => { Assert.InRange(p.transform.position.y, -5.1f, -4.9f); Assert.True(p.rigidbody.velocity.magnitude < 0.5f); });
+		ObjectToBreakElement piece = fallen.First(p => p.BreakObjectType == BreakObjectType.Pyramid);
+		World.Drag(World.OnScreen(piece), () => World.OnScreen(robot));
+		Assert.Equal("robotDance1", Player.AnimatorState(robot.RobotAnimator));
+		Player.Run(150);
+		ObjectToBreakElement flowers = fallen.Single(p => p.BreakObjectType == BreakObjectType.Flowers);
 		World.Drag(World.OnScreen(flowers), () => World.OnScreen(robot));
 		Assert.Equal("robot_processing", Player.AnimatorState(robot.RobotAnimator));
 		Assert.True(Player.RunUntil(() => Object.FindObjectsOfType<ObjectToBreak>().Any(o => o.name == "Flower_vase(Clone)"), 400));

@@ -1,6 +1,8 @@
 // Stand-in for Unity's physics (not Unity): a collider is its box bounds in world space; each fixed
 // step integrates the rigidbodies and sends trigger and collision messages for overlapping pairs
-// where one side has a rigidbody. There is no collision response.
+// where one side has a rigidbody. The collision response is the plainest: a free body is pushed out
+// along the shallowest axis and loses its velocity into what it hit, and some along it (friction);
+// two free bodies share the push and their velocity along that axis by their masses.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -76,7 +78,15 @@ namespace UnityEngine
 		internal override Vector2 LocalSize { get { return size; } }
 	}
 
-	public class Rigidbody : Component
+	/// <summary>What the collision response reads and changes on a 3D or 2D body.</summary>
+	internal interface IBody
+	{
+		Vector3 Velocity { get; set; }
+		float Mass { get; }
+		bool Free { get; }
+	}
+
+	public class Rigidbody : Component, IBody
 	{
 		public Vector3 velocity;
 		public float drag;
@@ -87,9 +97,12 @@ namespace UnityEngine
 		internal Vector3 force;
 		public void AddForce(Vector3 f) { force += f; }
 		public void AddTorque(float x, float y, float z) { }
+		Vector3 IBody.Velocity { get { return velocity; } set { velocity = value; } }
+		float IBody.Mass { get { return mass; } }
+		bool IBody.Free { get { return !isKinematic; } }
 	}
 
-	public class Rigidbody2D : Component
+	public class Rigidbody2D : Component, IBody
 	{
 		public Vector2 velocity;
 		public float angularVelocity;
@@ -109,6 +122,9 @@ namespace UnityEngine
 		}
 		public void AddTorque(float t) { torque += t; }
 		public void MovePosition(Vector2 p) { moveTo = p; }
+		Vector3 IBody.Velocity { get { return velocity; } set { velocity = value; } }
+		float IBody.Mass { get { return mass; } }
+		bool IBody.Free { get { return !isKinematic; } }
 	}
 
 	public class Joint2D : Behaviour { public bool collideConnected; }
@@ -319,7 +335,7 @@ namespace UnityEngine
 		static Vector2 Velocity2D(Collider2D c) { Rigidbody2D r = c.attachedRigidbody; return r == null ? Vector2.zero : r.velocity; }
 
 		static void Contacts<C, R>(List<C> all, System.Func<C, Bounds> bounds, System.Func<C, R> body, System.Func<C, bool> trigger,
-			HashSet<(object, object)> now, string suffix, System.Func<C, C, object> collision) where C : Component where R : Component
+			HashSet<(object, object)> now, string suffix, System.Func<C, C, object> collision) where C : Component where R : Component, IBody
 		{
 			for (int i = 0; i < all.Count; i++)
 			{
@@ -336,13 +352,53 @@ namespace UnityEngine
 						string m = (first ? "OnTriggerEnter" : "OnTriggerStay") + suffix;
 						Message(a, b, m, b); Message(b, a, m, a);
 					}
-					else if (first)
+					else
 					{
-						Message(a, b, "OnCollisionEnter" + suffix, collision(a, b));
-						Message(b, a, "OnCollisionEnter" + suffix, collision(b, a));
+						if (first)
+						{
+							Message(a, b, "OnCollisionEnter" + suffix, collision(a, b));
+							Message(b, a, "OnCollisionEnter" + suffix, collision(b, a));
+						}
+						Separate(ra, rb, bounds(a), bounds(b));
 					}
 				}
 			}
+		}
+
+		/// <summary>
+		/// Pushes the free bodies out along the shallowest axis of the overlap, leaving a sliver so that
+		/// the contact goes on, and takes away the velocity with which they close in.
+		/// </summary>
+		static void Separate<R>(R ra, R rb, Bounds a, Bounds b) where R : Component, IBody
+		{
+			bool freeA = ra != null && ra.Free, freeB = rb != null && rb.Free;
+			if (!freeA && !freeB) return;
+			int axis = 0;
+			float depth = float.MaxValue;
+			for (int k = 0; k < 3; k++)
+			{
+				float d = Mathf.Min(a.max[k] - b.min[k], b.max[k] - a.min[k]);
+				if (d < depth) { depth = d; axis = k; }
+			}
+			Vector3 n = Vector3.zero;
+			n[axis] = a.center[axis] < b.center[axis] ? -1 : 1;
+			float shareA = !freeB ? 1 : !freeA ? 0 : rb.Mass / (ra.Mass + rb.Mass);
+			Vector3 push = n * Mathf.Max(0, depth - 0.001f);
+			if (freeA) ra.transform.position += push * shareA;
+			if (freeB) rb.transform.position -= push * (1 - shareA);
+			float va = freeA ? Vector3.Dot(ra.Velocity, n) : 0, vb = freeB ? Vector3.Dot(rb.Velocity, n) : 0;
+			if (va >= vb) return;
+			float v = freeA && freeB ? va * (1 - shareA) + vb * shareA : 0;
+			if (freeA) ra.Velocity = Rub(ra.Velocity + n * (v - va), n, v - va);
+			if (freeB) rb.Velocity = Rub(rb.Velocity + n * (v - vb), n, v - vb);
+		}
+
+		/// <summary>Friction: the velocity along the surface loses 0.6 of what the contact took across it.</summary>
+		static Vector3 Rub(Vector3 velocity, Vector3 n, float taken)
+		{
+			Vector3 along = velocity - n * Vector3.Dot(velocity, n);
+			float m = along.magnitude;
+			return m <= 0 ? velocity : velocity - along * Mathf.Min(1, 0.6f * Mathf.Abs(taken) / m);
 		}
 
 		/// <summary>Sent to the scripts of the collider's object and of its rigidbody's, as Unity does.</summary>
