@@ -11,7 +11,7 @@ public class ExampleButton : MonoBehaviour {
 	void OnTouch (UnityInputDetectorTouch touch) {
 		// Ignores touches while loading.
 		if (!Loader.IsLoading()) {
-			Loader.LoadScene(scene);
+			SpaceLoader.LoadScene((SceneType)System.Enum.Parse(typeof(SceneType), scene, true));
 		}
 	}
 }

@@ -52,9 +52,15 @@ public class LoadingTest
 		Arrive("intro");
 		foreach (string level in new[] { "earth", "hub", "spaceship" })
 		{
-			if (level != "earth") { World.Tap(BackOnScreen()); Arrive("intro"); }
 			World.Tap(World.OnScreen(Object.FindObjectsOfType<ExampleButton>().Single(b => b.scene == level)));
 			Arrive(level);
+			Assert.Equal(level, SpaceLoader.GetCurrentScene().ToString().ToLower());
+			if (level == "earth") Assert.Equal(ParticleSystemSimulationSpace.Local, Spaceship.spaceship.GetSpaceshipParticle().GetComponentsInChildren<ParticleSystem>().Single().simulationSpace);
+			if (level == "hub") Assert.Equal(HubShipManager.GetInstance().transform, EvsaTecHelper.fmod_listener.transform.parent);
+			events = FMOD_StudioSystem.instance.created.Count;
+			World.Tap(BackOnScreen());
+			Assert.Single(FMOD_StudioSystem.instance.created.Skip(events), e => e.path.StartsWith("event:/UI/"));
+			Arrive(level == "spaceship" ? "hub" : "intro");
 		}
 		World.NoErrors();
 	}

@@ -354,12 +354,10 @@ namespace UnityEngine
 					}
 					else
 					{
-						if (first)
-						{
-							Message(a, b, "OnCollisionEnter" + suffix, collision(a, b));
-							Message(b, a, "OnCollisionEnter" + suffix, collision(b, a));
-						}
+						// As in Unity, the message comes after the response, with the velocities of the impact.
+						object ab = first ? collision(a, b) : null, ba = first ? collision(b, a) : null;
 						Separate(ra, rb, bounds(a), bounds(b));
+						if (first) { Message(a, b, "OnCollisionEnter" + suffix, ab); Message(b, a, "OnCollisionEnter" + suffix, ba); }
 					}
 				}
 			}
