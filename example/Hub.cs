@@ -161,7 +161,7 @@ public static partial class Scenes
 		Planet(SceneType.PigTv, new Vector3(-60, 15, 0));
 		Planet(SceneType.BlackHole, new Vector3(20, 60, 0));
 		TileObject("Nebula", new Vector3(-25, -15, 0), HubObjectType.paralaxedObject).Wake();
-		GameObject goal = TileObject("Goal", new Vector3(-20, 65, 0));
+		GameObject goal = Make("Goal", null, new Vector3(-20, 65, 0));
 		goal.Add<BoxCollider2D>("size", new Vector2(3, 3));
 		goal.Add<HubStarGoal>("light", Make("Light", goal.transform));
 		Woken(goal);
@@ -169,7 +169,7 @@ public static partial class Scenes
 		blackHole.Add<BoxCollider2D>("size", new Vector2(3, 3));
 		blackHole.Add<HubBlackHole>();
 		blackHole.Wake();
-		GameObject dust = TileObject("StarDust", new Vector3(60, 60, 0));
+		GameObject dust = Make("StarDust", null, new Vector3(60, 60, 0));
 		dust.Add<StarDust>();
 		for (int i = 0; i < 3; i++)
 		{
@@ -184,7 +184,7 @@ public static partial class Scenes
 		GameObject tv = TileObject("TV", new Vector3(-55, 25, 0));
 		tv.Add<TVScreenInHub>("renderer", tv.Add<MeshRenderer>());
 		tv.Wake();
-		foreach (Vector3 at in new[] { new Vector3(-25, 55, 0), new Vector3(60, 55, 0) })
+		foreach (Vector3 at in new[] { new Vector3(-25, 55, 0), new Vector3(-15, 50, 0) })
 		{
 			Make("SpawnPoint", null, at).Add<HubSpawnPoint>().gameObject.Wake();
 		}

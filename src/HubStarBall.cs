@@ -271,7 +271,7 @@ public class HubStarBall : MonoBehaviour
 
 	/// <summary>
 	/// The collider comes back first. The position is set before the tile lookup so that
-	/// UpdateParentTile parents to the new tile.
+	/// UpdateParentTile parents to the new tile. The ball is back in play as a kicked out one.
 	/// </summary>
 	void Respawn()
 	{
@@ -281,5 +281,7 @@ public class HubStarBall : MonoBehaviour
 		previousTile = currentTile;
 		UpdateParentTile();
 		ScaleUp();
+		GetComponent<Rigidbody2D>().isKinematic = false;
+		isFree = true;
 	}
 }

@@ -74,14 +74,30 @@ public class HubTest
 	}
 
 	[Fact]
-	public void TheShipPushesAStarBallIntoTheGoalWhichLocksItAndLightsUp()
+	public void AStarBallSwallowedByTheBlackHoleComesBackOnATileAndTheShipPushesItIntoTheGoal()
 	{
 		LoadHub();
+		HubShipManager.GetInstance().SetPosition(new Vector3(-50, 55, 0), new Vector2(1, 0));
+		Player.Step();
+		Transform blackHole = Object.FindObjectsOfType<HubBlackHole>().Single().transform;
+		HubStarBall ball = HubStarBall.GetAllBalls()[0];
+		ball.MyTransform.position = blackHole.position + new Vector3(3, 0, 0);
+		ball.GetComponent<Rigidbody2D>().velocity = new Vector2(-5, 0);
+		Assert.True(Player.RunUntil(() => !ball.IsFree(), 60), "the black hole swallowed the ball");
+		for (int i = 0; i < 16; i++)
+		{
+			HubShipManager.GetInstance().SetPosition(ship.position + new Vector3(10, 0, 0), new Vector2(1, 0));
+			Player.Step();
+		}
+		Assert.True(Player.RunUntil(() => ball.IsFree(), 300), "the ball came back");
+		Assert.Contains(Object.FindObjectsOfType<HubSpawnPoint>(), p => p.transform.position == ball.MyTransform.position);
+		Assert.NotNull(ball.MyTransform.parent.GetComponent<HubTile>());
+
 		HubStarGoal goal = Object.FindObjectsOfType<HubStarGoal>()[0];
 		Transform light = goal.transform.GetChild(0);
-		HubStarBall ball = HubStarBall.GetAllBalls().Single(b => b.MyTransform.position.x == goal.transform.position.x);
+		Vector3 above = ball.MyTransform.position + new Vector3(0, 20, 0);
 		HubShipManager.GetInstance().SetPosition(ball.MyTransform.position - new Vector3(0, 3, 0), new Vector2(0, 1));
-		World.Hold(() => Camera.main.WorldToScreenPoint(goal.transform.position), 100);
+		World.Hold(() => Camera.main.WorldToScreenPoint(above), 100);
 		Assert.False(ball.IsFree());
 		Assert.True(Player.RunUntil(() => light.localScale == Vector3.one, 200), "the goal lights up");
 		World.NoErrors();
