@@ -75,14 +75,17 @@ public class Animal : MonoBehaviour {
     }
 
     /// <summary>
-    /// Let go, the animal is on the ground again unless an activity takes it.
+    /// Let go, the animal is on the ground again, or floats while the room's gravity is off,
+    /// unless an activity takes it.
     /// </summary>
     void OnDragEnd(Drag dragEnd)
     {
         isDragged = false;
         if (StateMachine.GetCurrentStateName() == StateEnum.DragState)
         {
-            StateMachine.StartState(new AnimalState());
+            bool gravityOn = RoomController.Instance.GravityController.GravityIsOn;
+            rigidbody.useGravity = gravityOn;
+            StateMachine.StartState(gravityOn ? new AnimalState() : new AnimalGravityStage());
         }
     }
 }

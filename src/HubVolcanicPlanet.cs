@@ -29,6 +29,16 @@ public class HubVolcanicPlanet : MonoBehaviour
 		StartCoroutine(CheckSpaceShipDistance());
 	}
 
+	/// <summary>
+	/// Switching its tile off stops the check; it starts again when the volcano is enabled again.
+	/// </summary>
+	void OnEnable()
+	{
+		if (smokeSound != null) {
+			StartCoroutine(CheckSpaceShipDistance());
+		}
+	}
+
 	void OnDestroy()
 	{
 		StopCoroutine(CheckSpaceShipDistance());

@@ -221,19 +221,17 @@ public class WaterTest : MonoBehaviour {
     /// </summary>
     IEnumerator Calculation() {
         while (on) {
-            // Count is captured once per pass; adding or removing bubbles mid-pass can shift
-            // indices against this count.
             int numOfBubbles = bubbles.Count;
             // With zero bubbles this is infinity, but the loop below is skipped so it is never
             // waited on.
             float delay = 1.0f/numOfBubbles;
 
             if (numOfBubbles > 0) {
-                for (int i = 0; i < numOfBubbles - 1; i++) {
+                for (int i = 0; i < bubbles.Count - 1; i++) {
                     // A bubble's slot for itself is reset to zero offset.
                     bubbles[i].SetDistanceToBubble(i, Vector2.zero, 0.0f);
 
-                    for (int j = i + 1; j < numOfBubbles; j++) {
+                    for (int j = i + 1; j < bubbles.Count; j++) {
                         tempDistance = transformList[j].position - transformList[i].position;
                         tempSqrDistnace = tempDistance.sqrMagnitude;
                         bubbles[i].SetDistanceToBubble(j, tempDistance, tempSqrDistnace);
@@ -248,8 +246,8 @@ public class WaterTest : MonoBehaviour {
                 }
 
                 // The last bubble has no outer iteration of its own, so its force is applied here.
-                if (numOfBubbles > 1) {
-                    bubbles[numOfBubbles - 1].ApplyForce();
+                if (bubbles.Count > 1) {
+                    bubbles[bubbles.Count - 1].ApplyForce();
                 }
             }
 

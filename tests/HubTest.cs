@@ -104,6 +104,22 @@ public class HubTest
 	}
 
 	[Fact]
+	public void TheVolcanoSteamsAgainWhenTheShipComesBack()
+	{
+		LoadHub();
+		HubVolcanicPlanet volcano = Object.FindObjectsOfType<HubVolcanicPlanet>().Single();
+		FMOD.Studio.EventInstance steam = FMOD_StudioSystem.instance.created.Last(e => e.path == "event:/SFX/hub/hubVolcanoSteam");
+		foreach (Vector3 offset in new[] { new Vector3(5, 0, 0), new Vector3(-40, 0, 0), new Vector3(-80, -50, 0), new Vector3(5, 0, 0) })
+		{
+			HubShipManager.GetInstance().SetPosition(volcano.transform.position + offset, new Vector2(1, 0));
+			Player.Run(300);
+			Assert.Equal(offset.x == 5 ? FMOD.Studio.PLAYBACK_STATE.PLAYING : FMOD.Studio.PLAYBACK_STATE.STOPPED, steam.state);
+			Assert.Equal(offset.y == 0, volcano.gameObject.activeInHierarchy);
+		}
+		World.NoErrors();
+	}
+
+	[Fact]
 	public void TheWormChasesAndPunchesTheShipThenRetractsAtItsSpeed()
 	{
 		LoadHub();

@@ -40,6 +40,11 @@ public class RoomTest
 		Assert.False(gravity.GravityIsOn);
 		Assert.False(ball.rigidbody.useGravity);
 		Assert.False(panda.rigidbody.useGravity);
+		Animal dog = animals[1];
+		Assert.True(dog.rigidbody.useGravity);
+		World.Drag(World.OnScreen(dog), () => World.OnScreen(dog) + new Vector2(0, 200));
+		Assert.Equal(StateEnum.FloatingState, dog.StateMachine.GetCurrentStateName());
+		Assert.False(dog.rigidbody.useGravity);
 		World.Tap(World.OnScreen(lever));
 		Player.Run(80);
 		Assert.True(gravity.GravityIsOn);

@@ -25,9 +25,18 @@ public class ToolsTest
 		Assert.True(Vector3.Distance(bubbles[0].transform.position, bubbles[1].transform.position) < before);
 
 		Player.Run(660);
+		World.Tap(at + new Vector2(0, 100));
+		Player.Run(5);
+		World.Tap(at + new Vector2(40, 100));
+		Bubble[] attracting = waterTest.GetComponentsInChildren<Bubble>().Skip(2).ToArray();
+		Player.Run(20);
+		bubbles[1].transform.position = bubbles[0].transform.position;
+		before = Vector3.Distance(attracting[0].transform.position, attracting[1].transform.position);
 		World.Tap(World.OnScreen(bubbles[0]));
-		Player.Run(120);
-		Assert.True(bubbles[0] == null);
+		Player.Run(30);
+		Assert.True(Vector3.Distance(attracting[0].transform.position, attracting[1].transform.position) < before);
+		Player.Run(90);
+		Assert.True(bubbles[0] == null && bubbles[1] == null);
 		World.NoErrors();
 	}
 
