@@ -5,7 +5,8 @@ public static partial class Scenes
 {
 	/// <summary>
 	/// The rewards' prefabs under Resources "rewards/": each plant, collectable and ship look that a
-	/// generator can make, with a model, a collider to tap and the controller that flies it into the bag.
+	/// generator can make, with a model (a plant's with the collider that its spawner copies), a
+	/// collider to tap and the controller that flies it into the bag.
 	/// </summary>
 	public static void Rewards()
 	{
@@ -27,7 +28,8 @@ public static partial class Scenes
 	{
 		GameObject reward = Make(name);
 		reward.Add<BoxCollider>();
-		Make("Model", reward.transform).Add<BoxCollider>();
+		GameObject model = Make("Model", reward.transform);
+		if (kind == RewardType.Plant) model.Add<BoxCollider>();
 		reward.Add<UnityInputDetectorBehaviour>();
 		addReward(reward).Set("_rewardType", kind);
 		reward.Add<Container3dPlantController>();

@@ -25,7 +25,12 @@ public class MazeTest
 	[Fact]
 	public void APathStopsAtWallsThePandaWalksItCollectsTheStarsAndTheExitLeavesForTheHub()
 	{
-		World.FromHub(SceneType.Maze);
+		World.Start();
+		RewardLoaderSaver saver = RewardLoaderSaver.GetInstance();
+		string look = saver.GetUncollectRewards().First(r => Resources.Load<Reward>("rewards/" + r) is SpaceshipCustomization);
+		foreach (string reward in saver.GetUncollectRewards().Where(r => r != look)) saver.SaveReward(Resources.Load<Reward>("rewards/" + reward), RewardCollectStatus.AlreadyInTheBag);
+		World.Load(SceneType.Hub);
+		World.Load(SceneType.Maze);
 		Player.Run(60);
 		Transform wall = Object.FindObjectsOfType<BoxCollider>().Single(c => c.name == "Wall").transform;
 		Vector3 beyond = wall.position + new Vector3(2, 0, 0);
@@ -34,15 +39,15 @@ public class MazeTest
 		Assert.True(path.LinePoints.Last().x < wall.position.x - 0.4f, "the path stopped at the wall, at " + path.LinePoints.Last());
 		Player.Run(120);
 
-		RewardLoaderSaver saver = RewardLoaderSaver.GetInstance();
 		for (int star = 1; star <= 3; star++)
 		{
 			MazeStarManager next = Object.FindObjectsOfType<MazeStarManager>().Single(s => s.collider.enabled);
 			Draw(next.transform.position);
 			Assert.True(Player.RunUntil(() => MazeMinigameManager.instance.CollectedStars == star, 600), "star " + star + " collected");
 		}
-		Assert.Equal(2, saver.GetRewardDictionary<PlantType>()[PlantType.Plant_GasStation]);
-		Assert.Contains(MazeMinigameManager.instance.RewardGenerator.RandomReward.GetRewardSubtypeString(), saver.GetAllRewardsDictionary().Keys);
+		Assert.Equal(3, saver.GetRewardDictionary<PlantType>()[PlantType.Plant_GasStation]);
+		Assert.Equal(look, MazeMinigameManager.instance.RewardGenerator.RandomReward.GetRewardSubtypeString());
+		Assert.Contains(look, saver.GetAllRewardsDictionary().Keys);
 		Draw(new Vector3(9, 1.5f, 0));
 		Assert.True(Player.RunUntil(() => Loader.IsLoading(), 1200), "the panda walked to " + MazePandaController.instance.GetShipTransform.position);
 		Assert.True(Player.RunUntil(() => Application.loadedLevelName == "hub" && !Loader.IsLoading()));
