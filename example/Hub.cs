@@ -109,14 +109,19 @@ public static partial class Scenes
 		Woken(ufo);
 	}
 
-	/// <summary>The background: scrolling stars, a shooting star, planets at the screen's edges and a rotating sky.</summary>
-	static void Background(Camera camera, Transform ship)
+	/// <summary>
+	/// The background, seen by a camera of its own that stays put: scrolling stars, a shooting star,
+	/// planets at the screen's edges that slide back as the ship flies, and a rotating sky.
+	/// </summary>
+	static void Background(Transform ship)
 	{
+		Camera camera = Make("BackgroundCamera", null, new Vector3(0, 0, -10)).Add<Camera>("orthographic", true, "orthographicSize", 12f);
+		camera.gameObject.Wake();
 		GameObject background = Make("SpaceBackground", camera.transform, new Vector3(0, 0, 50));
 		BackgroundPlanet planet = Player.Asset(Make("BackgroundPlanet").Add<BackgroundPlanet>());
 		Woken(planet.gameObject);
 		EdgeObjectSpawner planets = Make("BackgroundPlanets", background.transform).Add<EdgeObjectSpawner>("prefabs",
-			new List<ObjectSpawnerObject> { planet }, "targetCamera", camera, "maxParticles", 4);
+			new List<ObjectSpawnerObject> { planet }, "targetCamera", camera, "maxParticles", 4, "speedRatio", -0.5f);
 		GameObject stars = Make("Stars", background.transform);
 		stars.Add<MeshRenderer>().sharedMaterial = new Material();
 		StarScroll scroll = stars.Add<StarScroll>("positionSource", ship);
@@ -198,7 +203,7 @@ public static partial class Scenes
 		asteroidPrefab.SetActive(true);
 		GameObject tiles = Make("HubTileSystem");
 		HubTileSystem tileSystem = tiles.Add<HubTileSystem>("numberOfTilesHorizontal", 4, "numberOfTilesVertical", 4, "tileDefaultSize", 40, "shipTarget", ship.transform);
-		Worm(new Vector3(-10, -10, 0), ship.GetComponent<ShipPhysics>(), tileSystem);
+		Worm(new Vector3(-55, -55, 0), ship.GetComponent<ShipPhysics>(), tileSystem);
 		UFO(ship.transform, tileSystem);
 		tileSystem.GenerateTiles();
 		tiles.Wake();
@@ -209,6 +214,6 @@ public static partial class Scenes
 			ball.Add<BoxCollider2D>();
 			ball.Add<HubStarBall>("tileSystem", tileSystem).gameObject.Wake();
 		}
-		Background(camera, ship.transform);
+		Background(ship.transform);
 	}
 }

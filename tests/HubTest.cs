@@ -28,6 +28,12 @@ public class HubTest
 		Vector3 onTile = nebula.GetStartPosition() - nebula.transform.parent.position;
 		Steer(new Vector2(Screen.width, Screen.height / 2), 400);
 		Assert.True(ship.position.x > 200, "the ship flew right, to " + ship.position);
+		Camera background = Object.FindObjectsOfType<Camera>().Single(c => c.name == "BackgroundCamera");
+		BackgroundPlanet[] shown = Object.FindObjectsOfType<BackgroundPlanet>().Where(p => background.WorldToViewportPoint(p.transform.position).x is > 0.1f and < 0.9f).ToArray();
+		float[] before = shown.Select(p => p.transform.position.x).ToArray();
+		Steer(new Vector2(Screen.width, Screen.height / 2), 5);
+		Assert.NotEmpty(shown);
+		Assert.All(Enumerable.Range(0, shown.Length), i => Assert.True(shown[i].transform.position.x < before[i], "the background planets slide back"));
 		Assert.True(Vector3.Distance(onTile, nebula.GetStartPosition() - nebula.transform.parent.position) < 0.01f);
 		HubTile[] tiles = Object.FindObjectsOfType<HubTile>();
 		Assert.Contains(tiles, t => Mathf.Abs(t.TilePos.x - ship.position.x) <= 20 && Mathf.Abs(t.TilePos.y - ship.position.y) <= 20);
@@ -123,9 +129,11 @@ public class HubTest
 	public void TheWormChasesAndPunchesTheShipThenRetractsAtItsSpeed()
 	{
 		LoadHub();
-		Worm worm = Object.FindObjectsOfType<Worm>()[0];
+		Assert.Empty(Object.FindObjectsOfType<Worm>());
+		HubShipManager.GetInstance().SetPosition(new Vector3(-40, -40, 0), new Vector2(-1, -1));
+		Player.Step();
+		Worm worm = Object.FindObjectsOfType<Worm>().Single();
 		WormHead head = worm.GetComponentInChildren<WormHead>();
-		worm.ActivateObject();
 		Vector3 wormBase = worm.transform.position;
 		HubShipManager.GetInstance().SetPosition(wormBase + new Vector3(2, 1, 0), new Vector2(1, 0));
 		Assert.True(Player.RunUntil(() => head.Get("state").ToString() == "Snapping", 600));
