@@ -86,6 +86,7 @@ public static partial class Scenes
 		Player.AddLevel("spaceship", Room);
 		Player.AddLevel("earth", Earth);
 		Player.AddLevel("liquidtest", LiquidTest);
+		Player.AddLevel("uitest", UITest);
 	}
 
 	/// <summary>The loading screen prefab: the SpaceLoader and a popping part.</summary>
@@ -99,8 +100,8 @@ public static partial class Scenes
 	}
 
 	/// <summary>
-	/// The Intro: the in-game UI, a button for each level that no hub planet leads to, and in test
-	/// mode the developers' buttons to any level.
+	/// The Intro: the in-game UI, a button for each level that no hub planet leads to, stacked at the
+	/// right, and in test mode the developers' buttons to any level, at the left.
 	/// </summary>
 	public static void Intro()
 	{
@@ -108,7 +109,7 @@ public static partial class Scenes
 		string[] scenes = { "hub", "earth", "spaceship" };
 		for (int i = 0; i < scenes.Length; i++)
 		{
-			GameObject button = Make(scenes[i] + "Button", null, new Vector3(i * 4 - 4, 0, 0));
+			GameObject button = Make(scenes[i] + "Button", null, new Vector3(4, 3 - i * 3, 0));
 			button.Add<BoxCollider>("size", new Vector3(3, 2, 1));
 			button.Add<UnityInputDetectorBehaviour>();
 			button.Add<ExampleButton>("scene", scenes[i]).gameObject.Wake();

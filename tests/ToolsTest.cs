@@ -41,24 +41,21 @@ public class ToolsTest
 	}
 
 	[Fact]
-	public void TestModeButtonsDebugConsoleAndAnimationKeys()
+	public void TestModesButtonsLoadTheMazeAndTheUITestLevelWhosePandaAndPlantWork()
 	{
-		World.Reset();
-		Scenes.LoadingScreen();
-		Player.AddLevel("hub", () => Scenes.SceneWithUI(SceneType.Hub));
-		GameObject buttons = Scenes.Make("Buttons");
-		SwitchMinigameButtons switcher = buttons.Add<SwitchMinigameButtons>();
-		buttons.Wake();
-		Player.Step();
-		Assert.True(switcher == null);
-
+		World.Start();
+		Screen.height = 1000;
+		World.Load(SceneType.Intro);
+		Assert.Empty(Object.FindObjectsOfType<SwitchMinigameButtons>());
 		LorleMex.CsTestModeManager.GetInstance().EnableTestMode();
-		buttons.Add<SwitchMinigameButtons>();
-		Player.Step();
-		World.Tap(new Vector2(450, Screen.height - 20));
-		World.Tap(new Vector2(250, Screen.height - 210));
-		Assert.True(Loader.IsLoading());
-		Assert.Equal(SceneType.Hub, SpaceLoader.GetCurrentScene());
+		foreach (SceneType level in new[] { SceneType.Maze, SceneType.UITest })
+		{
+			World.Load(SceneType.Intro);
+			World.Tap(new Vector2(450, Screen.height - 20));
+			World.Tap(new Vector2(250, Screen.height - 87 - 65 * (int)level));
+			Assert.True(Player.RunUntil(() => !Loader.IsLoading()));
+			Assert.Equal(level.ToString().ToLower(), Application.loadedLevelName);
+		}
 
 		ObbetorDebug.EnableDebugging();
 		Assert.True(ObbetorDebug.IsDebugEnabled);
@@ -66,14 +63,13 @@ public class ToolsTest
 		Player.Step();
 		Assert.False(ObbetorDebug.IsDebugEnabled);
 
-		GameObject panda = Scenes.Make("Panda");
-		Animator animator = panda.Add<Animator>();
-		panda.Add<PandaAnimationTest>();
-		panda.Wake();
+		Animator animator = Object.FindObjectsOfType<PandaAnimationTest>()[0].GetComponent<Animator>();
 		Player.SetKey(KeyCode.F1, true);
 		Player.Step();
 		Player.SetKey(KeyCode.F1, false);
 		Assert.True(Player.WasTriggered(animator, "NullToMove"));
+		World.Tap(World.OnScreen(Object.FindObjectsOfType<PlantPickUp>()[0]));
+		Assert.Equal(1, RewardLoaderSaver.GetInstance().GetRewardDictionary<PlantType>()[PlantType.Plant_Blackhole]);
 		World.NoErrors();
 	}
 }
