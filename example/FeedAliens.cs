@@ -35,8 +35,9 @@ public static partial class Scenes
 
 	/// <summary>
 	/// Feed the aliens: under the scene, the landing ship carrying the panda, who walks out, and the
-	/// aliens' house with its door and both aliens; the lever and its smoke; and in the bag a pool of
-	/// each plant type, whose icons can be dragged onto the aliens.
+	/// aliens' house with its door and both aliens; the lever and its smoke; a plant spawner for each
+	/// plant type, three of which grow a plant to tap; and in the bag a pool of each plant type,
+	/// whose icons can be dragged onto the aliens.
 	/// </summary>
 	public static void FeedAliens()
 	{
@@ -58,7 +59,7 @@ public static partial class Scenes
 		left.Set("referToAnotherAlien", right);
 		right.Set("referToAnotherAlien", left);
 
-		GameObject lever = Make("Lever", null, new Vector3(7, -3, 0));
+		GameObject lever = Make("Lever", null, new Vector3(5.5f, -3, 0));
 		lever.Add<Animator>();
 		Tappable("Handle", lever.transform, Vector3.zero);
 		GameObject[] fumes = new GameObject[2];
@@ -95,6 +96,11 @@ public static partial class Scenes
 				"triggeringColliders", aliens, "plantTypeEnum", types[i], "elementID", types[i].ToString());
 		}
 		foreach (Transform t in container.GetComponentsInChildren<Transform>(true)) t.gameObject.layer = UILayer;
-		foreach (GameObject go in new[] { rocket, house, lever, container }) Woken(go);
+		GameObject garden = Make("Garden", null, new Vector3(0, -4.3f, 0));
+		for (int i = 0; i < types.Length; i++)
+		{
+			Make("PlantSpawner" + i, garden.transform, new Vector3(i * 1.5f - 3, 0, 0)).Add<PlantSpawner>("plantType", Resources.Load("rewards/" + types[i]));
+		}
+		foreach (GameObject go in new[] { rocket, house, lever, container, garden }) Woken(go);
 	}
 }

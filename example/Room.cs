@@ -37,6 +37,7 @@ public static partial class Scenes
 			seats.Add(chair.Add<ActivityRayCastTriggers>("activityType", ActivityEnum.Sit, "triggerData", new ActivityTriggerData { animalType = animalTypes[i], targetID = i }));
 			chairs[i] = chair.Add<Chair>("chairAnimator", chair.Add<Animator>(), "attachPoint", Make("Seat", chair.transform).transform);
 			GameObject plate = Make("Plate" + i, null, chair.transform.position + new Vector3(1.5f, 1, 0));
+			plate.Add<BoxCollider>("center", new Vector3(0, -0.5f, 0), "size", new Vector3(1.5f, 0.2f, 1));
 			GameObject food = Make("Food" + i, plate.transform);
 			food.Add<BoxCollider>("size", new Vector3(0.8f, 0.8f, 0.8f));
 			food.Add<Rigidbody>("isKinematic", true);

@@ -61,6 +61,13 @@ public class FeedAliensTest
 		Animator pigTvVariant = alien.GetComponentsInChildren<VariantAlien>(true).Single(v => v.name == "VariantPlant_Pigtv").GetComponent<Animator>();
 		Assert.True(Player.WasTriggered(pigTvVariant, "EatFlower"));
 		Assert.True(Player.WasTriggered(alien.GetComponentsInChildren<TransferET>(true).Single(t => t.name == "TransferPlant_Pigtv").GetComponent<Animator>(), "Start"));
+
+		Plant grown = Object.FindObjectsOfType<Plant>().First(p => p.GetComponentInParent<PlantSpawner>() != null && p.GetRewardSubtypeString() != "Plant_Pigtv");
+		bool inBag = false;
+		((InGameUISpace)InGameUI.inGameUI).MoveRewardsToContainerComplete += () => inBag = true;
+		World.Tap(World.OnScreen(grown.GetPlantModel().transform));
+		Assert.True(Player.RunUntil(() => inBag, 300), "the plant went into the bag");
+		Assert.Equal(1, RewardLoaderSaver.GetInstance().GetAllRewardsDictionary()[grown.GetRewardSubtypeString()]);
 		World.NoErrors();
 	}
 }

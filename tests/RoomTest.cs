@@ -50,6 +50,12 @@ public class RoomTest
 		Assert.True(gravity.GravityIsOn);
 		Assert.True(ball.rigidbody.useGravity && panda.rigidbody.useGravity);
 
+		Food food = Object.FindObjectsOfType<Food>()[2];
+		Vector3 onPlate = food.transform.position;
+		World.Drag(World.OnScreen(food), () => World.OnScreen(food) + new Vector2(0, 60));
+		Player.Run(100);
+		Assert.True(Vector3.Distance(onPlate, food.transform.position) < 0.1f, "the food rests on its plate, at " + food.transform.position);
+
 		ChannelSwitch tv = Object.FindObjectsOfType<ChannelSwitch>()[0];
 		World.Tap(World.OnScreen(tv));
 		Player.Run(60);
