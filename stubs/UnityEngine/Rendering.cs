@@ -1,6 +1,7 @@
 // Stand-in for Unity's rendering, animation and effects (not Unity): they keep their state and draw
 // nothing. Textures hold real pixels; animations and animators keep the state they were set to;
-// a particle system plays or not, from when its object wakes if it plays on awake; a navigation agent moves straight to its destination.
+// a particle system plays or not, from when its object wakes if it plays on awake; a navigation
+// agent moves straight to its destination.
 using System.Collections.Generic;
 using System.Linq;
 
