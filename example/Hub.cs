@@ -146,7 +146,8 @@ public static partial class Scenes
 	/// The hub: the ship, the wrapping 4 by 4 grid of 40 unit tiles (laid out as the editor lays it
 	/// out) holding the planets of the minigames, an asteroid, a worm, star balls with their goal,
 	/// the black hole, stardust, the volcano and the TV; the UFO on its waypoints; the background;
-	/// and the camera following the ship. Each tile object stands inside one tile.
+	/// and the camera following the ship. Each tile object stands inside one tile, and each star
+	/// ball on the tile that holds it, one of them on the black hole's row.
 	/// </summary>
 	public static void Hub()
 	{
@@ -207,9 +208,10 @@ public static partial class Scenes
 		UFO(ship.transform, tileSystem);
 		tileSystem.GenerateTiles();
 		tiles.Wake();
-		foreach (Vector3 at in new[] { new Vector3(-20, 50, 0), new Vector3(-30, 50, 0) })
+		foreach (Vector3 at in new[] { new Vector3(-20, 50, 0), new Vector3(-45, 60, 0) })
 		{
-			GameObject ball = Make("StarBall", null, at);
+			GameObject ball = Make("StarBall", tileSystem.GetHubTileContainingPosition(at).transform);
+			ball.transform.position = at;
 			ball.Add<Rigidbody2D>("gravityScale", 0f);
 			ball.Add<BoxCollider2D>();
 			ball.Add<HubStarBall>("tileSystem", tileSystem).gameObject.Wake();

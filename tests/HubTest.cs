@@ -80,21 +80,30 @@ public class HubTest
 	}
 
 	[Fact]
-	public void AStarBallSwallowedByTheBlackHoleComesBackOnATileAndTheShipPushesItIntoTheGoal()
+	public void AStarBallRidesItsTileAcrossTheGridAndBack()
 	{
 		LoadHub();
-		HubShipManager.GetInstance().SetPosition(new Vector3(-50, 55, 0), new Vector2(1, 0));
+		Vector3 start = new Vector3(-20, 50, 0), onTile = new Vector3(0, -10, 0);
+		HubStarBall ball = HubStarBall.GetAllBalls().Single(b => b.MyTransform.position == start);
+		Transform tile = Object.FindObjectsOfType<HubTile>().Single(t => t.TilePos == start - onTile).transform;
+		for (int i = 0; i < 40 && tile.position == start - onTile; i++) Steer(Vector2.zero, 5);
+		Assert.NotEqual(start - onTile, tile.position);
+		Assert.Equal(tile.position + onTile, ball.MyTransform.position);
+		for (int i = 0; i < 80 && tile.position != start - onTile; i++) Steer(new Vector2(Screen.width, Screen.height), 5);
+		Assert.Equal(start, ball.MyTransform.position);
+		World.NoErrors();
+	}
+
+	[Fact]
+	public void TheShipPushesAStarBallIntoTheBlackHoleAndTheBallThatComesBackIntoTheGoal()
+	{
+		LoadHub();
+		HubShipManager.GetInstance().SetPosition(new Vector3(-37, 60, 0), new Vector2(-1, 0));
 		Player.Step();
 		Transform blackHole = Object.FindObjectsOfType<HubBlackHole>().Single().transform;
-		HubStarBall ball = HubStarBall.GetAllBalls()[0];
-		ball.MyTransform.position = blackHole.position + new Vector3(3, 0, 0);
-		ball.GetComponent<Rigidbody2D>().velocity = new Vector2(-5, 0);
-		Assert.True(Player.RunUntil(() => !ball.IsFree(), 60), "the black hole swallowed the ball");
-		for (int i = 0; i < 16; i++)
-		{
-			HubShipManager.GetInstance().SetPosition(ship.position + new Vector3(10, 0, 0), new Vector2(1, 0));
-			Player.Step();
-		}
+		HubStarBall ball = HubStarBall.GetAllBalls().Single(b => b.MyTransform.position.y == blackHole.position.y);
+		World.Hold(() => Camera.main.WorldToScreenPoint(blackHole.position), 30);
+		Assert.True(Player.RunUntil(() => !ball.IsFree(), 200), "the black hole swallowed the ball");
 		Assert.True(Player.RunUntil(() => ball.IsFree(), 300), "the ball came back");
 		Assert.Contains(Object.FindObjectsOfType<HubSpawnPoint>(), p => p.transform.position == ball.MyTransform.position);
 		Assert.NotNull(ball.MyTransform.parent.GetComponent<HubTile>());
