@@ -8,9 +8,9 @@ public static partial class Scenes
 	/// a chair for each with a plate of food beside it, the drink that the robot takes, the gravity
 	/// lever, the TV, the clock, the hyper-jump button that shakes the hull, the shelves whose
 	/// collectables (the ball, the balloon, the trophy, the pyramid and the vase) show when the bag
-	/// holds them, the robot that rebuilds broken ones, the in-game UI, and the room controller with
-	/// its default and chair activities. The controller comes first, so it is awake before the
-	/// others ask for it.
+	/// holds them, the robot that rebuilds broken ones, the floor with a back wall that keeps things
+	/// within the robot's reach, the in-game UI, and the room controller with its default and chair
+	/// activities. The controller comes first, so it is awake before the others ask for it.
 	/// </summary>
 	public static void Room()
 	{
@@ -81,6 +81,9 @@ public static partial class Scenes
 		Player.AddState(robotAnimator, "eat", 1.5f);
 		GameObject floor = Make("Floor", null, new Vector3(0, -6, 0));
 		floor.Add<BoxCollider>("size", new Vector3(40, 1, 4));
+		floor.Add<BoxCollider>("isTrigger", true, "size", new Vector3(40, 1.2f, 4));
+		GameObject backWall = Make("BackWall", null, new Vector3(0, 0, 2.5f));
+		backWall.Add<BoxCollider>("size", new Vector3(40, 12, 1));
 		Transform spawn = Make("Spawn", robot.transform, new Vector3(0, 2, 0)).transform;
 		Robot robotScript = robot.Add<Robot>("robotModel", Make("RobotModel", robot.transform), "robotAnimator", robotAnimator,
 			"parentInteractiveObjectPoint", objectsParent, "leftPoint", Make("Left", null, new Vector3(-6, 0, 0)).transform,
@@ -93,7 +96,7 @@ public static partial class Scenes
 		GameObject drinkModel = Make("Model", drink.transform);
 		drinkModel.Add<BoxCollider>();
 		drink.Add<Drink>("foodModel", drinkModel, "foodAnimator", drinkModel.Add<Animator>(), "rebuildSpawnPoint", spawn, "paretElementsToObject", objectsParent.transform);
-		woken.AddRange(new[] { robot, floor, drink });
+		woken.AddRange(new[] { robot, floor, backWall, drink });
 
 		List<InteractiveObject> objects = new List<InteractiveObject>();
 		Collectable[] collectables = {
@@ -140,12 +143,12 @@ public static partial class Scenes
 	}
 
 	/// <summary>
-	/// A collectable that breaks when dropped from height onto the floor: its model is child 0 and
-	/// its pieces the children after it, which the robot rebuilds it from.
+	/// A collectable that breaks when dropped from height onto the floor, whose trigger reaches just
+	/// above its surface; let go lower, it lands whole. Its model is child 0 and its pieces the
+	/// children after it, which the robot rebuilds it from.
 	/// </summary>
 	static Collectable Breakable(Collectable whole, BreakObjectType pieceType, int pieceCount, Robot robot, Transform floor)
 	{
-		whole.collider.isTrigger = true;
 		Make("Model", whole.transform);
 		Transform pieces = Make("Pieces").transform;
 		List<ObjectToBreakElement> elements = new List<ObjectToBreakElement>();
