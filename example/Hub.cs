@@ -64,7 +64,7 @@ public static partial class Scenes
 		basePoint.transform.forward = Vector3.up;
 		GameObject head = Make("WormHead", basePoint.transform);
 		WormHead headScript = head.Add<WormHead>("target", target, "basePoint", basePoint.transform, "tileSystem", tileSystem,
-			"material", new Material { mainTexture = new Texture2D(4, 4) }, "popoutLength", 1f, "moveForwardSpeed", 2f, "moveBackSpeed", 1f, "snappingDuration", 1f);
+			"material", new Material { mainTexture = new Texture2D(4, 8) }, "popoutLength", 1f, "moveForwardSpeed", 2f, "moveBackSpeed", 1f, "snappingDuration", 1f);
 		worm.Add<Worm>("wormHead", headScript);
 		Woken(worm);
 	}

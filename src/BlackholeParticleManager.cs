@@ -87,6 +87,7 @@ public class BlackholeParticleManager : ObjectSpawnerObject {
 		// inactive.
 		myRigidbody.isKinematic = true;
 		collider2D.enabled = false;
+		CancelInvoke("ActivateTrail");
 		if(trail != null){
 			trail.gameObject.SetActive(false);
 		}

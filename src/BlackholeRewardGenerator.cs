@@ -42,7 +42,8 @@ public class BlackholeRewardGenerator : MonoBehaviour {
 			// object below.
 			int randomReward = Random.Range(0,rewards.Count);
 			Debug.Log("rewards/" + rewards[randomReward]);
-			objectInstanceOfReward = Instantiate(Resources.Load("rewards/" + rewards[randomReward])) as GameObject;
+			Object rewardPrefab = Resources.Load("rewards/" + rewards[randomReward]);
+			objectInstanceOfReward = rewardPrefab == null ? null : Instantiate(rewardPrefab) as GameObject;
 			
 			// Load returns null when no resource of that name exists, and the reward is then not
 			// shown.

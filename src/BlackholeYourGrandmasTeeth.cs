@@ -15,7 +15,7 @@ public class BlackholeYourGrandmasTeeth : MonoBehaviour
 
     private void OnCollisionEnter2D(Collision2D col)
     {
-        if (col.gameObject.GetComponent<HubShipManager>() != null)
+        if (col.gameObject.GetComponent<HubShipManager>() != null && canPlay)
         {
             PlayAnimation();
         }

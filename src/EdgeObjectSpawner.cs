@@ -56,6 +56,7 @@ public class EdgeObjectSpawner : MonoBehaviour
 	private float minDistanceBetweenParticles = 10f;
 	private ObjectSpawnerObject currentParticle; //reference to the one currently being updated
 	private Bounds currentBounds = new Bounds();
+	private Dictionary<ObjectSpawnerObject, float> sortKeys = new Dictionary<ObjectSpawnerObject, float>();
 	#endregion
 
 	[Tooltip("Whether to use the speedRatio which will alter .position of particles")]
@@ -137,8 +138,8 @@ public class EdgeObjectSpawner : MonoBehaviour
 				HideObject(spawnerObject);//set inactive by making invisible
 			}
 		}
-		// The comparer returns random results, so the order is only roughly shuffled. Different
-		// prefabs come out of the pool mixed instead of in blocks.
+		// The comparer orders by random keys, so different prefabs come out of the pool mixed
+		// instead of in blocks.
 		inactive.Sort(RandomSort);
 	}
 
@@ -391,18 +392,16 @@ public class EdgeObjectSpawner : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Returns 1 if 0-100 is > than 50.
+	/// Orders by a random key drawn once per object, so the order is random but consistent.
 	/// </summary>
 	/// <param name="a"></param>
 	/// <param name="b"></param>
 	/// <returns></returns>
 	private int RandomSort(ObjectSpawnerObject a, ObjectSpawnerObject b)
 	{
-		if (Random.Range(0f, 100f) > 50f)
-		{
-			return 1;
-		}
-		return -1;
+		if (!sortKeys.ContainsKey(a)) sortKeys[a] = Random.Range(0f, 100f);
+		if (!sortKeys.ContainsKey(b)) sortKeys[b] = Random.Range(0f, 100f);
+		return sortKeys[a].CompareTo(sortKeys[b]);
 	}
 
 	/// <summary>

@@ -72,7 +72,7 @@ public class HubStarGoal : HubObject
 	{
 		LeanTweenParams ltParams = new LeanTweenParams ();
 		ltParams.easeType = easeType;
-		LeanTween.scale (light, Vector3.zero, lightTurnOnOffSpeed);
+		LeanTween.scale (light, Vector3.zero, lightTurnOnOffSpeed, ltParams.ToHash ());
 	}
 	
 	void OnCollisionEnter2D(Collision2D collision)

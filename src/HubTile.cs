@@ -194,9 +194,6 @@ public class HubTile : HubObject
 				MyTransform.position.x,
 				MyTransform.position.y + hubTileSystem.tileDefaultSize * (hubTileSystem.numberOfTilesVertical - 1)));
 		}
-		n = hubTileSystem.GetHubTileFromPos(new Vector3(
-			MyTransform.position.x + hubTileSystem.tileDefaultSize,
-			MyTransform.position.y));
 		se = hubTileSystem.GetHubTileFromPos(new Vector3(
 			MyTransform.position.x + hubTileSystem.tileDefaultSize,
 			MyTransform.position.y - hubTileSystem.tileDefaultSize));

@@ -211,9 +211,9 @@ public class HubTileSystem : MonoBehaviour
 				hubTiles[currentTileIndex].w.MoveToThePosition(tempPos);
 			}
 			// Second step west: w.w goes two tiles from the centre. The same is done for e.e
-			// below.
+			// below. With four columns w.w is e.e, and it goes to the side the ship is on.
 			tempPos.x -= tileDefaultSize;
-			if (hubTiles[currentTileIndex].w.w.MyTransform.position != tempPos) {
+			if (hubTiles[currentTileIndex].w.w.MyTransform.position != tempPos && (hubTiles[currentTileIndex].w.w != hubTiles[currentTileIndex].e.e || shipPos.x < hubTiles[currentTileIndex].MyTransform.position.x)) {
 				hubTiles[currentTileIndex].w.w.MoveToThePosition(tempPos);
 			}
 
@@ -223,7 +223,7 @@ public class HubTileSystem : MonoBehaviour
 				hubTiles[currentTileIndex].e.MoveToThePosition(tempPos);
 			}
 			tempPos.x += tileDefaultSize;
-			if (hubTiles[currentTileIndex].e.e.MyTransform.position != tempPos) {
+			if (hubTiles[currentTileIndex].e.e.MyTransform.position != tempPos && (hubTiles[currentTileIndex].e.e != hubTiles[currentTileIndex].w.w || shipPos.x >= hubTiles[currentTileIndex].MyTransform.position.x)) {
 				hubTiles[currentTileIndex].e.e.MoveToThePosition(tempPos);
 			}
 			

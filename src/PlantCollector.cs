@@ -10,9 +10,10 @@ public class PlantCollector : MonoBehaviour {
 	BlackholeParticleManager particle;
 
 	// Use this for initialization
-	void  Awake () {
+	void  Start () {
 	plant = gameObject.GetComponent<Plant>();
-		// Picks the model in Awake so that it is set before any crash can be reported.
+		// Picks the model in Start, after Plant.Awake has hidden every model, and before any crash
+		// can be reported.
 		plant.SetModel(Mathf2.BetterRandomInt(0, plant.Models.Length-1));
 		particle = GetComponent<BlackholeParticleManager>();
 		particle.OnCrashedWithSpaceShip += OnCrashedWithSpaceShip;

@@ -61,9 +61,8 @@ public class RayAttractor : MonoBehaviour
             if (((Vector2)physics[i].transform.position - (Vector2)center).magnitude > distanceToCenter) {
                 physics[i].velocity = Quaternion.Euler(0.0f, 0.0f, -angle) * physics[i].velocity;
             }
-            else {
-                // Runs every fixed step while inside the radius, so several reset coroutines can
-                // start for one ray.
+            else if (physics[i].velocity != Vector2.zero) {
+                // The reset stops the ray at once, so one reset coroutine starts per arrival.
                 StartCoroutine(RayReachedEnd(i));
             }
         }

@@ -27,7 +27,7 @@ public class SpaceBackground : MonoBehaviour {
 	/// editor.
 	/// </summary>
 	void OnValidate(){
-		if (backgrounds.Count > 1) {
+		if (backgrounds.Count > 0) {
 						while (speed.Count < backgrounds.Count) {
 								speed.Add (0f);		
 						}

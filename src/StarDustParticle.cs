@@ -58,8 +58,8 @@ public class StarDustParticle : MonoBehaviour {
             }
             anim.CrossFade("stardustAppear");
 
-            // The wait uses the pulse clip length, not the appear clip length.
-            float waitTime = anim["stardustPulse"].clip.length;
+            // Gleaming starts when the appear clip ends.
+            float waitTime = anim["stardustAppear"].clip.length;
             Invoke("StartGleaming", waitTime);
         }
     }

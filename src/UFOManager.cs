@@ -250,7 +250,7 @@ public class UFOManager : MonoBehaviour
 	{
 		if (col.gameObject.GetComponent<HubShipManager>() != null) 
 		{
-			Break();
+			if (state != State.broken) Break();
 			crashedWithSpaceshipSoundEvent.Start();
 			
 		}	

@@ -219,6 +219,8 @@ public class WormHead : MonoBehaviour
 	{
 		// update state and all relevant variables
 		state = State.Hidden;
+		// The repeating MovingBackCheck ends with the retraction.
+		CancelInvoke();
 		// The head is parented back under basePoint so the hideout moves with the ship.
 		transform.parent = basePoint;
 		travelledDistance = 0;
@@ -509,6 +511,8 @@ public class WormHead : MonoBehaviour
 			if(lines.Count > 1)
 			{
 				ExchangeLine ();
+				// the next point is taken from the new line with the same amount
+				return amount;
 			}
 			else
 			{

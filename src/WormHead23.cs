@@ -91,6 +91,8 @@ public class WormHead23 : MonoBehaviour {
     void Reset() {
         Debug.Log("WormHead2.Reset()");
         state = State.Hidden;
+        // The repeating MovingBackCheck ends with the retraction.
+        CancelInvoke();
         travelledDistance = 0;
         basePosition = basePoint.position;
 

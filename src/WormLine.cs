@@ -40,7 +40,7 @@ public class WormLine
 								Joins.Weld);
 
 		// set and calculate texture scale for uv purposes
-		line.textureScale = material.mainTexture.width / material.mainTexture.height;
+		line.textureScale = (float)material.mainTexture.width / material.mainTexture.height;
 
 		// set the weld distance
 		line.maxWeldDistance = maxWeldDistance;

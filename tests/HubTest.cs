@@ -39,6 +39,17 @@ public class HubTest
 		Assert.Contains(tiles, t => Mathf.Abs(t.TilePos.x - ship.position.x) <= 20 && Mathf.Abs(t.TilePos.y - ship.position.y) <= 20);
 		Assert.True(tiles.Max(t => t.TilePos.x) > ship.position.x + 40);
 		Assert.InRange(Camera.main.transform.position.x - ship.position.x, -2f, 2f);
+
+		// the fourth column goes two tiles out on the side of the centre that the ship is on
+		HubTile centre = tiles.OrderBy(t => (t.TilePos - ship.position).sqrMagnitude).First();
+		foreach (float side in new[] { -1f, 1f })
+		{
+			HubShipManager.GetInstance().SetPosition(centre.TilePos + new Vector3(10 * side, 0, 0), new Vector2(0, 1));
+			Player.Run(2);
+			Assert.Contains(tiles, t => t.TilePos == centre.TilePos + new Vector3(80 * side, 0, 0));
+		}
+		centre.GetTileNeighbours();
+		Assert.Equal(centre.TilePos + new Vector3(0, 40, 0), centre.n.TilePos);
 		World.NoErrors();
 	}
 
@@ -135,7 +146,7 @@ public class HubTest
 	}
 
 	[Fact]
-	public void TheWormChasesAndPunchesTheShipThenRetractsAtItsSpeed()
+	public void TheWormChasesAndPunchesTheShipThenRetractsAtItsSpeedAlongItsLinesAndStaysDeactivated()
 	{
 		LoadHub();
 		Assert.Empty(Object.FindObjectsOfType<Worm>());
@@ -152,6 +163,23 @@ public class HubTest
 		Player.Run(30);
 		float retracted = before - Vector3.Distance(head.transform.position, wormBase);
 		Assert.InRange(retracted, 0.1f, 0.55f);
+		Assert.Equal(0.5f, ((Vectrosity.VectorLine)head.Get("currentLine").Get("line")).textureScale);
+
+		// fully retracted, it pops out again, and follows the ship across its tile's edge
+		Assert.True(Player.RunUntil(() => head.Get("state").ToString() == "Hidden", 2000));
+		HubShipManager.GetInstance().SetPosition(wormBase + new Vector3(2, 1, 0), new Vector2(1, 0));
+		Assert.True(Player.RunUntil(() => head.Get("state").ToString() == "Following", 600));
+		HubShipManager.GetInstance().SetPosition(wormBase + new Vector3(22, 2, 0), new Vector2(1, 0));
+		Assert.True(Player.RunUntil(() => head.Get("state").ToString() == "MovingBack", 2000));
+		Assert.Equal(2, ((System.Collections.IList)head.Get("lines")).Count);
+		HubShipManager.GetInstance().SetPosition(wormBase + new Vector3(30, 30, 0), new Vector2(1, 0));
+		float farthest = 0;
+		Assert.True(Player.RunUntil(() => { farthest = Mathf.Max(farthest, Vector3.Distance(head.transform.position, wormBase)); return head.Get("state").ToString() == "Hidden"; }, 3000));
+		Assert.InRange(farthest, 1, 21);
+		head.Deactivate();
+		HubShipManager.GetInstance().SetPosition(wormBase + new Vector3(1, 1, 0), new Vector2(1, 0));
+		Player.Run(300);
+		Assert.Equal("Deactivated", head.Get("state").ToString());
 		World.NoErrors();
 	}
 }
