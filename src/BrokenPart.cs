@@ -138,8 +138,11 @@ public class BrokenPart : MonoBehaviour
 	public void HideUI ()
 	{
 		LeanTween.cancel (hintUI.gameObject);
+		// Only the part that shows the hint frees the shared flag.
+		if (isUIShowed) {
+			isAnyUIShowed = false;
+		}
 		ScaleDownTool ();
-		isAnyUIShowed = false;
 		startCountUITime = false;
 	}
 	

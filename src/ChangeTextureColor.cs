@@ -67,6 +67,8 @@ public class ChangeTextureColor : MonoBehaviour {
 		}
 		else
 		{
+			// A pour released before it started never starts.
+			CancelInvoke("StartGas");
 			dropPart.Stop();
 			// Stopping is delayed by the gap computed at start, so the liquid keeps rising a
 			// little after the drop effect stops.
@@ -94,6 +96,7 @@ public class ChangeTextureColor : MonoBehaviour {
 	
 	public void StopGas()
 	{
+		CancelInvoke("StartGas");
 		isGasingStart = false;
 	}
 	

@@ -86,9 +86,7 @@ public class Container3dPlantController : MonoBehaviour {
 			}else{
 				EvsaTecHelper.PlayOneShot("event:/SFX/global/globalNewWin", Camera.main.transform.position);
 			}
-			// This destroys the ParticleSystem component, not its GameObject, so the instantiated
-			// effect object stays parented here.
-			Destroy(plantPickUpEffect);
+			Destroy(plantPickUpEffect.gameObject);
 
 			isGetingBig = true;
 			objToMoveToContainer.gameObject.transform.position = plantMovePoint.transform.position;

@@ -138,9 +138,10 @@ public class ETControllInFixUFO : MonoBehaviour
 	private void OnDestroy ()
 	{
 		gift.OnCollected -= OnGiftCollected;
-		alienIdleEvent.ReleaseEvent ();
-		alienDizzyEvent.ReleaseEvent ();
-		// Only the drive loop fades out; the others are released as they are.
+		alienIdleEvent.StopAndReleaseEvent ();
+		alienDizzyEvent.StopAndReleaseEvent ();
+		alienGiveObjIdleEvent.StopAndReleaseEvent ();
+		// Only the drive loop fades out; the others stop at once.
 		alienDriveIdleEvent.StopAndReleaseEvent (FMOD.Studio.STOP_MODE.ALLOWFADEOUT);
 	}
 	

@@ -21,19 +21,18 @@ public class LightManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The colour only moves while transferColor differs from targetColor, and each frame adds a
-	/// fixed step of (target - start) * changeSpeed / 2 per channel.
+	/// The colour only moves while transferColor differs from targetColor, and each frame moves a
+	/// fixed step of (target - start) * changeSpeed / 2 per channel toward it, stopping on it.
 	/// </summary>
 	void LateUpdate () {
 		if (transferColor != targetColor) {
-			transferColor.r = transferColor.r + (targetColor.r-currentColor.r)*changeSpeed/2;
-			transferColor.g = transferColor.g+ (targetColor.g-currentColor.g)*changeSpeed/2;
-			transferColor.b = transferColor.b+ (targetColor.b-currentColor.b)*changeSpeed/2;
+			transferColor.r = Mathf.MoveTowards(transferColor.r, targetColor.r, Mathf.Abs(targetColor.r-currentColor.r)*changeSpeed/2);
+			transferColor.g = Mathf.MoveTowards(transferColor.g, targetColor.g, Mathf.Abs(targetColor.g-currentColor.g)*changeSpeed/2);
+			transferColor.b = Mathf.MoveTowards(transferColor.b, targetColor.b, Mathf.Abs(targetColor.b-currentColor.b)*changeSpeed/2);
 			fireMaterial.SetColor("_Color", transferColor);
 		}
 		else{
-			// The start colour is taken from the target only when the transition has landed
-			// exactly on it.
+			// The start colour is taken from the target once the transition has landed on it.
 			currentColor = targetColor;
 		}
 

@@ -50,16 +50,22 @@ public class LookController : MonoBehaviour {
 	float leftEyeHorizentalOffset, leftEyeVerticalOffset, rightEyeHorizentalOffset, rightEyeVerticalOffset;
 
 	/// <summary>
-	/// -1 means no finger is being tracked. Nothing shown subscribes OnTouchReleaseAnywhere, so the
-	/// id is never cleared.
+	/// -1 means no finger is being tracked; the finger's release clears it.
 	/// </summary>
 	private int lastFingerID = -1;
 
 	void Start()
 	{
 		UnityInputDetectorBehaviour.OnTouchAnywhere += OnTouchAnywhere;
+		UnityInputDetectorBehaviour.OnTouchReleaseAnywhere += OnTouchReleaseAnywhere;
 		SaveCurrentRotation();
 		EnsureAnimationCompatibleWithLookController();
+	}
+
+	void OnDestroy()
+	{
+		UnityInputDetectorBehaviour.OnTouchAnywhere -= OnTouchAnywhere;
+		UnityInputDetectorBehaviour.OnTouchReleaseAnywhere -= OnTouchReleaseAnywhere;
 	}
 
 	void OnTouchAnywhere(UnityInputDetectorTouch touch)
@@ -230,6 +236,11 @@ public class LookController : MonoBehaviour {
 			// Aims at the head's own animated forward, turning the head back toward its pose.
 			HeadTurnTorwards(headAnimationDir + headBone.position);
 		}
+		else if(lookingState == State.MovingBack)
+		{
+			// Without the head only the eyes move back, and they turn at once.
+			lookingState = State.NotLooking;
+		}
 
 		if (!moveEyeTexture)
 		{
@@ -260,8 +271,7 @@ public class LookController : MonoBehaviour {
 
 		if(lookingState == State.MovingBack)
 		{
-			// Leaves MovingBack only through the head. When canHeadMove is false, the state never
-			// reaches NotLooking.
+			// With the head moving, MovingBack ends when the head is back.
 			if(angle < backAngle)
 			{
 				lookingState = State.NotLooking;

@@ -95,24 +95,25 @@ public class PlantSpawner : MonoBehaviour {
 
 			BoxCollider plantModelCollider = plant.GetPlantModel ().GetComponent<BoxCollider> ();
 
-			// Shifts the model collider's centre by the model's world offset from the root. For
+			// Shifts the model collider's centre by the model's local offset from the root. For
 			// example, a model centre (0,1,0) and a model sitting 2 units right of the root gives
 			// (2,1,0).
-			plantBoxCollider.center = plantModelCollider.center+ (plant.GetPlantModel().transform.position- plantBoxCollider.transform.position);
+			plantBoxCollider.center = plantModelCollider.center+ plantBoxCollider.transform.InverseTransformPoint(plant.GetPlantModel().transform.position);
 			plantBoxCollider.size = plantModelCollider.size;
 			plantBoxCollider.enabled = true;
 	}
 
 	public void ListenToThePlant(Plant plant)
 	{
-		// Subscribes the spawner, not the plant, so PlantOnTouched reads the spawner's current
-		// plant.
+		// Subscribes the spawner, not the plant; PlantOnTouched takes the plant from the touch.
 		plant.GetComponent< UnityInputDetectorBehaviour>().OnTouch += PlantOnTouched;
 	}
 	void PlantOnTouched (UnityInputDetectorTouch touch)
 	{
+		// The touched plant, which need not be the spawner's latest one.
+		Plant plant = touch.detector.GetComponent<Plant>();
 		// Unsubscribing first makes the handler run once for each plant.
-		this.plant.GetComponent< UnityInputDetectorBehaviour>().OnTouch -= PlantOnTouched;
+		plant.GetComponent< UnityInputDetectorBehaviour>().OnTouch -= PlantOnTouched;
 		// Both branches save the plant; only the UI reaction differs in the FeedAlien scene.
 		if (IScene.currentScene.sceneType != SceneType.FeedAlien) {
 			RewardLoaderSaver.GetInstance().SaveReward(plant , RewardCollectStatus.FirstTimeInBag);	

@@ -157,10 +157,10 @@ public class Tool : MonoBehaviour {
 				{
 					brokenPart.Fix(false);
 				}
-			}
 
-			// Only the first entry of hits is examined.
-			break;
+				// Only the first broken part on the front is examined.
+				break;
+			}
 		}
 	}
 

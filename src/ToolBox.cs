@@ -127,7 +127,7 @@ public class ToolBox : MonoBehaviour {
 		}
 	}
 
-	void OnDestory ()
+	void OnDestroy ()
 	{
 		for(int i = 0 ; i < toolsArray.Length ; i++)
 		{

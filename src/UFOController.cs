@@ -52,6 +52,7 @@ public class UFOController : MonoBehaviour {
 
 		if(showAllBrokenPart)
 		{
+			brokenPartsNumber = 5;
 			GenerateBrokenPartsRandomly(5);
 		}
 		else
@@ -68,6 +69,10 @@ public class UFOController : MonoBehaviour {
 		{
 			brokenPartsNumber--;
 			// Called after the decrement, so the reactions are keyed to 2, 1 and 0 remaining.
+			SetETAnimation(isFixed);
+		}
+		else
+		{
 			SetETAnimation(isFixed);
 		}
 

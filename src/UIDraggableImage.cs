@@ -44,8 +44,8 @@ public class UIDraggableImage : UIElement
 			initialize = true;
 			if (triggeringColliders != null && triggeringColliders.Count>0) 
 			{
-				// The mask covers only the layer of the first triggering collider.
-				raycastBitmask = LayerMask.GetMask (LayerMask.LayerToName (triggeringColliders [0].gameObject.layer));
+				// The mask covers the layers of all triggering colliders.
+				SetTriggerColliders (triggeringColliders);
 			}
 		}
 	}
@@ -60,8 +60,8 @@ public class UIDraggableImage : UIElement
 	
 	private void HandleOnDrag(Drag drag)
 	{
-		// Adds squared step lengths: steps of 1 and 2 units add 1 + 4 = 5, not 3.
-		dragDistance += Vector3.SqrMagnitude(drag.transform.position - lastDragPosition);
+		// Adds the step lengths: steps of 1 and 2 units add 3.
+		dragDistance += Vector3.Distance(drag.transform.position, lastDragPosition);
 		lastDragPosition = drag.transform.position;
 	}
 	private void HandleOnDragEnd(Drag drag)
@@ -93,10 +93,10 @@ public class UIDraggableImage : UIElement
 	public void SetTriggerColliders(List<Collider> collidersList)
 	{ 
 		triggeringColliders = collidersList;
-		
+		raycastBitmask = 0;
 		foreach (Collider c in triggeringColliders) 
 		{
-			raycastBitmask = LayerMask.GetMask (LayerMask.LayerToName (c.gameObject.layer));
+			raycastBitmask |= LayerMask.GetMask (LayerMask.LayerToName (c.gameObject.layer));
 		}
 	}
 

@@ -108,17 +108,18 @@ public class UIDraggableImageFlower : UIDraggableImage {
 		var rayScreenPoint = InGameUI.inGameUI.uiCamera.WorldToScreenPoint(this.transform.position);
 		Ray ray = Camera.main.ScreenPointToRay(rayScreenPoint);
 		if (Physics.Raycast (ray, out hit, 1000, (int)raycastBitmask)) {
-			// Every triggering collider is checked against the single hit.
+			// Every triggering collider is checked against the single hit; with none hit the flower
+			// goes back.
 			foreach(Collider collider in triggeringColliders){
 				if( hit.transform.GetComponent<Collider>() == collider ){
 					lastRaycastedCollider = collider;
 					Trigger();
 					RewardLoaderSaver.GetInstance().RemovePlant(plantTypeEnum);
 					UseFlower();
-				}else {
-					GoBackToContainer();
+					return;
 				}
 			}
+			GoBackToContainer();
 		} else {
 			GoBackToContainer();
 		}

@@ -44,6 +44,7 @@ public class UnityInputDetectorBehaviour : MonoBehaviour {
 			detector = Pick<UnityInputDetectorBehaviour>(touch.position, considerOnlyColliderWithScriptAttached);
 			if (detector != null) {
 				pressed[touch.fingerId] = detector;
+				touch.detector = detector;
 				if (detector.OnTouch != null) detector.OnTouch(touch);
 			}
 			break;

@@ -8,4 +8,6 @@ public class UnityInputDetectorTouch {
 	/// <summary>Screen position.</summary>
 	public Vector2 position;
 	public TouchPhase phase;
+	/// <summary>The detector that raised OnTouch with it.</summary>
+	public UnityInputDetectorBehaviour detector;
 }

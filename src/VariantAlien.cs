@@ -206,6 +206,7 @@ public class VariantAlien : MonoBehaviour
 	private void ChangeToNormalStart ()
 	{
 		timeRecovery = false;
+		restIdleEnabled = false;
 		if (ChangeToNormalStartEvent != null) {
 			ChangeToNormalStartEvent ();
 		}

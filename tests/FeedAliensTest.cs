@@ -50,9 +50,12 @@ public class FeedAliensTest
 		Assert.Equal(2, pool.UiDraggableImageFlowerList.Count);
 		Assert.Equal(2, RewardLoaderSaver.GetInstance().GetRewardDictionary<PlantType>()[PlantType.Plant_Pigtv]);
 
+		bool fell = false;
+		foreach (UIDraggableImageFlower flower in pool.UiDraggableImageFlowerList) flower.OnDragFall += f => fell = true;
 		World.Press(from);
 		for (int i = 1; i <= 10; i++) { Player.mousePosition = Vector3.Lerp(from, onAlien, i / 10f); Player.Step(); }
 		World.Release(onAlien);
+		Assert.False(fell, "an eaten plant does not go back");
 		Assert.True(Player.WasTriggered(normal.GetComponent<Animator>(), "EatFlower"));
 		Assert.Single(pool.UiDraggableImageFlowerList);
 		Assert.Equal(1, RewardLoaderSaver.GetInstance().GetRewardDictionary<PlantType>()[PlantType.Plant_Pigtv]);

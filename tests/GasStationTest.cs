@@ -20,6 +20,7 @@ public class GasStationTest
 		RacoonInGasstation raccoon = Object.FindObjectsOfType<RacoonInGasstation>()[0];
 		World.Tap(World.OnScreen(raccoon));
 		Assert.True(Player.WasTriggered(raccoon.GetComponent<Animator>(), "Touched"));
+		Assert.Equal(-1, (int)Object.FindObjectsOfType<PandaInStation>()[0].GetComponentInChildren<LookController>().Get("lastFingerID"));
 		ParticleSystem smoke = extinguisher.GetComponentInChildren<ParticleSystem>();
 		Assert.False(smoke.isPlaying);
 		World.Tap(World.OnScreen(extinguisher));
@@ -29,12 +30,19 @@ public class GasStationTest
 
 		Nozzle nozzle = Object.FindObjectsOfType<Nozzle>()[0];
 		Vector2 holeOnScreen = World.OnScreen(hole);
+		ChangeTextureColor gauge = ChangeTextureColor.instance;
+		// pulled out again before the pour begins, the pour never starts
+		World.Drag(World.OnScreen(nozzle), () => holeOnScreen, true);
+		Player.Run(30);
+		World.Drag(holeOnScreen, () => holeOnScreen + new Vector2(0, -150));
+		Player.Run(240);
+		Assert.False(hole.GetIsLocked());
+		Assert.False((bool)gauge.Get("isGasingStart"));
 		World.Drag(World.OnScreen(nozzle), () => holeOnScreen, true);
 		Assert.True(nozzle.pump.GetIsPumpOn());
 		Assert.True(hole.GetIsLocked());
 		Assert.True(nozzle.GetIsNozzleLocked());
 
-		ChangeTextureColor gauge = ChangeTextureColor.instance;
 		Texture2D tank = (Texture2D)gauge.renderer.material.mainTexture;
 		Assert.Equal(0f, tank.GetPixel(4, 0).a);
 		Assert.True(Player.RunUntil(() => gauge.isGasFull, 600));

@@ -70,6 +70,12 @@ public class ToolsTest
 		Assert.True(Player.WasTriggered(animator, "NullToMove"));
 		World.Tap(World.OnScreen(Object.FindObjectsOfType<PlantPickUp>()[0]));
 		Assert.Equal(1, RewardLoaderSaver.GetInstance().GetRewardDictionary<PlantType>()[PlantType.Plant_Blackhole]);
+
+		// the spawner holds all three plants; each tap collects the plant it touches
+		PlantSpawner spawner = Object.FindObjectsOfType<PlantSpawner>()[0];
+		for (int i = 0; i < 3; i++) { World.Tap(World.OnScreen(spawner)); Player.Run(200); }
+		Assert.Equal(3, RewardLoaderSaver.GetInstance().GetRewardDictionary<PlantType>()[PlantType.Plant_Feedalien]);
+		Assert.All(spawner.GetComponentsInChildren<Plant>(), p => Assert.True((bool)p.GetComponent<Container3dPlantController>().Get("isGetingSmall"), "every plant went to the bag"));
 		World.NoErrors();
 	}
 }
