@@ -91,6 +91,11 @@ public class Bubble: MonoBehaviour
                 }
             }
         }
+        else
+        {
+            // Moving again starts the rest over.
+            timer = 0;
+        }
 
         return newForce;
     }

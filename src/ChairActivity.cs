@@ -67,6 +67,7 @@ public class ChairActivity : Activity
 			{
 				if(chairs[i].AnimalOnChair == animal)
 				{
+					animalVO = animal;
 					StopVOanimals();
 					animal.transform.parent = attachBackPoint;
 					chairs[i].SetUnderUsing(false);
@@ -104,8 +105,8 @@ public class ChairActivity : Activity
 	}
 	private void StopVOanimals()
 	{
-		// This stops the group of the last animal that started the activity, not necessarily the
-		// one dragged off.
+		// This stops the group of animalVO: the animal dragged off, or the last to start the
+		// activity.
 		if(animalVO.AnimalType == AnimalType.Panda)
 		{
 			pandaSoundGroup.StopCurrentSoundEvent();

@@ -94,7 +94,7 @@ public class ChannelSwitch : MonoBehaviour
         randomIndex = Random.Range(0, animationNames.Count);
         if (objectAnimator != null)
         {
-            objectAnimator.CrossFade(animationNames[randomIndex],0.1f);
+            ChangeAnimation();
         }
 
         // Restores the countdown, so with 5 seconds a new random channel comes every 5 seconds.

@@ -27,7 +27,8 @@ public class CombineChildren : MonoBehaviour
 		MeshFilter[] filters = GetComponentsInChildren<MeshFilter> ();
 		foreach (MeshFilter filter in filters)
 		{
-			if(filter.sharedMesh == null)
+			// A mesh without a renderer or a first material has no combined mesh to join.
+			if(filter.sharedMesh == null || filter.renderer == null || filter.renderer.sharedMaterial == null)
 			{
 				continue;
 			}

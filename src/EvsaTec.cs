@@ -335,9 +335,10 @@ public class EvsaTecHelper
 	/// <param name="position">World position that sound 3duil should be spawned at.</param>
 	public static void PlayOneShot(string eventPath, string parameterName, float value, Vector3 position)
 	{
+		EvsaTecEvent eventInstance = null;
 		try
 		{
-			var eventInstance = GetEvent(eventPath);
+			eventInstance = GetEvent(eventPath);
 			// With an empty name, the value goes to the first parameter.
 			if (!float.IsNaN(value))
 			{
@@ -354,12 +355,19 @@ public class EvsaTecHelper
 
 			eventInstance.Set3DPosition(position);
 			eventInstance.Start();
-			// Release right after Start lets FMOD free the instance once playback ends.
-			eventInstance.ReleaseEvent();
 		}
 		catch (System.Exception e)
 		{
 			Debug.Log("Playing sound " + eventPath + " failed : " + e);
+		}
+		finally
+		{
+			// Release right after Start lets FMOD free the instance once playback ends; a failed
+			// play is released too.
+			if (eventInstance != null)
+			{
+				eventInstance.ReleaseEvent();
+			}
 		}
 	}
 

@@ -130,6 +130,8 @@ public class FoodDetection : MonoBehaviour
     {
         canStartChecking = false;
         foodOnPLate.CanBeEaten = false;
+        foodOnPLate.RemoveDragStartHandler(FoodOnPlateDragStart);
+        checkedFoodOnPlate = false;
         startedPlateEating = false;
         // Cleared before SetUnderUsing, which also sets it to null.
         foodOnPLate = null;

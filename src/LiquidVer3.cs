@@ -214,9 +214,12 @@ public class LiquidVer3 : MonoBehaviour
     {
         InstantiateBubble(bubblesPool.position);
 
-        // Needs at least one active bubble; with none, index 0 throws.
-        activeBubbles[0].Disable();
-        activeBubbles.RemoveAt(0);
+        // With no active bubble yet there is none to drop.
+        if (activeBubbles.Count > 0)
+        {
+            activeBubbles[0].Disable();
+            activeBubbles.RemoveAt(0);
+        }
     }
 
     void Recycle(Vector3 atPosition, Col withColor)

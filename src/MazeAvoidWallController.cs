@@ -54,7 +54,7 @@ public class MazeAvoidWallController : MonoBehaviour {
 			navMeshAgent.updateRotation = false;
 			navMeshAgent.destination = objToFollow.transform.position;
 		}
-		else
+		else if(navMeshAgent != null)
 		{
 			navMeshAgent.enabled = false;
 		}

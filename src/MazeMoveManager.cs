@@ -129,7 +129,7 @@ public class MazeMoveManager : MonoBehaviour {
 				dist = Vector3.Distance(myTransform.position,moveToPos);
 			}
 
-			if(myTransform.position==linePoints[0] || dist<=1)
+			if(!stopLogicObject && (myTransform.position==linePoints[0] || dist<=1))
 			{
 				// Consuming the head keeps linePoints[0] as the next target and shortens the drawn
 				// line from its start.

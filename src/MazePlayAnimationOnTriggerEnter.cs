@@ -14,6 +14,8 @@ public class MazePlayAnimationOnTriggerEnter : MonoBehaviour
         if (other == MazePandaController.instance.GetShipTransform.collider)
         {
             EvsaTecHelper.PlayOneShot("event:/SFX/maze/mazeFlyOnFlower", Camera.main.transform.position);
+            // An idle pending from an earlier exit would cut the shake.
+            CancelInvoke("PlayIdleAnimation");
             LeanTweenParams ltParams = new LeanTweenParams();
             ltParams.easeType = LeanTweenType.easeOutCubic;
             // Raises _ColorizeMultiplier from 1 to 2 over 1 s; exit tweens it back from 2 to 1.

@@ -76,6 +76,7 @@ public class ObjectToBreak : MonoBehaviour {
         {
             EvsaTecHelper.PlayOneShot("event:/SFX/spaceship/spaceshipRobot");
             BreakObjectToElements();
+            canBeBreak = false;
             
         }
     }

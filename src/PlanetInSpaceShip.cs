@@ -94,12 +94,11 @@ public class PlanetInSpaceShip : MonoBehaviour {
         options.easeType = LeanTweenType.easeOutBack;
         options.onCompleteTarget = this.gameObject;
 
-        // The offset is added to the stored scale, not to the first value, so it drifts with each
-        // return; for example 1.0 becomes 0.97 after an offset of -0.03, and repeated negative
-        // draws can shrink it toward zero or below.
+        // The offset is added to the first scale each return, so it does not drift; for example
+        // 1.0 becomes 0.97 after an offset of -0.03.
         float scaleNumber = Random.Range(-0.05f, 0.03f);
-        planetOrginalScale = new Vector3(planetOrginalScale.x + scaleNumber, planetOrginalScale.y + scaleNumber, planetOrginalScale.z + scaleNumber);
-        LeanTween.scale(planet, planetOrginalScale, 1.20f);
+        Vector3 returnScale = new Vector3(planetOrginalScale.x + scaleNumber, planetOrginalScale.y + scaleNumber, planetOrginalScale.z + scaleNumber);
+        LeanTween.scale(planet, returnScale, 1.20f);
         LeanTween.move(planet, planetOrginalPos, 1.30f);
     }
 }

@@ -94,9 +94,12 @@ public class RewardGeneratorInSpaceship : MonoBehaviour {
     /// </summary>
     /// <param name="collectable"></param>
     private void LoadCollectableForFirstTime(Collectable collectable) {
-        // The loop runs over every queued collectable, but each effect is placed from the
-        // collectable passed in, so all effects are positioned near the newest one.
+        // Only the collectable passed in is revealed; the queued others were revealed when they
+        // came.
         foreach (Collectable toChange in collectablesToChange) {
+            if (toChange != collectable) {
+                continue;
+            }
 
             if (toChange.collectableType == CollectableType.Ball) {
                 if (!effectofBallWasAdd) {

@@ -26,13 +26,16 @@ public class ShipMathPhysics : MonoBehaviour {
 			// Zero z keeps the target on the play plane rather than at the camera's depth.
 			targetPos.z = 0;
 
-			// Uses last frame's speed, since IncreaseSpeed runs after this; moves along local z.
-			myTransform.Translate (Vector3.forward * actualSpeed * Time.deltaTime);
+			RotateToward (targetPos);
 
 			IncreaseSpeed ();
 		} else {
 			DecreaseSpeed ();
 		}
+
+		// Moves along local x, which RotateToward turns toward the target; without a touch the
+		// ship brakes slowly.
+		myTransform.Translate (Vector3.right * actualSpeed * Time.deltaTime);
 	}
 
 	void DecreaseSpeed()

@@ -10,9 +10,8 @@ public class Wander : MonoBehaviour
 	void Wandering()
 	{
 		steering = WanderForce();
-		// Steering is added to velocity every physics step with no cap or damping, so the speed
-		// keeps growing while the direction wanders.
-		velocity = velocity + steering;
+		// Steering turns the velocity, whose length stays the circle distance per physics step.
+		velocity = Vector3.Normalize(velocity + steering) * circleDistance;
 		transform.position += velocity;
 	}
 

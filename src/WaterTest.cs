@@ -128,7 +128,7 @@ public class WaterTest : MonoBehaviour {
                 }
 
                 // Static bubbles (no Rigidbody2D) under the ray are popped; the list lookup keeps
-                // bubbles and transformList aligned by index.
+                // bubbles and transformList aligned by index, and each survivor drops the slot.
                 for (int i = 0; i < hits.Length; i++) {
                     if (hits[i].collider.gameObject.GetComponent<Bubble>() != null) {
                         Bubble tempBubble = hits[i].collider.gameObject.GetComponent<Bubble>();
@@ -137,6 +137,9 @@ public class WaterTest : MonoBehaviour {
                             Disappear(tempBubble);
                             bubbles.RemoveAt(index);
                             transformList.RemoveAt(index);
+                            foreach (Bubble survivor in bubbles) {
+                                survivor.RemoveBubbleAt(index);
+                            }
                         }
                     }
                 }

@@ -36,7 +36,8 @@ public class ZoomOut : MonoBehaviour {
         currentPosition -= Input.GetAxis("Mouse ScrollWheel") * sensitivityCurrentPosition;
         currentPosition = Mathf.Clamp(currentPosition, min, max);
 
-        // Only x is written into xdistance, so local y and z are set to zero every frame.
+        // Only x changes; local y and z are kept.
+        xdistance = transform.localPosition;
         xdistance.x = Mathf.Lerp(transform.localPosition.x, currentPosition, Time.deltaTime * damping);
 
         transform.localPosition = xdistance;

@@ -34,6 +34,8 @@ public class ToolsTest
 		before = Vector3.Distance(attracting[0].transform.position, attracting[1].transform.position);
 		World.Tap(World.OnScreen(bubbles[0]));
 		Player.Run(30);
+		System.Collections.IList all = (System.Collections.IList)waterTest.Get("bubbles");
+		Assert.All(all.Cast<Bubble>(), b => Assert.Equal(all.Count, ((System.Collections.IList)b.Get("bubblesDistance")).Count));
 		Assert.True(Vector3.Distance(attracting[0].transform.position, attracting[1].transform.position) < before);
 		Player.Run(90);
 		Assert.True(bubbles[0] == null && bubbles[1] == null);

@@ -50,7 +50,7 @@ namespace VelvaVo {
 					dictionary.Clear();
 					return false;
 				}
-				if(keyValuePair[0].Length == 0){
+				if(keyValuePair[0].Length == 0 || dictionary.ContainsKey(keyValuePair[0])){
 					Debug.LogError("Url encoded data malformed @ " + entry);
 					dictionary.Clear();
 					return false;
@@ -59,8 +59,7 @@ namespace VelvaVo {
 				// Unescape the value.
 				keyValuePair[1] = WWW.UnEscapeURL(keyValuePair[1]);
 
-				// Add throws on a duplicate key, whether repeated in the input or already present
-				// before Load.
+				// A key repeated in the input, or already present before Load, failed above.
 				dictionary.Add(keyValuePair[0], keyValuePair[1]);
 			}
 
