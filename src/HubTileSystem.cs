@@ -212,8 +212,10 @@ public class HubTileSystem : MonoBehaviour
 			}
 			// Second step west: w.w goes two tiles from the centre. The same is done for e.e
 			// below. With four columns w.w is e.e, and it goes to the side the ship is on.
+			bool shipOnWestSide = shipPos.x < hubTiles[currentTileIndex].MyTransform.position.x;
+			bool sharedFarTile = hubTiles[currentTileIndex].w.w == hubTiles[currentTileIndex].e.e;
 			tempPos.x -= tileDefaultSize;
-			if (hubTiles[currentTileIndex].w.w.MyTransform.position != tempPos && (hubTiles[currentTileIndex].w.w != hubTiles[currentTileIndex].e.e || shipPos.x < hubTiles[currentTileIndex].MyTransform.position.x)) {
+			if (hubTiles[currentTileIndex].w.w.MyTransform.position != tempPos && (!sharedFarTile || shipOnWestSide)) {
 				hubTiles[currentTileIndex].w.w.MoveToThePosition(tempPos);
 			}
 
@@ -223,7 +225,7 @@ public class HubTileSystem : MonoBehaviour
 				hubTiles[currentTileIndex].e.MoveToThePosition(tempPos);
 			}
 			tempPos.x += tileDefaultSize;
-			if (hubTiles[currentTileIndex].e.e.MyTransform.position != tempPos && (hubTiles[currentTileIndex].e.e != hubTiles[currentTileIndex].w.w || shipPos.x >= hubTiles[currentTileIndex].MyTransform.position.x)) {
+			if (hubTiles[currentTileIndex].e.e.MyTransform.position != tempPos && (!sharedFarTile || !shipOnWestSide)) {
 				hubTiles[currentTileIndex].e.e.MoveToThePosition(tempPos);
 			}
 			

@@ -68,13 +68,9 @@ public class UFOController : MonoBehaviour {
 		if(isFixed)
 		{
 			brokenPartsNumber--;
-			// Called after the decrement, so the reactions are keyed to 2, 1 and 0 remaining.
-			SetETAnimation(isFixed);
 		}
-		else
-		{
-			SetETAnimation(isFixed);
-		}
+		// Called after the decrement, so the reactions are keyed to 2, 1 and 0 remaining.
+		SetETAnimation(isFixed);
 
 		if(brokenPartsNumber == 0)
 		{
