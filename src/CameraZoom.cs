@@ -30,21 +30,21 @@ public class CameraZoom : MonoBehaviour
 	{
 		targetPosition = position;
 		follower.enabled = false;
-		LeanTweenParams color_params = new LeanTweenParams();
-		color_params.easeType = easeType;
+		LeanTweenParams tweenParams = new LeanTweenParams();
+		tweenParams.easeType = easeType;
 		
 		// Tweens a 0 to 1 factor over transitionTime; each tick lerps from the current position,
 		// so the approach is eased further toward the end.
-		LeanTween.value(this.gameObject, UpdateCamera, 0f, 1f, transitionTime, color_params.ToHash());
+		LeanTween.value(this.gameObject, UpdateCamera, 0f, 1f, transitionTime, tweenParams.ToHash());
 	}
 
 	private void UpdateCamera(float val)
 	{
 		Vector3 currentCameraPosition = targetCamera.transform.position;
-		Vector3 tergetPosition = Vector3.Lerp (currentCameraPosition, targetPosition, val);
+		Vector3 newCameraPosition = Vector3.Lerp (currentCameraPosition, targetPosition, val);
 		float newCameraOrtographicSize = Mathf.Lerp (camera.orthographicSize, targetCameraOrtographicSize, val);
 
-		targetCamera.transform.position = tergetPosition;
+		targetCamera.transform.position = newCameraPosition;
 		targetCamera.orthographicSize = newCameraOrtographicSize;
 	}
 }

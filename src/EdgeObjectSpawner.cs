@@ -128,11 +128,11 @@ public class EdgeObjectSpawner : MonoBehaviour
 				if (inactive.Count >= maxParticles)
 				{ break; }
 
-				GameObject prefab = Instantiate(prefabs[numberOfPrefab].gameObject) as GameObject; //instantiate next prefab
-				ObjectSpawnerObject spawnerObject = prefab.GetComponent<ObjectSpawnerObject>();
+				GameObject clone = Instantiate(prefabs[numberOfPrefab].gameObject) as GameObject; //instantiate next prefab
+				ObjectSpawnerObject spawnerObject = clone.GetComponent<ObjectSpawnerObject>();
 
 				//do not let ObjectSpawnerObject self-manage parent as it has no reference to it
-				prefab.transform.parent = this.transform; //parent to EdgeObjectSpawner.gameObject for transformations
+				clone.transform.parent = this.transform; //parent to EdgeObjectSpawner.gameObject for transformations
 
 				inactive.Add(spawnerObject);//self-managed, no removing when calling espectator managing.
 				HideObject(spawnerObject);//set inactive by making invisible

@@ -43,17 +43,17 @@ public class HubAsteroidManager : HubObject
     {
         Vector3 position = GetStartPosition() - transform.parent.position;
 
-        GameObject asteroidPrefab =  (GameObject)Instantiate(Resources.Load("Asteroid"));
-        asteroidPrefab.transform.parent = transform;
-        asteroidPrefab.name = gameObject.name;
-        asteroidPrefab.transform.localPosition = Vector3.zero;
-        asteroidPrefab.transform.localScale = Vector3.one;
-        asteroidPrefab.transform.localRotation = Quaternion.identity;
+        GameObject newAsteroid =  (GameObject)Instantiate(Resources.Load("Asteroid"));
+        newAsteroid.transform.parent = transform;
+        newAsteroid.name = gameObject.name;
+        newAsteroid.transform.localPosition = Vector3.zero;
+        newAsteroid.transform.localScale = Vector3.one;
+        newAsteroid.transform.localRotation = Quaternion.identity;
 
         isCrashed = false;
 
         Destroy(wholeAsteroid.gameObject);
-        wholeAsteroid = asteroidPrefab.GetComponent<HubAsteroidPart>() as HubAsteroidPart;
+        wholeAsteroid = newAsteroid.GetComponent<HubAsteroidPart>();
         // The new asteroid can collide with the ship at once, without the scatter delay.
         wholeAsteroid.EnableCollision();
     }

@@ -46,7 +46,7 @@ public class HubAsteroidPart : MonoBehaviour
     {
 
         if(rigidbody2D == null)
-            rigidbody2D = GetComponent<Rigidbody2D>() as Rigidbody2D;
+            rigidbody2D = GetComponent<Rigidbody2D>();
 
         rigidbody2D.isKinematic = false;
         rigidbody2D.AddForce(force);

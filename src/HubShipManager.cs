@@ -87,8 +87,7 @@ public class HubShipManager : MonoBehaviour {
 	}
 
 	public Collider2D GetTriggerMiniGameCollider() {
-		var result = minigameTriggerCollider;
-		return result;
+		return minigameTriggerCollider;
 	}
 
 	void OnDestroy() {

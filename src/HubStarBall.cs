@@ -168,12 +168,12 @@ public class HubStarBall : MonoBehaviour
 
 		currentTile = GetNextTile(north, south, east, west);
 
-		bool something = false;
+		bool crossedEdge = false;
 		if (north || south || west || east) {
-			something = true;
+			crossedEdge = true;
 		}
 
-		return something;
+		return crossedEdge;
 	}
 
 	/// <summary>
@@ -222,23 +222,23 @@ public class HubStarBall : MonoBehaviour
 	/// and the collider switched off. Only the black hole schedules Respawn, after 4 × lockingSpeed
 	/// seconds, e.g. 4 s for the default 1.
 	/// </summary>
-	void OnCollisionEnter2D(Collision2D collider)
+	void OnCollisionEnter2D(Collision2D collision)
 	{
 		if (isFree) {
-			if (collider.gameObject.GetComponent<HubStarGoal>()) {
+			if (collision.gameObject.GetComponent<HubStarGoal>()) {
 				isFree = false;
-				MoveTo(collider.transform.position);
+				MoveTo(collision.transform.position);
 				ScaleDown();
 				collider2D.enabled = false;
 			}
-			else if (collider.gameObject.GetComponent<HubBlackHole>()) {
+			else if (collision.gameObject.GetComponent<HubBlackHole>()) {
 				isFree = false;
-				MoveTo(collider.transform.position);
+				MoveTo(collision.transform.position);
 				ScaleDown();
 				collider2D.enabled = false;
 				Invoke("Respawn", 4 * lockingSpeed);
 			}
-			else if (collider.gameObject.GetComponent<HubShipManager>())
+			else if (collision.gameObject.GetComponent<HubShipManager>())
 			{
 				canBeAttracted = true;
 			}

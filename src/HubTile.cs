@@ -202,9 +202,9 @@ public class HubTile : HubObject
 	/// <summary>
 	/// Returns a new list each call, holding only the UFOWaypoint entries of this tile.
 	/// </summary>
-	public System.Collections.Generic.List<UFOWaypoint> GetUFOWaypoints()
+	public List<UFOWaypoint> GetUFOWaypoints()
 	{
-		System.Collections.Generic.List<UFOWaypoint> waypoints = new System.Collections.Generic.List<UFOWaypoint>();
+		List<UFOWaypoint> waypoints = new List<UFOWaypoint>();
 		
 		foreach(HubObject hubObject in objectsIncludedInThisTileClass)
 		{

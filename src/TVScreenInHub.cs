@@ -65,7 +65,7 @@ public class TVScreenInHub : MonoBehaviour
 		
 		// Frame 5 with 4 columns gives column 1 and row 1, which is offset (0.25, 0.5).
 		offset.x = (currentFrame % columnsNumber) ;
-		offset.y = (int)(currentFrame / columnsNumber) ;
+		offset.y = currentFrame / columnsNumber ;
 
 		offset.x *= tilling.x;
 		offset.y *= tilling.y;

@@ -139,7 +139,7 @@ public class UFOPhysics : MonoBehaviour
 	
 	private void ObstacleAvoidance()
 	{
-		Vector2 vector	= new Vector2(0, 0);
+		Vector2 avoidanceForce	= new Vector2(0, 0);
 		currentPosition = transform.position;
 		
 		// Turning the heading 90 degrees gives the side offset for the left and right rays, radius
@@ -170,27 +170,27 @@ public class UFOPhysics : MonoBehaviour
 			
 			// Adding the surface normal, scaled to the look-ahead length, bends the push away from
 			// the obstacle.
-			vector = ahead + c.normal * (ahead.magnitude) ;
-			vector = vector.normalized * maxAvoidanceForce;
+			avoidanceForce = ahead + c.normal * (ahead.magnitude) ;
+			avoidanceForce = avoidanceForce.normalized * maxAvoidanceForce;
 			fc = Color.red;
 		}
 		else if(l.collider != null)
 		{
 			
-			vector = ahead + l.normal * (ahead.magnitude );
-			vector = vector.normalized * maxAvoidanceForce;
+			avoidanceForce = ahead + l.normal * (ahead.magnitude );
+			avoidanceForce = avoidanceForce.normalized * maxAvoidanceForce;
 			lc = Color.red;
 		}
 		else if(r.collider != null)
 		{
 			
-			vector = ahead + r.normal * (ahead.magnitude);
-			vector = vector.normalized * maxAvoidanceForce;
+			avoidanceForce = ahead + r.normal * (ahead.magnitude);
+			avoidanceForce = avoidanceForce.normalized * maxAvoidanceForce;
 			rc = Color.red;
 		}
 		
 		
-		rb2d.AddForce(vector, ForceMode2D.Impulse);
+		rb2d.AddForce(avoidanceForce, ForceMode2D.Impulse);
 		
 	}
 	
