@@ -18,7 +18,7 @@ public class Container3dPlantController : MonoBehaviour {
 	private ParticleSystem plantPickUpEffect;
 
 	private ParticleSystem plantEffectOnTopOfTheBag;
-	private ParticleSystem plantplantEffectOnTopOfTheBagEffect;
+	private ParticleSystem plantOnTopOfTheBagEffect;
 
 	/// <summary>
 	/// Each flag is set once and never cleared, so each stage runs at most once per component, and
@@ -92,20 +92,20 @@ public class Container3dPlantController : MonoBehaviour {
 			objToMoveToContainer.gameObject.transform.position = plantMovePoint.transform.position;
 			
 			objToMoveToContainer.transform.localEulerAngles = Vector3.zero;
-			plantplantEffectOnTopOfTheBagEffect = Instantiate(plantEffectOnTopOfTheBag) as ParticleSystem;
-			plantplantEffectOnTopOfTheBagEffect.transform.parent = transform;
-			plantplantEffectOnTopOfTheBagEffect.transform.localScale=Vector3.one;
+			plantOnTopOfTheBagEffect = Instantiate(plantEffectOnTopOfTheBag) as ParticleSystem;
+			plantOnTopOfTheBagEffect.transform.parent = transform;
+			plantOnTopOfTheBagEffect.transform.localScale=Vector3.one;
 			if((IScene.currentScene.sceneType == SceneType.FixUFO) || (IScene.currentScene.sceneType == SceneType.Maze)){
-				plantplantEffectOnTopOfTheBagEffect.transform.localPosition = new Vector3(0,0f,0f);
+				plantOnTopOfTheBagEffect.transform.localPosition = new Vector3(0,0f,0f);
 			}else if(IScene.currentScene.sceneType == SceneType.PigTv){
-				plantplantEffectOnTopOfTheBagEffect.transform.localPosition = new Vector3(0,0f,12.71f);
+				plantOnTopOfTheBagEffect.transform.localPosition = new Vector3(0,0f,12.71f);
 			}
 			else if(IScene.currentScene.sceneType == SceneType.GasStation){
-				plantplantEffectOnTopOfTheBagEffect.transform.localPosition = new Vector3(0,0f,12.71f);
+				plantOnTopOfTheBagEffect.transform.localPosition = new Vector3(0,0f,12.71f);
 			}else{
-				plantplantEffectOnTopOfTheBagEffect.transform.localPosition = new Vector3(0,1.5f,0);
+				plantOnTopOfTheBagEffect.transform.localPosition = new Vector3(0,1.5f,0);
 			}
-			plantplantEffectOnTopOfTheBagEffect.Play();
+			plantOnTopOfTheBagEffect.Play();
 
 			EvsaTecHelper.PlayOneShot("event:/SFX/global/globalNewWin", Camera.main.transform.position);
 

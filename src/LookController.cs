@@ -37,7 +37,7 @@ public class LookController : MonoBehaviour {
 
 	Vector3 mousePosition;
 
-	float factor1 = 0.01f, factor2 = 15f, factor3 = 15f;
+	float eyeTextureCentreOffset = 0.01f, eyeVerticalOffsetDivisor = 15f, eyeHorizontalOffsetDivisor = 15f;
 	Vector3 frontDir;
 
 	Quaternion oldHeadRotation, oldLeftEyeRotation, oldRightEyeRotation;
@@ -326,15 +326,13 @@ public class LookController : MonoBehaviour {
 		float angle = Vector3.Angle (targetDir, headAnimationDir);
 		// Lerp factor is maxAngle divided by angle. A direction 120° away with a 90° limit gives
 		// 0.75 of the way, which is only roughly 90° because lerp is not an angular interpolation.
-		Vector3 resultForward = Vector3.Lerp(headAnimationDir, targetDir, maxHeadAngle / angle);
-		return resultForward;
+		return Vector3.Lerp(headAnimationDir, targetDir, maxHeadAngle / angle);
 	}
 
 	Vector3 EyeRotateAngleLimit(Vector3 targetDir, Vector3 backDir) 
 	{
 		float angle = Vector3.Angle (targetDir, backDir);
-		Vector3 resultForward = Vector3.Lerp(backDir, targetDir, maxEyeAngle / angle);
-		return resultForward;
+		return Vector3.Lerp(backDir, targetDir, maxEyeAngle / angle);
 	}
 
 	/// <summary>
@@ -362,22 +360,19 @@ public class LookController : MonoBehaviour {
 	{
 		float speed = headSpeed * Time.deltaTime;
 		// Turns at most headSpeed radians per second, since RotateTowards takes radians.
-		Vector3 targetDirection = Vector3.RotateTowards(headBone.forward, direction, speed, 0.0F);
-		return targetDirection;
+		return Vector3.RotateTowards(headBone.forward, direction, speed, 0.0F);
 	}
 
 	Vector3 GetLeftEyesRotateDirection(Vector3 direction) 
 	{
 		float speed = eyesSpeed * Time.deltaTime;
-		Vector3 targetDirection = Vector3.RotateTowards(leftEyeBone.forward, direction, speed, 0.0F);
-		return targetDirection;
+		return Vector3.RotateTowards(leftEyeBone.forward, direction, speed, 0.0F);
 	}
 
 	Vector3 GetRightEyesRotateDirection(Vector3 direction) 
 	{
 		float speed = eyesSpeed * Time.deltaTime;
-		Vector3 targetDirection = Vector3.RotateTowards(rightEyeBone.forward, direction, speed, 0.0F);
-		return targetDirection;
+		return Vector3.RotateTowards(rightEyeBone.forward, direction, speed, 0.0F);
 	}
 
 	Vector2 CalculateEyeOffset(Transform eye, Vector3 touchPosition)
@@ -431,8 +426,8 @@ public class LookController : MonoBehaviour {
 		leftEyeHorizentalOffset = Mathf.MoveTowards(leftEyeHorizentalOffset, offset.x, 0.05f);
 		leftEyeVerticalOffset = Mathf.MoveTowards(leftEyeVerticalOffset, offset.y, 0.2f);
 
-		Vector2 lefteyeTexCoord = new Vector2(leftEyeHorizentalOffset / factor3 - factor1,
-		                                      leftEyeVerticalOffset / factor2);
+		Vector2 lefteyeTexCoord = new Vector2(leftEyeHorizentalOffset / eyeHorizontalOffsetDivisor - eyeTextureCentreOffset,
+		                                      leftEyeVerticalOffset / eyeVerticalOffsetDivisor);
 		leftEyeBone.renderer.material.mainTextureOffset = lefteyeTexCoord;
 	}
 
@@ -442,8 +437,8 @@ public class LookController : MonoBehaviour {
 		rightEyeVerticalOffset = Mathf.MoveTowards(rightEyeVerticalOffset, offset.y, 0.2f);
 
 		// Mirrored compared with the left eye, so both pupils move the same way on screen.
-		Vector2 righteyeTexCoord = new Vector2(-factor1 - rightEyeHorizentalOffset / factor3,
-		                                       rightEyeVerticalOffset / factor2);
+		Vector2 righteyeTexCoord = new Vector2(-eyeTextureCentreOffset - rightEyeHorizentalOffset / eyeHorizontalOffsetDivisor,
+		                                       rightEyeVerticalOffset / eyeVerticalOffsetDivisor);
 		
 		rightEyeBone.renderer.material.mainTextureOffset = righteyeTexCoord;
 	}

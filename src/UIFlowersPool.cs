@@ -22,7 +22,6 @@ public class UIFlowersPool : UIElement {
 	private List<Collider> triggeringColliders;
 
 	private int collectedFlowers;
-	private Vector3 vec3test;
 	private InGameUISpace inGameUISpace;
 	[SerializeField]
 	private PlantType plantTypeEnum = PlantType.Plant_Pigtv;
@@ -112,14 +111,12 @@ public class UIFlowersPool : UIElement {
 			}
 		}
 		
-		Dictionary<PlantType,int> dictionaryFlowerColllecter = null;
-		
-		dictionaryFlowerColllecter = RewardLoaderSaver.GetInstance().GetRewardDictionary<PlantType>();
+		Dictionary<PlantType,int> collectedFlowersByType = RewardLoaderSaver.GetInstance().GetRewardDictionary<PlantType>();
 		
 		// The count is reset before summing, so re-initializing does not double it. It sums every
 		// dictionary entry whose key matches this pool's type.
 		collectedFlowers = 0;
-		foreach( KeyValuePair<PlantType,int> value in dictionaryFlowerColllecter ){
+		foreach( KeyValuePair<PlantType,int> value in collectedFlowersByType ){
 			if(value.Key == plantTypeEnum){
 				
 				collectedFlowers = collectedFlowers + value.Value;
