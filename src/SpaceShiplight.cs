@@ -32,7 +32,7 @@ public class SpaceShiplight : MonoBehaviour {
 
 	void LightOff() {
 		float randomDelay = UnityEngine.Random.Range(-0.1f, 0.1f);
-		LeanTween.scale(this.gameObject, (Vector3)(originalScale/3), delay + randomDelay);
+		LeanTween.scale(this.gameObject, originalScale/3, delay + randomDelay);
 		
 		Invoke("LightOn", delay);
 	}
