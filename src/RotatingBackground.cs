@@ -19,14 +19,14 @@ public class RotatingBackground : MonoBehaviour {
 		// Resets once the angle passes a full turn (2π), which keeps the float small.
 		if ( clampAngle * speed > Mathf.PI * 2) clampAngle = 0;
 		
-		float angle = Mathf.Cos(clampAngle * speed);
-		float angle2 = Mathf.Sin(clampAngle * speed);
+		float cosAngle = Mathf.Cos(clampAngle * speed);
+		float sinAngle = Mathf.Sin(clampAngle * speed);
 
 		// Truncates to six decimals, e.g. 0.12345678 becomes 0.123456.
-		angle = Mathf.Floor(angle*Mathf.Pow(10,precision))/Mathf.Pow(10,precision);
-		angle2 = Mathf.Floor(angle2*Mathf.Pow(10,precision))/Mathf.Pow(10,precision);
+		cosAngle = Mathf.Floor(cosAngle*Mathf.Pow(10,precision))/Mathf.Pow(10,precision);
+		sinAngle = Mathf.Floor(sinAngle*Mathf.Pow(10,precision))/Mathf.Pow(10,precision);
 
-		backgroundMaterial.SetFloat ("_cosAngle", angle);	
-		backgroundMaterial.SetFloat ("_sinAngle", angle2);			
+		backgroundMaterial.SetFloat ("_cosAngle", cosAngle);	
+		backgroundMaterial.SetFloat ("_sinAngle", sinAngle);			
 	}			
 }
