@@ -13,7 +13,7 @@ public class MazeLineBetweenTransforms : MonoBehaviour
     // Use this for initialization
     private void Start()
     {
-        thisLineRenderer = GetComponent<LineRenderer>() as LineRenderer;
+        thisLineRenderer = GetComponent<LineRenderer>();
     }
 
     // Update is called once per frame

@@ -7,7 +7,6 @@ using UnityEngine;
 [RequireComponent(typeof(UnityInputDetectorBehaviour))]
 public class PickUpTest : MonoBehaviour {
 
-	private bool test;
 	private Reward reward;
 	private InGameUISpace inGameUISpace;
 	void Start()

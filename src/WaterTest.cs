@@ -180,9 +180,7 @@ public class WaterTest : MonoBehaviour {
         // Hold time is clamped to 10 s, the point of maximum spread.
         float longPress = Mathf.Clamp(Time.time - touchStartTime, 0, 10);
         Vector2 randomDir = new Vector2(UnityEngine.Random.Range(-1.0f, 1.0f), UnityEngine.Random.Range(-1.0f, 1.0f)).normalized;
-        Vector3 randomDest = mousePosition + (Vector3)randomDir * longPress / 10 * Screen.height / 5;
-
-        return randomDest;
+        return mousePosition + (Vector3)randomDir * longPress / 10 * Screen.height / 5;
     }
 
     /// <summary>
