@@ -43,7 +43,7 @@ public class BlackholeTest
 			ship.position = p.transform.position;
 			Player.Step(Time.fixedDeltaTime);
 		}
-		Assert.True(((GameObject[])Object.FindObjectsOfType<BlackholeDiscoball>()[0].Get("lights")).Any(light => !light.activeSelf));
+		Assert.Contains((GameObject[])Object.FindObjectsOfType<BlackholeDiscoball>()[0].Get("lights"), light => !light.activeSelf);
 		Assert.Equal("elebeingHit", Player.PlayingAnimation(Object.FindObjectsOfType<BlackholeElephant>()[0].animation));
 		Assert.Equal(1, (int)Object.FindObjectsOfType<BlackholeYourGrandmasTeeth>()[0].Get("animationCounter"));
 
