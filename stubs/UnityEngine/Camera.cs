@@ -17,7 +17,6 @@ namespace UnityEngine
 		public float orthographicSize = 5;
 		public float fieldOfView = 60;
 		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000;
 		public DepthTextureMode depthTextureMode;
 		/// <summary>The layers it renders.</summary>
 		public int cullingMask = -1;

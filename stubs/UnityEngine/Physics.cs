@@ -105,7 +105,7 @@ namespace UnityEngine
 	public class Rigidbody2D : Component, IBody
 	{
 		public Vector2 velocity;
-		public float angularVelocity;
+		internal float angularVelocity;
 		public float drag;
 		public float mass = 1;
 		public float gravityScale = 1;
@@ -174,7 +174,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public const int DefaultRaycastLayers = ~(1 << 2);
+		internal const int DefaultRaycastLayers = ~(1 << 2);
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		internal static HashSet<(object, object)> ignored = new HashSet<(object, object)>();
 

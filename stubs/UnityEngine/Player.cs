@@ -297,7 +297,7 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static int targetFrameRate = -1;
 		public static string loadedLevelName { get; internal set; }
-		public static int loadedLevel { get; internal set; }
+		internal static int loadedLevel { get; set; }
 		public static void LoadLevel(string name) { Player.LoadLevel(name); }
 	}
 

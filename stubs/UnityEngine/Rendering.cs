@@ -30,7 +30,7 @@ namespace UnityEngine
 		Color[] pixels;
 		public Texture2D(int width, int height) { base.width = width; base.height = height; pixels = new Color[width * height]; }
 		public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = color; }
-		public Color GetPixel(int x, int y) { return pixels[Mathf.Min(Mathf.Min(y, height - 1), height - 1) * width + Mathf.Min(x, width - 1)]; }
+		public Color GetPixel(int x, int y) { return pixels[Mathf.Min(y, height - 1) * width + Mathf.Min(x, width - 1)]; }
 		public void Apply() { }
 		internal override Object CloneAsset() { Texture2D t = (Texture2D)base.CloneAsset(); t.pixels = (Color[])pixels.Clone(); return t; }
 	}
